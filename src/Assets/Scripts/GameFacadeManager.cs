@@ -754,6 +754,11 @@ public class GameFacadeManager : MonoBehaviour {
 		return true;
 	}
 
+	public bool payFailByGotoShop (int priceMoney)
+	{
+		return payFailByGotoShop (priceMoney, 0);
+	}
+
 	public bool payFailByGotoShop (int priceMoney, int priceDiamond, bool gotoShop = true, bool isTip = true)
 	{
 		ConfigManager config = ConfigManager.GetInstance();
@@ -882,7 +887,7 @@ public class GameFacadeManager : MonoBehaviour {
 		string currlevelName = Application.loadedLevelName;
 
 		LevelConfig level = null;
-		LoadUI loadUI = null;
+		Loading loadUI = null;
 
 		if (currState == GameState.treasureUI)
 		{
@@ -899,7 +904,7 @@ public class GameFacadeManager : MonoBehaviour {
 			{
 					UIManager.GetInstance().openUI(PageType.carport);
 			}else{
-				loadUI = UIManager.GetInstance().openUI (PageType.load) as LoadUI;
+				loadUI = UIManager.GetInstance().openUI (PageType.load) as Loading;
 				StartCoroutine("loadCheku");
 			}
 		} else if (currState == GameState.scUI) {
@@ -908,7 +913,7 @@ public class GameFacadeManager : MonoBehaviour {
 		} else if (currState == GameState.backLevel) {
 			StartCoroutine("backLevel");
 		} else if (currState == GameState.backJinji) {
-			loadUI = UIManager.GetInstance().openUI (PageType.load) as LoadUI;
+			loadUI = UIManager.GetInstance().openUI (PageType.load) as Loading;
 			StartCoroutine("backJinji");
 		}
 		else if (currState == GameState.LevelUI) {
@@ -1164,7 +1169,7 @@ public class GameFacadeManager : MonoBehaviour {
 		SoundController.instance.PlayBgmSound ("zhujiemian", true);
 		isLoad = false;
 		
-		CarPort ui = UIManager.GetInstance().getUI (PageType.carport) as CarPort;
+		UICarPort ui = UIManager.GetInstance().getUI (PageType.carport) as UICarPort;
 		
 		if (!UIManager.GetInstance().isExistPage (PageType.top)) {
 			UIManager.GetInstance().openUI (PageType.top);

@@ -137,7 +137,7 @@ public class MeiriQiandaoUI : PopBase
 
     void confirmDown(GameObject go)
     {
-        ConfigManager.GetInstance().QiandaoHistoryNum++;
+        ConfigManager.GetInstance().QiandaoHistoryNum = 1;
         ConfigManager.GetInstance().isChengjiuConditionFinish(2, 35, ConfigManager.GetInstance().QiandaoHistoryNum);
         getJiangli(n);
         this.Exit();

@@ -265,7 +265,7 @@ public class ConfigManager : MonoBehaviour {
 			return currItem1;
 		}
 		set{
-			int temp = currItem1;
+			int temp = currItem1 = PlayerPrefs.GetInt("currItem1");
 			temp += value;
 			
 			if(temp <0){
@@ -283,7 +283,7 @@ public class ConfigManager : MonoBehaviour {
 			return currItem2;
 		}
 		set{
-			int temp = currItem2;
+			int temp = currItem2 = PlayerPrefs.GetInt("currItem2");
 			temp += value;
 			if(temp <0){
 				return ;	
@@ -300,7 +300,7 @@ public class ConfigManager : MonoBehaviour {
 			return currItem3;
 		}
 		set{
-			int temp = currItem3;
+			int temp = currItem3 = PlayerPrefs.GetInt("currItem3");
 			temp += value;
 			
 			if(temp <0){
@@ -1254,7 +1254,7 @@ public class ConfigManager : MonoBehaviour {
 		}
 	}
 	
-	public void isDayRedSp(){
+	public bool isDayRedSp(){
 		ChengjiuUI chengjiuUI = UIManager.GetInstance().getUI(PageType.chengjiu) as ChengjiuUI;	
 		if(chengjiuUI != null){
 			if(isFinishDayDict()){
@@ -1267,9 +1267,10 @@ public class ConfigManager : MonoBehaviour {
 				}
 			}
 		}
+		return isFinishDayDict();
 	}
 	
-	public void isHistoryRedSp(){
+	public bool isHistoryRedSp(){
 		ChengjiuUI chengjiuUI = UIManager.GetInstance().getUI(PageType.chengjiu) as ChengjiuUI;	
 		if(chengjiuUI != null){
 			if(isFinishHistoryDict()){
@@ -1282,6 +1283,7 @@ public class ConfigManager : MonoBehaviour {
 				}
 			}
 		}
+		return isFinishHistoryDict();
 	}
 	
 	private bool isFinishDayDict(){

@@ -339,6 +339,12 @@ public class TreasureUI : UIBase {
             treasureArr[index - 1].dangban.gameObject.SetActive(false);
             index = 0;
             N = N - 16;
+            if (N < 0)
+            {
+                N = 15;
+                exec = jiangli;
+                return;
+            }
         }
         if (index > N)
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 //增加时间场
 public class AddTimeMatchController : MatchControllderBase {

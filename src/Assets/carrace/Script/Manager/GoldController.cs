@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 public class GoldController : MatchControllderBase {
 	protected ConfigManager configManager = ConfigManager.GetInstance();

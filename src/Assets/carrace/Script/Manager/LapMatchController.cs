@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 public class LapMatchController : MatchControllderBase {
 	private ConfigManager configManager = ConfigManager.GetInstance();

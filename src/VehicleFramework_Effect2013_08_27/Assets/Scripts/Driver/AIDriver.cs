@@ -551,6 +551,7 @@ public class AIDriver : CarBase
 
     private void Start()
     {
+        base.Start();
         float num = checkLeftDistance();
         float num2 = checkRightDistance();
         float num3 = num + num2;

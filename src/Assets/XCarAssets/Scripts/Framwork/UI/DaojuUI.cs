@@ -1,5 +1,4 @@
 using UnityEngine;
-using XCar.AMEX;
 
 public class DaojuUI : PopBase{
 	public UISprite skillSp;
@@ -162,7 +161,7 @@ void Start ()
 		
 		int money = int.Parse(countL.text);
 
-		bool isPass = GameFacadeManager.Instance.payFailByGotoShop(money,0,false,false);
+		bool isPass = ConfigManager.GetInstance().Money >= money;
 			if(!isPass)
 			{
 			active = false;

@@ -464,6 +464,12 @@ public class NewMatchUI : UIBase
         killrootobj.SetActive(false);
     }
 
+    void closeKillLab()
+    {
+        ccarL.color = killcarL.color = Color.white;
+        killrootobj.SetActive(false);
+    }
+
     public UILabel killcarL;
     public UILabel ccarL;
     public TweenScale killScale;

@@ -1,0 +1,312 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DrivingTests
+{
+	ConfigManager cm;
+	Car car;
+
+	static MatchControllderBase Match { get { return MatchControllderBase.instance; } }
+
+	// Boots, picks the level in the level list and presses start on the ready screen; the map scene gets its camera and gates.
+	void Enter(int level)
+	{
+		Play.Boot(StartTests.NewPrefs());
+		cm = ConfigManager.GetInstance();
+		cm.IsNewPlayer = 1;
+		cm.FinishLevel = level - 1;
+		Host.SceneLoaded += name =>
+		{
+			if (!name.StartsWith("map")) return;
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			cam.AddComponent<CarCamera>();
+			for (int i = 1; i <= 6; i++)
+				new GameObject("track_trigger_" + i).transform.position = new Vector3(0, 0, 40 * i);
+		};
+		Assert.True(Play.Click("startBtn"));
+		Until(() => Play.Find("carport(Clone)") != null, 10);
+		Assert.True(Play.Click("pveBtn"));
+		Assert.True(Play.Click("level(Clone)/l" + (level - 1) + "/btn"));
+		Assert.True(Play.Click("level(Clone)/startBtn"));
+		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
+		Assert.True(Until(() => Match != null && Match.isStartMatch, 10));
+		car = Match.mycar;
+	}
+
+	static bool Until(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += 1f / 30f)
+			Host.Step();
+		return done();
+	}
+
+	static T Place<T>(string name = "zone") where T : Component
+	{
+		return new GameObject(name).AddComponent<T>();
+	}
+
+	void Touch(Component zone, Component who = null)
+	{
+		zone.SendMessage("OnTriggerEnter", (who ?? car).GetComponent<CharacterController>());
+	}
+
+	static AIDriver[] AI() { return UnityEngine.Object.FindObjectsOfType(typeof(AIDriver)).Cast<AIDriver>().ToArray(); }
+
+	[Fact]
+	public void PlayerCarAcceleratesSteersAndIsPutBackOnTheTrack()
+	{
+		Enter(1);
+		Assert.Equal("car0(Clone)", car.carbody.name);
+		Assert.Equal(cm.qianghuasConfig.GetCfg(0, 0).speed, car.maxSpeed);
+		Assert.Equal(InputType.Touch, car.type);
+		Play.Frames(9);
+		Assert.True(car.speed > 0);
+		Assert.True(car.transform.position.z > 0);
+		Host.SetKey(KeyCode.RightArrow, true);
+		Play.Frames(3);
+		Assert.Equal(1, car.slideSpeed);
+		Assert.InRange(car.transform.eulerAngles.y, 1, 90);
+		Host.SetKey(KeyCode.RightArrow, false);
+		// no road under the car: after half a second it is put back on the last gate, stopped
+		Assert.True(Until(() => car.transform.position.z == 40, 1));
+		Assert.Equal(0, car.transform.eulerAngles.y);
+		Assert.True(car.speed < 1);
+		Assert.True(Until(() => Match.doors.Length == 6 && MatchInfo.Speed > 0, 1));
+	}
+
+	[Fact]
+	public void DriftStartsInDriftZonesEndsOnReleaseAndLongDriftsBoost()
+	{
+		Enter(1);
+		Piaoyi zone = Place<Piaoyi>();
+		Host.SetKey(KeyCode.LeftArrow, true);
+		Play.Frames(1);
+		Touch(zone);
+		Assert.True(car.isDrift);
+		Play.Frames(5);
+		Host.SetKey(KeyCode.LeftArrow, false);
+		Play.Frames(1);
+		Assert.False(car.isDrift);
+		Assert.False(car.SpeedUp);
+
+		Host.SetKey(KeyCode.LeftArrow, true);
+		Touch(zone);
+		Play.Wait(0.6f);
+		Assert.True(car.isDrift);
+		Host.SetKey(KeyCode.LeftArrow, false);
+		Play.Frames(1);
+		Assert.False(car.isDrift);
+		Assert.True(car.SpeedUp);
+		Assert.Equal(GameFacadeManager.speedDriftAdd, car.speedUpAdd);
+
+		// tilt: analog steering; a small tilt ends the drift
+		car.type = InputType.Acceleration;
+		GameFacadeManager.Instance.isTouch = false;
+		Host.SetAcceleration(new Vector3(0.4f, 0, 0));
+		Play.Frames(1);
+		Assert.Equal(0.8f, car.slideSpeed, 3);
+		Touch(zone);
+		Play.Frames(2);
+		Assert.True(car.isDrift);
+		Host.SetAcceleration(new Vector3(0.1f, 0, 0));
+		Play.Frames(1);
+		Assert.False(car.isDrift);
+
+		// driving the wrong way: no drift in the zone
+		car.transform.eulerAngles = new Vector3(0, 180, 0);
+		Play.Frames(1);
+		Assert.True(car.nixing);
+		Touch(zone);
+		Assert.False(car.isDrift);
+	}
+
+	[Fact]
+	public void SpeedBoardsBoostAndJumpBombsStopOrResetTheCar()
+	{
+		Enter(1);
+		int boards = cm.FinishSpeedBoardHistoryNum;
+		Touch(Place<SpeedBoard>());
+		Assert.True(car.SpeedUp);
+		Assert.Equal(1.6f, car.speedUpAdd);
+		Assert.Equal(boards + 1, cm.FinishSpeedBoardHistoryNum);
+		Play.Wait(1.6f);
+		Assert.False(car.SpeedUp);
+
+		SpeedBoard jump = Place<SpeedBoard>();
+		jump.type = 2;
+		Touch(jump);
+		Play.Frames(2);
+		Assert.True(car.isJump);
+		Assert.True(car.transform.position.y > 0);
+		Assert.True(Until(() => !car.isJump, 3));
+		Assert.Equal(0, car.transform.position.y);
+
+		Play.Wait(0.3f);
+		BombBucket bomb = Place<BombBucket>();
+		Touch(bomb);
+		Assert.Equal(0, car.speed);
+		Assert.True(CarCamera.Instance.bShakeByHit);
+		Play.Frames(1);
+		Assert.True(bomb == null);
+
+		car.transform.position = new Vector3(3, 0, 90);
+		BombBucket reset = Place<BombBucket>();
+		reset.type = 1;
+		Touch(reset);
+		Assert.Equal(new Vector3(0, 0, 40), car.transform.position);
+	}
+
+	[Fact]
+	public void AICarsDriveTowardTheGates()
+	{
+		Enter(1);
+		AIDriver[] ai = AI();
+		Assert.Equal(7, ai.Length);
+		Assert.All(ai, a => Assert.NotNull(a.GetComponent<BrokeFly>()));
+		Assert.All(ai, a => Assert.NotNull(a.matchInfo));
+		AIDriver right = ai.First(a => a.transform.position.x == 5 && a.transform.position.z == 0);
+		Assert.Equal(cm.aicarsConfig.GetCfg(2).maxspeed, right.maxSpeed);
+		Play.Wait(4);
+		Assert.True(right.speed > 0);
+		Assert.True(right.transform.position.z > 0);
+		// it steers toward the next gate in the middle of the track
+		Assert.True(right.transform.eulerAngles.y > 180);
+		Assert.True(right.transform.position.x < 5);
+	}
+
+	[Fact]
+	public void AICarsBehindThePlayerCatchUpAndSlowDownWhenAhead()
+	{
+		Enter(5);
+		AIDriver hero = AI().First(a => a.hero != 0);
+		float max = hero.maxSpeed;
+		car.finishLapNum = 1;
+		Play.Wait(1);
+		Assert.Equal(max, hero.maxSpeed);
+		Play.Wait(3);
+		Assert.Equal(max * 1.2f, hero.maxSpeed, 3);
+		car.finishLapNum = -1;
+		hero.finishLapNum = 2;
+		Play.Wait(0.5f);
+		Assert.True(hero.maxSpeed < max * 1.2f);
+		Assert.True(Until(() => hero.maxSpeed == max, 3));
+	}
+
+	[Fact]
+	public void HudSkillButtonsSpendItemsAndFireTheSkill()
+	{
+		Enter(1);
+		cm.CurrItem1 = 2 - cm.CurrItem1;
+		cm.CurrItem2 = 2 - cm.CurrItem2;
+		cm.CurrItem3 = 2 - cm.CurrItem3;
+		NewMatchUI hud = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
+		hud.resetItem();
+		Assert.True(Play.Click("match(Clone)/skill1Btn"));
+		Assert.True(car.SpeedUp);
+		Assert.Equal(1, cm.CurrItem1);
+		Assert.Equal("1", hud.item1L.text);
+		Assert.True(Play.Click("match(Clone)/skill2Btn"));
+		Assert.True(car.isPower);
+		Assert.NotNull(Play.Find("SK_Shield(Clone)"));
+		Assert.True(Play.Click("match(Clone)/skill3Btn"));
+		GameObject missile = Play.Find("SK_DualMissile_BufEff(Clone)");
+		Assert.NotNull(missile);
+		Assert.Equal(1, cm.CurrItem3);
+		Play.Frames(3);
+		Assert.True(missile.transform.position.z > car.transform.position.z);
+	}
+
+	[Fact]
+	public void ItemBoxesCoinsAndTheRaceShop()
+	{
+		Enter(1);
+		int boxes = cm.FinishTreasureHistoryNum;
+		Item box = Place<Item>();
+		new GameObject("f_dj01").transform.parent = box.transform;
+		box.gameObject.AddComponent<BoxCollider>();
+		Play.Frames(1);
+		Touch(box);
+		Assert.Equal(boxes + 1, cm.FinishTreasureHistoryNum);
+		Assert.True(car.eatEffect.activeSelf);
+		Assert.False(box.transform.Find("f_dj01").gameObject.activeSelf);
+		Play.Wait(2.1f);
+		Assert.True(box.transform.Find("f_dj01").gameObject.activeSelf);
+		Assert.False(car.eatEffect.activeSelf);
+
+		// the box's skill: speed-up at the player's skill level, shield, thunder
+		SkillController skill = car.GetComponent<SkillController>();
+		skill.PeformSkill(SkillType.SpeedUp);
+		Assert.True(car.SpeedUp);
+		Assert.Equal(GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp).power / 10f, car.speedUpAdd);
+		skill.PeformSkill(SkillType.Shield);
+		Assert.True(car.isPower);
+		skill.PeformSkill(SkillType.Thunder);
+		Assert.NotNull(Play.Find("SK_DualMissile_BufEff(Clone)"));
+
+		Item coin = Place<Item>();
+		coin.type = 0;
+		new GameObject("jinbi").transform.parent = coin.transform;
+		coin.gameObject.AddComponent<BoxCollider>();
+		Play.Frames(1);
+		Touch(coin);
+		Assert.Equal(1, Match.coinNum);
+		Assert.Equal("1", (UIManager.GetInstance().getUI(PageType.match) as NewMatchUI).coinNumL.text);
+
+		// no speed-ups left: the button opens the race shop, which is paid once
+		cm.CurrItem1 = -cm.CurrItem1;
+		cm.Money = 100000;
+		int money = cm.Money;
+		(UIManager.GetInstance().getUI(PageType.match) as NewMatchUI).resetItem();
+		Assert.True(Play.Click("match(Clone)/skill1Btn"));
+		DaojuUI shop = UIManager.GetInstance().getUI(PageType.daoju) as DaojuUI;
+		Assert.True(shop.isOpen);
+		Assert.Equal(0f, Time.timeScale);
+		int price = int.Parse(shop.countL.text);
+		Assert.True(price > 0);
+		Assert.True(Play.Click("daoju(Clone)/confirmBtn"));
+		Assert.Equal(money - price, cm.Money);
+		Assert.Equal(10, cm.CurrItem1);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void CameraFollowsTheCarWithBoostAndHitEffects()
+	{
+		Enter(1);
+		Transform cam = CarCamera.Instance.transform;
+		Play.Frames(1);
+		Assert.True(cam.position.z < car.transform.position.z);
+		Assert.True(cam.position.y > car.transform.position.y);
+		Play.Wait(1);
+		float near = Vector3.Distance(cam.position, car.transform.position);
+		car.StartSpeedUp(3, 1.5f);
+		Play.Wait(1);
+		Assert.True(Vector3.Distance(cam.position, car.transform.position) > near + 0.5f);
+		car.subCarSpeed(0, 1);
+		Assert.True(car.isBrokeCar);
+		Assert.True(Until(() => !car.isBrokeCar, 5));
+		// AI brake lights are switched off
+		AIDriver ai = AI()[0];
+		Assert.Equal(Color.black, ai.cc.obj.renderer.material.GetColor("_Color"));
+	}
+
+	[Fact]
+	public void RaceSoundsFollowTheSettings()
+	{
+		Enter(1);
+		SoundController sound = SoundController.instance;
+		Assert.False(sound.audioBgm.isPlaying);
+		Assert.Equal("U09-MatchCountDowngo", sound.audioRole.clip.name);
+		Play.Frames(3);
+		Assert.Equal(car.speed / car.maxSpeed * 0.8f, sound.audioLoopEffect.pitch, 3);
+		Touch(Place<SpeedBoard>());
+		Assert.Equal("acceleration-edit01", sound.audioRole.clip.name);
+		GameFacadeManager.Instance.IsCloseYinxiao = true;
+		Touch(Place<BombBucket>());
+		Assert.Equal("acceleration-edit01", sound.audioRole.clip.name);
+	}
+}

@@ -1,0 +1,270 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// J11-J17: the server's daily features on the server stand-in, payments through the billing stand-in, PvP.
+public class ServerAndPaymentTests : IDisposable
+{
+	readonly GameServer server = new GameServer();
+	ConfigManager cm { get { return ConfigManager.GetInstance(); } }
+
+	public ServerAndPaymentTests()
+	{
+		WWW.HostMap["game-api.example"] = "127.0.0.1:" + server.Start(0);
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		WWW.HostMap.Remove("game-api.example");
+		AndroidJavaObject.BillingPaid = false;
+	}
+
+	// frames until the condition holds; the server answers in real time
+	static bool Until(Func<bool> done, double seconds = 5)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!done() && watch.Elapsed.TotalSeconds < seconds)
+		{
+			Play.Frames(1);
+			Thread.Sleep(5);
+		}
+		return done();
+	}
+
+	static void Idle(double seconds) { Until(() => false, seconds); }
+
+	static void Boot()
+	{
+		Play.Boot(StartTests.NewPrefs());
+	}
+
+	void Garage()
+	{
+		cm.IsNewPlayer = 1;
+		Assert.True(Play.Click("startBtn"));
+		Assert.True(Until(() => UICarPort.Instance != null && Play.Find("carport(Clone)") != null));
+	}
+
+	static T Page<T>(PageType t) where T : UIBase { return UIManager.GetInstance().getUI(t) as T; }
+
+	static string Tip() { return Page<Tip2UI>(PageType.tip2).nameL.text; }
+
+	static void Pay(string confirm, bool paid)
+	{
+		AndroidJavaObject.BillingPaid = paid;
+		Assert.True(Play.Click(confirm));
+		Play.Frames(2);
+	}
+
+	[Fact]
+	public void SignInShowsTheServersDayAndConfirmPaysItsReward()
+	{
+		server.Today = () => DateTime.Today.AddDays(-1);
+		Boot();
+		Garage();
+		Assert.True(Until(() => Play.Find("qiandao(Clone)") != null));
+		Assert.Equal(0, GameFacadeManager.Instance.days);
+		Play.Click("qiandao(Clone)/confirmBtn");
+		Assert.Equal(1000, cm.Money);
+
+		// the next day, on a phone that has not signed in yet today
+		server.Today = () => DateTime.Today;
+		Boot();
+		Garage();
+		Assert.True(Until(() => Play.Find("qiandao(Clone)") != null));
+		Play.Frames(2);
+		MeiriQiandaoUI page = Page<MeiriQiandaoUI>(PageType.qiandao);
+		Assert.True(page.txArr[1].activeSelf);
+		Assert.True(page.gouArr[0].activeSelf);
+		Assert.False(page.gouArr[1].activeSelf);
+		int items = cm.CurrItem1;
+		Play.Click("qiandao(Clone)/confirmBtn");
+		Assert.Equal(items + 2, cm.CurrItem1);
+		Assert.Equal("第2天 冲刺 +2", Tip());
+
+		// a second sign-in the same day is refused by the server: no page
+		Boot();
+		Garage();
+		Idle(1);
+		Assert.Null(Play.Find("qiandao(Clone)"));
+	}
+
+	[Fact]
+	public void DailyOfferPaysOnceADay()
+	{
+		Boot();
+		Garage();
+		Assert.True(GameFacadeManager.Instance.isTehui);
+		UIManager.GetInstance().openUI(PageType.tehui);
+		Play.Frames(2);
+		int items = cm.CurrItem2;
+		Play.Click("tehui(Clone)/fucouBtn");
+		Assert.True(Until(() => Tip() == "奖励领取成功"));
+		Assert.Equal(10000, cm.Money);
+		Assert.Equal(items + 3, cm.CurrItem2);
+		Assert.False(UICarPort.Instance.meiritehuiBtn.gameObject.activeSelf);
+
+		UIManager.GetInstance().openUI(PageType.tehui);
+		Play.Frames(2);
+		Play.Click("tehui(Clone)/fucouBtn");
+		Assert.True(Until(() => Tip() == "领取失败"));
+		Assert.Equal(10000, cm.Money);
+	}
+
+	[Fact]
+	public void MonthCardStatusComesFromTheServerAndTheRewardPays()
+	{
+		Boot();
+		Assert.True(Until(() => GameFacadeManager.Instance.cardstatus == 0));
+		Assert.True(Play.Click("dhBtn"));
+		Page<DuihuanUI>(PageType.duihuan).textL.text = "MONTHCARD30";
+		Play.Click("duihuan(Clone)/confirmBtn");
+		Assert.True(Until(() => Page<DuihuanUI>(PageType.duihuan).textL.text == "成功领取"));
+
+		Boot();
+		Assert.True(Until(() => GameFacadeManager.Instance.cardstatus == 1));
+		UIManager.GetInstance().openUI(PageType.monthCardReward);
+		Play.Frames(2);
+		Play.Click("monthCardReward(Clone)/confirmBtn");
+		Assert.Equal(5000, cm.Money);
+		Assert.Equal(20, cm.Diamond);
+		Assert.Equal("月卡奖励已领取", Tip());
+	}
+
+	[Fact]
+	public void RedeemCodePaysGoldAndCarOnceAndRefusesBadCodes()
+	{
+		Boot();
+		Assert.True(Play.Click("dhBtn"));
+		DuihuanUI page = Page<DuihuanUI>(PageType.duihuan);
+		page.textL.text = "SPEEDCAR3";
+		Play.Click("duihuan(Clone)/confirmBtn");
+		Assert.True(Until(() => page.textL.text == "成功领取"));
+		Assert.Equal(10000, cm.Money);
+		Assert.True(cm.isUnlockCar(3));
+
+		page.textL.text = "SPEEDCAR3";
+		Play.Click("duihuan(Clone)/confirmBtn");
+		Assert.True(Until(() => page.textL.text == "兑换码错误"));
+		page.textL.text = "x!";
+		Play.Click("duihuan(Clone)/confirmBtn");
+		Assert.True(Until(() => page.textL.text == "参数格式不正确"));
+		Assert.Equal(10000, cm.Money);
+	}
+
+	[Fact]
+	public void NicknameIsCheckedSavedAndComesBackAtTheNextStart()
+	{
+		Boot();
+		Garage();
+		Assert.True(Until(() => GameFacadeManager.Instance.isConnect));
+		UICarPort.Instance.pvpDown(null);
+		xiugaitouxiangUI page = Page<xiugaitouxiangUI>(PageType.touxiang);
+		Assert.True(page.isOpen);
+		page.nameL.text = "";
+		Play.Click("touxiang(Clone)/confirmBtn");
+		Idle(0.5);
+		Assert.Equal("请输入名字!", page.nameL.text);
+		page.nameL.text = "一二三四五六七";
+		Play.Click("touxiang(Clone)/confirmBtn");
+		Assert.Equal("不能超过6个字符", page.nameL.text);
+		page.nameL.text = "a b";
+		Play.Click("touxiang(Clone)/confirmBtn");
+		Assert.True(Until(() => page.nameL.text == "不能含非法字符!"));
+		page.nameL.text = "车手小明";
+		Play.Click("touxiang(Clone)/confirmBtn");
+		Assert.True(Until(() => !page.isOpen));
+		Assert.Equal("车手小明", GameFacadeManager.Instance.pvpPlayer);
+
+		Boot();
+		Assert.True(Until(() => GameFacadeManager.Instance.pvpPlayer == "车手小明"));
+	}
+
+	[Fact]
+	public void ShopTicketAndTestDrivePacksFailUnpaidAndGrantWhenPaid()
+	{
+		Boot();
+		Garage();
+		Assert.True(Play.Click("shangchengBtn"));
+		Pay("jibishangcheng(Clone)/3", false);
+		Assert.Equal("支付失败", Tip());
+		Assert.Equal(0, cm.Money);
+		Pay("jibishangcheng(Clone)/3", true);
+		Assert.Equal("购买成功", Tip());
+		Assert.Equal(17000, cm.Money);
+
+		UIManager.GetInstance().openUI(PageType.gold);
+		Pay("menpiao(Clone)/confirmBtn", false);
+		Assert.Equal("支付失败", Tip());
+		UIManager.GetInstance().openUI(PageType.gold);
+		Pay("menpiao(Clone)/confirmBtn", true);
+		Assert.Equal(1, cm.Ticket);
+
+		UIManager.GetInstance().openUI(PageType.shijia1);
+		Pay("shijia1(Clone)/confirmBtn", false);
+		Assert.Equal("支付失败", Tip());
+		Assert.False(cm.isUnlockCar(2));
+		UIManager.GetInstance().openUI(PageType.shijia1);
+		Pay("shijia1(Clone)/confirmBtn", true);
+		Assert.True(cm.isUnlockCar(2));
+		Assert.Equal(2, cm.Idx);
+		Assert.Equal(27000, cm.Money);
+	}
+
+	[Fact]
+	public void GoldTopUpAndRmbCarFailUnpaidAndGrantWhenPaid()
+	{
+		Boot();
+		Garage();
+		Play.Click("rightArrowBtn");
+		Assert.True(Play.Click("pveBtn"));
+		Pay("goumaidef(Clone)/confirmBtn", false);
+		Assert.Equal("支付失败", Tip());
+		Assert.Equal(0, cm.Money);
+		Play.Click("pveBtn");
+		Pay("goumaidef(Clone)/confirmBtn", true);
+		Assert.Equal(24000, cm.Money);
+
+		Play.Click("leftArrowBtn");
+		Play.Click("leftArrowBtn");
+		Assert.True(Play.Click("pveBtn"));
+		Pay("goumaiRMBcar(Clone)/confirmBtn", false);
+		Assert.Equal("支付失败", Tip());
+		Assert.False(cm.isUnlockCar(9));
+		Play.Click("pveBtn");
+		Pay("goumaiRMBcar(Clone)/confirmBtn", true);
+		Assert.True(cm.isUnlockCar(9));
+		Assert.Equal(24000, cm.Money);
+	}
+
+	[Fact]
+	public void PvpListsOpponentsAndChallengeNeedsStamina()
+	{
+		Boot();
+		Garage();
+		GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
+		Play.Frames(2);
+		JinjibisaiUI page = Page<JinjibisaiUI>(PageType.pvp);
+		Assert.Equal(cm.pvpsConfig.pvps.Count, page.roleObj.transform.childCount);
+		Assert.Equal("漂移达人", Play.Find("jinjiroleItem1/usernameL").GetComponent<UILabel>().text);
+		Assert.Equal("0", page.tiliL.text);
+
+		Assert.True(Play.Click("jinjiroleItem1/tiaozhanBtn"));
+		Play.Click("notili(Clone)/confirmBtn");
+		Assert.Equal("金币不足", Tip());
+		cm.Money = 30000;
+		Play.Click("notili(Clone)/confirmBtn");
+		Assert.Equal("10", page.tiliL.text);
+		Assert.Equal("10000", page.moneyL.text);
+
+		Assert.True(Play.Click("jinjiroleItem1/tiaozhanBtn"));
+		Assert.Equal(1, MatchManager.pvpCarID);
+		Assert.Equal(910, MatchManager.pvpLevel);
+		Assert.True(GameFacadeManager.isPVP);
+		Assert.False(page.isOpen);
+		Assert.NotNull(Play.Find("readymatch(Clone)"));
+	}
+}
