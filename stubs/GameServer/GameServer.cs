@@ -33,24 +33,23 @@ public class GameServer
 	readonly Dictionary<string, Code> codes = new Dictionary<string, Code>();
 	TcpListener listener;
 
-	public int Port { get; private set; }
+	// the server's date, which decides sign-in days, the daily offer and the month card
 	public Func<DateTime> Today = () => DateTime.Today;
 
-	public GameServer(string codesFile = null)
+	public GameServer()
 	{
-		codesFile ??= Path.Combine(AppContext.BaseDirectory, "codes.json");
-		foreach (Code c in JsonSerializer.Deserialize<List<Code>>(File.ReadAllText(codesFile)))
+		string file = Path.Combine(AppContext.BaseDirectory, "codes.json");
+		foreach (Code c in JsonSerializer.Deserialize<List<Code>>(File.ReadAllText(file)))
 			codes[c.code] = c;
 	}
 
-	// port 0 takes a free one; Port tells which
+	// port 0 takes a free one; returns the port listened on
 	public int Start(int port)
 	{
 		listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
-		Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		Task.Run(Accept);
-		return Port;
+		return ((IPEndPoint)listener.LocalEndpoint).Port;
 	}
 
 	public void Stop()
@@ -121,7 +120,7 @@ public class GameServer
 		DateTime today = Today();
 		switch (action)
 		{
-			case "sign_in":
+			case "sign_in": // 0 and the consecutive day 1..7; 1 when already signed in today
 				if (d.signDay == today)
 					return "{\"result\":1,\"days\":" + d.days + "}";
 				d.days = d.signDay == today.AddDays(-1) && d.days < 7 ? d.days + 1 : 1;
@@ -129,7 +128,7 @@ public class GameServer
 				return "{\"result\":0,\"days\":" + d.days + "}";
 			case "checkuser":
 				return "{\"result\":0,\"name\":" + JsonSerializer.Serialize(d.name, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }) + "}";
-			case "savename":
+			case "savename": // 0 saved, 1 refused characters, 2 empty
 				q.TryGetValue("name", out string name);
 				if (string.IsNullOrEmpty(name))
 					return "{\"result\":2}";
@@ -137,7 +136,7 @@ public class GameServer
 					return "{\"result\":1}";
 				d.name = name;
 				return "{\"result\":0}";
-			case "monthcard":
+			case "monthcard": // check=0: 0 no card, 1 card, 2 today's reward taken; check=1: 3 taken now, 4 already taken
 				bool card = d.cardUntil >= today;
 				if (q.GetValueOrDefault("check") != "1")
 					return "{\"result\":" + (!card ? 0 : d.cardDay == today ? 2 : 1) + "}";
@@ -146,12 +145,12 @@ public class GameServer
 				int r = d.cardDay == today ? 4 : 3;
 				d.cardDay = today;
 				return "{\"result\":" + r + "}";
-			case "preferential":
+			case "preferential": // 0 today's offer open (sure=1 claims it), 1 already claimed
 				bool open = d.offerDay != today;
 				if (q.GetValueOrDefault("sure") == "1" && open)
 					d.offerDay = today;
 				return "{\"result\":" + (open ? 0 : 1) + "}";
-			case "recvcompensation":
+			case "recvcompensation": // 0 with gold (thousands) and car; 1 malformed; 2 unknown or used by this device
 				string c = q.GetValueOrDefault("code") ?? "";
 				if (!Regex.IsMatch(c, "^[A-Za-z0-9]{4,16}$"))
 					return "{\"result\":1}";

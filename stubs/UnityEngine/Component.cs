@@ -50,7 +50,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return enabledValue && go.activeInHierarchy; } }
 	}
 
 	public enum Space { World, Self }
@@ -107,7 +106,7 @@ namespace UnityEngine
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
-			if (p == parentT) return;
+			if ((object)p == parentT) return;
 			for (Transform t = p; t != null; t = t.parentT) if (t == this) return;
 			Vector3 wpos = position, wscale = lossyScale;
 			Quaternion wrot = rotation;
@@ -131,11 +130,6 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-		}
-
 		public Transform Find(string name)
 		{
 			Transform t = this;
@@ -148,14 +142,6 @@ namespace UnityEngine
 				t = found;
 			}
 			return t;
-		}
-
-		public Transform FindChild(string name) { return Find(name); }
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentT) if (t == p) return true;
-			return false;
 		}
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -174,14 +160,7 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 
@@ -192,11 +171,7 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-
 		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
 
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{

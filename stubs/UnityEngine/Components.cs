@@ -4,11 +4,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length { get; internal set; }
+	}
 
 	public class AudioSource : Behaviour
 	{
 		bool playing;
+		float startedAt;
+		int startFrame;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
@@ -16,8 +21,16 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public bool isPlaying { get { return playing && clip != null && enabled && gameObject.activeInHierarchy; } }
-		public void Play() { playing = true; }
+		// A clip that does not loop stops once its length has passed (it counts as playing during the frame it started).
+		public bool isPlaying
+		{
+			get
+			{
+				return playing && clip != null && enabled && gameObject.activeInHierarchy
+					&& (loop || Time.frameCount == startFrame || Time.realtimeSinceStartup < startedAt + clip.length);
+			}
+		}
+		public void Play() { playing = true; startedAt = Time.realtimeSinceStartup; startFrame = Time.frameCount; }
 		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
@@ -93,14 +106,11 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public Vector3 size { get; set; } = Vector3.one;
-	}
+
+
+	public class BoxCollider : Collider { }
 
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
@@ -109,12 +119,10 @@ namespace UnityEngine
 		public float radius { get; set; } = 0.5f;
 		public float height { get; set; } = 2f;
 		public bool isGrounded { get { return true; } }
-		public Vector3 velocity { get; private set; }
 
 		public CollisionFlags Move(Vector3 motion)
 		{
 			transform.position += motion;
-			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
 			return CollisionFlags.None;
 		}
 

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		class InvokeEntry { public MonoBehaviour mb; public string name; public float at, repeat; }
+		class InvokeEntry { public MonoBehaviour mb; public string name; public float at; }
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -87,8 +87,6 @@ namespace UnityEngine
 			RunCoroutines();
 			RunInvokes();
 			RunPhase(live, "LateUpdate");
-			// scripts created during this frame get their Start now, so the host never sees them unstarted
-			RunStarts(LiveBehaviours());
 			foreach (var p in destroyQueue.ToArray())
 			{
 				if (p.Value > Time.time) continue;
@@ -291,15 +289,19 @@ namespace UnityEngine
 		internal static object Call(object target, MethodInfo m, object[] args)
 		{
 			ParameterInfo[] ps = m.GetParameters();
-			if (ps.Length == 1)
+			try
 			{
-				object a = args != null && args.Length > 0 ? args[0] : ps[0].DefaultValue;
-				if (a != null && !ps[0].ParameterType.IsInstanceOfType(a)) a = Convert.ChangeType(a, ps[0].ParameterType);
-				args = new[] { a };
+				if (ps.Length == 1)
+				{
+					object a = args != null && args.Length > 0 ? args[0] : ps[0].DefaultValue;
+					if (a != null && !ps[0].ParameterType.IsInstanceOfType(a)) a = Convert.ChangeType(a, ps[0].ParameterType);
+					args = new[] { a };
+				}
+				else args = null;
+				return m.Invoke(target, args);
 			}
-			else args = null;
-			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+			catch (Exception e) { Debug.LogException(e); }
 			return null;
 		}
 
@@ -359,9 +361,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string name, float time)
 		{
-			invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time.time + time, repeat = repeat });
+			invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time.time + time });
 		}
 
 		internal static void CancelInvokes(MonoBehaviour mb, string name)
@@ -379,8 +381,8 @@ namespace UnityEngine
 			foreach (InvokeEntry e in invokes.ToArray())
 			{
 				if (!invokes.Contains(e) || Time.time < e.at) continue;
-				if (e.repeat > 0f) e.at += e.repeat; else invokes.Remove(e);
-				if (e.mb.destroyed) { invokes.Remove(e); continue; }
+				invokes.Remove(e);
+				if (e.mb.destroyed) continue;
 				MethodInfo m = FindMethod(e.mb.GetType(), e.name, null, false);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + e.mb.GetType().Name + "." + e.name + " couldn't be called.");
 				else Call(e.mb, m, null);

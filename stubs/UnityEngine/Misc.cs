@@ -9,14 +9,12 @@ namespace UnityEngine
 		static float scale = 1f;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
 
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
@@ -26,7 +24,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			scale = 1f;
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 		}
 	}

@@ -16,14 +16,11 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool done;
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -79,8 +76,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool awoken, started, enabledLive;
 
-		public bool useGUILayout { get; set; } = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -105,9 +100,7 @@ namespace UnityEngine
 
 		public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
+		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
 
 		public void CancelInvoke() { Host.CancelInvokes(this, null); }
 
@@ -116,7 +109,5 @@ namespace UnityEngine
 		public bool IsInvoking() { return Host.IsInvoking(this, null); }
 
 		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

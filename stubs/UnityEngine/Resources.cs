@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		public override string ToString() { return text; }
 	}
 
@@ -33,13 +32,22 @@ namespace UnityEngine
 					case ".txt": o = new TextAsset { text = File.ReadAllText(file + ext) }; break;
 					case ".png":
 					case ".jpg": o = new Texture2D(); break;
-					default: o = new AudioClip(); break;
+					default: o = new AudioClip { length = WavLength(file + ext) }; break;
 				}
 				o.name = name;
 				break;
 			}
 			if (o != null) cache[path] = o;
 			return o;
+		}
+
+		// Seconds of sound in a PCM .wav file (its data size over its byte rate); 0 for anything else.
+		static float WavLength(string file)
+		{
+			byte[] b = File.ReadAllBytes(file);
+			if (b.Length < 44 || System.Text.Encoding.ASCII.GetString(b, 0, 4) != "RIFF") return 0f;
+			int byteRate = System.BitConverter.ToInt32(b, 28);
+			return byteRate > 0 ? (b.Length - 44) / (float)byteRate : 0f;
 		}
 
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }

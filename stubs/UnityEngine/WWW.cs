@@ -55,7 +55,7 @@ namespace UnityEngine
 			task = Send(req);
 		}
 
-		static string MapHost(string url)
+		static Uri MapHost(string url)
 		{
 			var b = new UriBuilder(url);
 			if (HostMap.TryGetValue(b.Host, out string to))
@@ -64,7 +64,7 @@ namespace UnityEngine
 				b.Host = hp[0];
 				if (hp.Length > 1) b.Port = int.Parse(hp[1]);
 			}
-			return b.Uri.ToString();
+			return b.Uri;
 		}
 
 		async Task Send(HttpRequestMessage req)

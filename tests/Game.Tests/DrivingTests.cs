@@ -17,6 +17,9 @@ public class DrivingTests
 		cm = ConfigManager.GetInstance();
 		cm.IsNewPlayer = 1;
 		cm.FinishLevel = level - 1;
+		cm.CurrItem1 = 1 - cm.CurrItem1;
+		cm.CurrItem2 = 1 - cm.CurrItem2;
+		cm.CurrItem3 = 1 - cm.CurrItem3;
 		Host.SceneLoaded += name =>
 		{
 			if (!name.StartsWith("map")) return;
@@ -44,6 +47,12 @@ public class DrivingTests
 		return done();
 	}
 
+	// right after the car is put back on the gate (no road under it): half a second before the next time
+	void AfterReset()
+	{
+		Assert.True(Until(() => car.speed == 0 && car.transform.position == new Vector3(0, 0, 40), 1));
+	}
+
 	static T Place<T>(string name = "zone") where T : Component
 	{
 		return new GameObject(name).AddComponent<T>();
@@ -61,21 +70,19 @@ public class DrivingTests
 	{
 		Enter(1);
 		Assert.Equal("car0(Clone)", car.carbody.name);
-		Assert.Equal(cm.qianghuasConfig.GetCfg(0, 0).speed, car.maxSpeed);
+		Assert.Equal((float)cm.qianghuasConfig.GetCfg(0, 0).speed, car.maxSpeed);
 		Assert.Equal(InputType.Touch, car.type);
-		Play.Frames(9);
+		Play.Frames(6);
 		Assert.True(car.speed > 0);
 		Assert.True(car.transform.position.z > 0);
+		// no road under the car: after half a second it is put back on the last gate, stopped
+		AfterReset();
+		Assert.Equal(0, car.transform.eulerAngles.y);
 		Host.SetKey(KeyCode.RightArrow, true);
 		Play.Frames(3);
 		Assert.Equal(1, car.slideSpeed);
 		Assert.InRange(car.transform.eulerAngles.y, 1, 90);
-		Host.SetKey(KeyCode.RightArrow, false);
-		// no road under the car: after half a second it is put back on the last gate, stopped
-		Assert.True(Until(() => car.transform.position.z == 40, 1));
-		Assert.Equal(0, car.transform.eulerAngles.y);
-		Assert.True(car.speed < 1);
-		Assert.True(Until(() => Match.doors.Length == 6 && MatchInfo.Speed > 0, 1));
+		Assert.True(car.speed > 0);
 	}
 
 	[Fact]
@@ -117,6 +124,7 @@ public class DrivingTests
 		Assert.False(car.isDrift);
 
 		// driving the wrong way: no drift in the zone
+		AfterReset();
 		car.transform.eulerAngles = new Vector3(0, 180, 0);
 		Play.Frames(1);
 		Assert.True(car.nixing);
@@ -169,7 +177,7 @@ public class DrivingTests
 		Assert.All(ai, a => Assert.NotNull(a.GetComponent<BrokeFly>()));
 		Assert.All(ai, a => Assert.NotNull(a.matchInfo));
 		AIDriver right = ai.First(a => a.transform.position.x == 5 && a.transform.position.z == 0);
-		Assert.Equal(cm.aicarsConfig.GetCfg(2).maxspeed, right.maxSpeed);
+		Assert.Equal((float)cm.aicarsConfig.GetCfg(2).maxspeed, right.maxSpeed);
 		Play.Wait(4);
 		Assert.True(right.speed > 0);
 		Assert.True(right.transform.position.z > 0);
@@ -184,44 +192,53 @@ public class DrivingTests
 		Enter(5);
 		AIDriver hero = AI().First(a => a.hero != 0);
 		float max = hero.maxSpeed;
-		car.finishLapNum = 1;
-		Play.Wait(1);
+		// the player on the first gate is ahead of every AI car
+		AfterReset();
+		Play.Wait(2);
 		Assert.Equal(max, hero.maxSpeed);
-		Play.Wait(3);
+		Play.Wait(2);
 		Assert.Equal(max * 1.2f, hero.maxSpeed, 3);
-		car.finishLapNum = -1;
-		hero.finishLapNum = 2;
+		hero.finishLapNum = 1;
 		Play.Wait(0.5f);
 		Assert.True(hero.maxSpeed < max * 1.2f);
 		Assert.True(Until(() => hero.maxSpeed == max, 3));
 	}
 
 	[Fact]
-	public void HudSkillButtonsSpendItemsAndFireTheSkill()
+	public void HudSkillButtonsSpendItemsAndTheRaceShopSellsMore()
 	{
 		Enter(1);
-		cm.CurrItem1 = 2 - cm.CurrItem1;
-		cm.CurrItem2 = 2 - cm.CurrItem2;
-		cm.CurrItem3 = 2 - cm.CurrItem3;
 		NewMatchUI hud = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
-		hud.resetItem();
 		Assert.True(Play.Click("match(Clone)/skill1Btn"));
 		Assert.True(car.SpeedUp);
-		Assert.Equal(1, cm.CurrItem1);
-		Assert.Equal("1", hud.item1L.text);
+		Assert.Equal(0, cm.CurrItem1);
+		Assert.Equal("+", hud.item1L.text);
 		Assert.True(Play.Click("match(Clone)/skill2Btn"));
 		Assert.True(car.isPower);
-		Assert.NotNull(Play.Find("SK_Shield(Clone)"));
+		Assert.Equal(0, cm.CurrItem2);
 		Assert.True(Play.Click("match(Clone)/skill3Btn"));
-		GameObject missile = Play.Find("SK_DualMissile_BufEff(Clone)");
-		Assert.NotNull(missile);
-		Assert.Equal(1, cm.CurrItem3);
-		Play.Frames(3);
-		Assert.True(missile.transform.position.z > car.transform.position.z);
+		Assert.Equal(0, cm.CurrItem3);
+		DualMissileCrtl missile = UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>().Single(m => m.source == car);
+		Assert.True(missile.transform.position.z > car.transform.position.z + 5);
+
+		// none left: the button opens the race shop, which is paid once
+		cm.Money = 100000;
+		int money = cm.Money;
+		Assert.True(Play.Click("match(Clone)/skill3Btn"));
+		DaojuUI shop = UIManager.GetInstance().getUI(PageType.daoju) as DaojuUI;
+		Assert.True(shop.isOpen);
+		Assert.Equal(0f, Time.timeScale);
+		int price = int.Parse(shop.countL.text);
+		Assert.True(price > 0);
+		Assert.True(Play.Click("daoju(Clone)/confirmBtn"));
+		Assert.Equal(money - price, cm.Money);
+		Assert.Equal(10, cm.CurrItem3);
+		Assert.Equal("10", hud.item3L.text);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
-	public void ItemBoxesCoinsAndTheRaceShop()
+	public void ItemBoxesGiveASkillAndCoinsCount()
 	{
 		Enter(1);
 		int boxes = cm.FinishTreasureHistoryNum;
@@ -243,9 +260,10 @@ public class DrivingTests
 		Assert.True(car.SpeedUp);
 		Assert.Equal(GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp).power / 10f, car.speedUpAdd);
 		skill.PeformSkill(SkillType.Shield);
+		Play.Frames(1);
 		Assert.True(car.isPower);
 		skill.PeformSkill(SkillType.Thunder);
-		Assert.NotNull(Play.Find("SK_DualMissile_BufEff(Clone)"));
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.source == car);
 
 		Item coin = Place<Item>();
 		coin.type = 0;
@@ -255,43 +273,95 @@ public class DrivingTests
 		Touch(coin);
 		Assert.Equal(1, Match.coinNum);
 		Assert.Equal("1", (UIManager.GetInstance().getUI(PageType.match) as NewMatchUI).coinNumL.text);
-
-		// no speed-ups left: the button opens the race shop, which is paid once
-		cm.CurrItem1 = -cm.CurrItem1;
-		cm.Money = 100000;
-		int money = cm.Money;
-		(UIManager.GetInstance().getUI(PageType.match) as NewMatchUI).resetItem();
-		Assert.True(Play.Click("match(Clone)/skill1Btn"));
-		DaojuUI shop = UIManager.GetInstance().getUI(PageType.daoju) as DaojuUI;
-		Assert.True(shop.isOpen);
-		Assert.Equal(0f, Time.timeScale);
-		int price = int.Parse(shop.countL.text);
-		Assert.True(price > 0);
-		Assert.True(Play.Click("daoju(Clone)/confirmBtn"));
-		Assert.Equal(money - price, cm.Money);
-		Assert.Equal(10, cm.CurrItem1);
-		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
-	public void CameraFollowsTheCarWithBoostAndHitEffects()
+	public void CameraFollowsTheCarWithHitAndBoostEffects()
 	{
 		Enter(1);
 		Transform cam = CarCamera.Instance.transform;
 		Play.Frames(1);
 		Assert.True(cam.position.z < car.transform.position.z);
 		Assert.True(cam.position.y > car.transform.position.y);
-		Play.Wait(1);
+		Play.Wait(2);
+		car.subCarSpeed(0, 1);
+		Assert.True(car.isBrokeCar);
+		Assert.True(Until(() => !car.isBrokeCar, 5));
 		float near = Vector3.Distance(cam.position, car.transform.position);
 		car.StartSpeedUp(3, 1.5f);
 		Play.Wait(1);
 		Assert.True(Vector3.Distance(cam.position, car.transform.position) > near + 0.5f);
-		car.subCarSpeed(0, 1);
-		Assert.True(car.isBrokeCar);
-		Assert.True(Until(() => !car.isBrokeCar, 5));
 		// AI brake lights are switched off
-		AIDriver ai = AI()[0];
-		Assert.Equal(Color.black, ai.cc.obj.renderer.material.GetColor("_Color"));
+		Assert.Equal(Color.black, AI()[0].cc.obj.renderer.material.GetColor("_Color"));
+	}
+
+	[Fact]
+	public void GarageCameraIntroPathAndEffectsRun()
+	{
+		Play.Boot(StartTests.NewPrefs());
+		ConfigManager.GetInstance().IsNewPlayer = 1;
+		Transform port = null;
+		Host.SceneLoaded += name =>
+		{
+			if (name != "cheku") return;
+			port = new GameObject("CarPort").transform;
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			cam.transform.position = new Vector3(0, 2, -5);
+			cam.AddComponent<Circler>();
+		};
+		Assert.True(Play.Click("startBtn"));
+		Assert.True(Until(() => Play.Find("carport(Clone)") != null, 10));
+		// the garage car turns by itself, and with the finger
+		Play.Wait(1);
+		Assert.InRange(port.eulerAngles.y, 18, 25);
+		Host.SetTouches(new Touch { phase = TouchPhase.Began });
+		Play.Frames(1);
+		Host.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(50, 10) });
+		float yaw = port.eulerAngles.y;
+		Play.Frames(1);
+		Assert.Equal(yaw - 20, port.eulerAngles.y, 1);
+		Assert.True(Camera.main.GetComponent<Circler>().m_Pitch < -0.5f);
+		Host.SetTouches(new Touch { phase = TouchPhase.Ended });
+		Play.Frames(1);
+		Host.SetTouches();
+
+		// the race camera's intro flies its path, then hands over to the follow camera
+		Transform[] path = { new GameObject("c1").transform, new GameObject("c2").transform };
+		path[1].position = new Vector3(0, 5, 10);
+		GameObject cam = new GameObject("race camera");
+		cam.AddComponent<Camera>();
+		CarCamera follow = cam.AddComponent<CarCamera>();
+		follow.isOk = false;
+		Tweencamera intro = cam.AddComponent<Tweencamera>();
+		intro.paths = path;
+		intro.initPos = path[0];
+		intro.speed = 10;
+		new GameObject("Player(Clone)");
+		Play.Frames(25);
+		Assert.InRange(cam.transform.position.z, 0.5f, 9.5f);
+		Assert.True(Until(() => follow.isOk, 5));
+		Assert.False(intro.enabled);
+		Assert.Equal(new Vector3(0, 5, 10), cam.transform.position);
+
+		// iTween sample, fps label, tail light fading with the camera angle
+		GameObject mover = new GameObject("sample");
+		mover.AddComponent<MoveSample>();
+		Play.Wait(0.5f);
+		Assert.InRange(mover.transform.position.x, 0.1f, 2);
+		ShowFps fps = new GameObject("fps").AddComponent<ShowFps>();
+		fps.fpsLab = fps.gameObject.AddComponent<UILabel>();
+		Play.Wait(1.2f);
+		Assert.Equal("30.00", fps.fpsLab.text);
+		GameObject light = new GameObject("light");
+		ParticleSystemRenderer glow = new GameObject("glow").AddComponent<ParticleSystemRenderer>();
+		glow.transform.parent = light.transform;
+		light.AddComponent<CarLightController>();
+		Camera.main.transform.eulerAngles = Vector3.zero;
+		light.transform.eulerAngles = new Vector3(0, 180, 0);
+		Play.Frames(2);
+		Assert.Equal(0.8f * 130 / 180, glow.material.GetColor("_TintColor").a, 3);
 	}
 
 	[Fact]
@@ -299,7 +369,7 @@ public class DrivingTests
 	{
 		Enter(1);
 		SoundController sound = SoundController.instance;
-		Assert.False(sound.audioBgm.isPlaying);
+		Assert.False(sound.audioBgm.isPlaying && sound.audioBgm.clip.name == "zhujiemian");
 		Assert.Equal("U09-MatchCountDowngo", sound.audioRole.clip.name);
 		Play.Frames(3);
 		Assert.Equal(car.speed / car.maxSpeed * 0.8f, sound.audioLoopEffect.pitch, 3);

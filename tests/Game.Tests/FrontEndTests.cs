@@ -31,7 +31,6 @@ public class FrontEndTests
 		ConfigManager.finishDayDict.Clear();
 		ConfigManager.finishHistoryDict.Clear();
 		Play.Boot(StartTests.NewPrefs());
-		UIManager.GetInstance().maskUI.gameObject.AddComponent<UIPanel>(); // TEMP
 		PlayerPrefs.SetString("currdate", DateTime.Now.ToLongDateString());
 	}
 
@@ -313,19 +312,19 @@ public class FrontEndTests
 	{
 		Garage();
 		Levels();
-		Ready(1);
-		Assert.Equal(new[] { GameState.Login, GameState.CarPort, GameState.LevelUI, GameState.readyMatch }, gfm.stateList);
-		Escape();
-		System.Console.WriteLine(string.Join(",", gfm.stateList) + Play.Show());
-		Assert.True(Open("level") && !Open("readymatch"));
 		Assert.True(Play.Click("level(Clone)/rightBtn"));
-		Assert.True(Open("jiesuozhangjie"));
 		Assert.True(Play.Click("jiesuoBtn"));
 		Assert.True(Open("lockmatch"));
 		Escape();
 		Assert.True(Open("level") && !Open("lockmatch"));
+		Assert.True(Play.Click("level(Clone)/leftBtn"));
+		Assert.False(Open("jiesuozhangjie"));
+		Ready(1);
+		Assert.Equal(new[] { GameState.Login, GameState.CarPort, GameState.LevelUI, GameState.readyMatch }, gfm.stateList);
+		Escape();
+		Assert.True(Open("level") && !Open("readymatch"));
 		Assert.True(Play.Click("backBtn"));
-		Assert.True(Open("carport") && !Open("level") && !Open("jiesuozhangjie"));
+		Assert.True(Open("carport") && !Open("level"));
 		Escape();
 		Assert.True(Until(() => Application.loadedLevelName == "login" && Open("login")));
 		Assert.Equal(new[] { GameState.Login }, gfm.stateList);
@@ -370,7 +369,17 @@ public class FrontEndTests
 	[Fact]
 	public void NotEnoughGoldIsRefusedAndOffersATopUp()
 	{
+		// a gold level already won needs a ticket
 		Garage(500);
+		cm.FinishLevel = 4;
+		Levels();
+		Assert.True(Play.Click("level(Clone)/l3/btn"));
+		Assert.True(Play.Click("level(Clone)/startBtn"));
+		Assert.True(Open("menpiao"));
+		Assert.False(Open("readymatch"));
+		Escape();
+		Assert.True(Play.Click("backBtn"));
+
 		Play.Click("rightArrowBtn");
 		Assert.True(Play.Click("pveBtn"));
 		Assert.True(Open("goumaidef"));
@@ -391,15 +400,6 @@ public class FrontEndTests
 		Assert.Equal("金币不足", Tip());
 		Assert.Equal(500, cm.Money);
 		Assert.True(Page<TreasureUI>(PageType.treasure).IsForbidden);
-
-		// a gold level already won needs a ticket
-		Assert.True(Play.Click("backBtn"));
-		cm.FinishLevel = 4;
-		Levels();
-		Assert.True(Play.Click("level(Clone)/l3/btn"));
-		Assert.True(Play.Click("level(Clone)/startBtn"));
-		Assert.True(Open("menpiao"));
-		Assert.False(Open("readymatch"));
 	}
 
 	[Fact]

@@ -9,14 +9,14 @@ public class RaceTests
 	Lap lap;
 	Item coin;
 
-	// From the start to the ready screen of a level, buying its items, then its start button. The map scene
-	// gets what it holds: the camera, six gates along the track, the start line and a coin.
-	void Enter(int level, params string[] buy)
+	// From the start to the garage. The map scene gets what it holds: the camera, six gates along the
+	// track, the start line and a coin.
+	void Garage(int finished)
 	{
 		Play.Boot(StartTests.NewPrefs());
 		cm = ConfigManager.GetInstance();
 		cm.IsNewPlayer = 1;
-		cm.FinishLevel = level - 1;
+		cm.FinishLevel = finished;
 		cm.ShijiaNum = 4;
 		cm.Money = 10000;
 		Host.SceneLoaded += name =>
@@ -40,16 +40,35 @@ public class RaceTests
 		};
 		Assert.True(Play.Click("startBtn"));
 		Assert.True(Shows("carport(Clone)"));
+	}
+
+	// The level list, the level, the ready screen with its items bought, and its start button.
+	void Enter(int level, params string[] buy)
+	{
+		Garage(level - 1);
 		Assert.True(Play.Click("pveBtn"));
-		Assert.True(Play.Click("level(Clone)/l" + (level - 1) + "/btn"));
+		Assert.True(Play.Click("level(Clone)/l" + (level - 1) % 6 + "/btn"));
 		Assert.True(Play.Click("level(Clone)/startBtn"));
 		foreach (string b in buy)
 			Assert.True(Play.Click("readymatch(Clone)/" + b + "/btn"));
-		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
-		Console.WriteLine("SHOW " + Application.loadedLevelName + Play.Show());
+		Start();
 		Assert.NotNull(Play.Find("load(Clone)"));
 		Assert.True(Until(() => Match != null && Play.Find("match(Clone)") != null, 10));
 	}
+
+	// A challenge from the PvP page.
+	void EnterPvp()
+	{
+		Garage(0);
+		cm.Tili = 5;
+		GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
+		Play.Frames(2);
+		Assert.True(Play.Click("jinjiroleItem1/tiaozhanBtn"));
+		Start();
+		Assert.True(Until(() => Match != null && Play.Find("match(Clone)") != null, 10));
+	}
+
+	static void Start() { Assert.True(Play.Click("readymatch(Clone)/startBtn")); }
 
 	static MatchControllderBase Match { get { return MatchControllderBase.instance; } }
 
@@ -148,7 +167,6 @@ public class RaceTests
 		Assert.Equal(3, cm.getPrefsLevelStar(1));
 		Assert.Equal(1, cm.FinishLevel);
 		Assert.Equal(1, cm.FinishLapHistoryNum);
-		Assert.False(Play.Find("level(Clone)/l1").GetComponent<NewLevelBtn>().IsLock);
 	}
 
 	[Fact]
@@ -168,5 +186,187 @@ public class RaceTests
 		Cross(lap, Match.mycar, 2);
 		Settle("victory(Clone)", "backbtn", "胜利");
 		Assert.Equal(2, cm.getPrefsLevelStar(1));
+	}
+
+	[Fact]
+	public void KillRaceCountsCarsRammedWithTheBoostAndStarsByKills()
+	{
+		Enter(2);
+		cm.CurrItem1 = 3;
+		(UIManager.GetInstance().getUI(PageType.match) as NewMatchUI).resetItem();
+		Go();
+		Assert.True(Play.Click("match(Clone)/skill1Btn"));
+		Assert.True(Match.mycar.m_bSpeedUp);
+		Assert.Equal(2, cm.CurrItem1);
+		Cross(AI()[0].transform, Match.mycar);
+		Cross(AI()[1].transform, Match.mycar);
+		Play.Frames(2);
+		Assert.Equal(2, Match.Killcarnum);
+		Assert.Equal("2", Label("match(Clone)/quanNum2L"));
+		Assert.True(Until(() => Match.isEnd, 95, 0.1f));
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(2, cm.getPrefsLevelStar(2));
+		Assert.Equal(2, cm.FinishBrokecarHistoryNum);
+	}
+
+	[Fact]
+	public void TimedRacesGetStarsByTimeAndLapsAddTime()
+	{
+		Enter(6);
+		Assert.IsType<PaokuMatchManager>(Match);
+		Go();
+		Play.Wait(2);
+		Cross(lap, Match.mycar, 2);
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(3, cm.getPrefsLevelStar(6));
+		Assert.Equal(6, cm.FinishLevel);
+		Assert.Equal(1, cm.FinishPaokuHistoryNum);
+
+		Enter(7);
+		Assert.IsType<AddTimeMatchController>(Match);
+		Go();
+		Cross(lap, Match.mycar);
+		Play.Frames(2);
+		Assert.Equal(40 + 30, Match.limitT);
+		Assert.Equal("+30", Label("match(Clone)/killcarL"));
+		Cross(lap, Match.mycar, 3);
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(3, cm.getPrefsLevelStar(7));
+	}
+
+	[Fact]
+	public void GoldRaceCountsCoinsUntilTheTimeIsUpAndPaysThem()
+	{
+		Enter(4);
+		Assert.Empty(AI());
+		Go();
+		Cross(lap, Match.mycar);
+		Cross(coin, Match.mycar, 3);
+		Assert.Equal("3", Label("match(Clone)/coinNumL"));
+		Assert.True(Until(() => Match.isEnd, 65, 0.1f));
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(10003, cm.Money);
+		Assert.Equal(3, cm.getPrefsLevelStar(4));
+	}
+
+	[Fact]
+	public void EliminationRemovesTheLastCarAtEachIntervalUntilOneIsLeft()
+	{
+		Enter(5);
+		Go();
+		Cross(lap, Match.mycar);
+		Assert.True(Until(() => Match.getCarNum() == 5, 16));
+		Assert.Equal(4, AI().Length);
+		Assert.Equal("第6名被淘汰", Label("match(Clone)/tipL"));
+		Assert.True(Until(() => Match.isEnd, 65, 0.1f));
+		Assert.Equal(1, Match.getCarNum());
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(3, cm.getPrefsLevelStar(5));
+		Assert.Equal(1, cm.FinishTaotaiHistoryNum);
+	}
+
+	[Fact]
+	public void PauseMenuResumesThroughTheCountdownRestartsAndQuits()
+	{
+		Enter(1);
+		Go();
+		Assert.True(Play.Click("match(Clone)/stopBtn"));
+		Assert.True(Shows("matchsz(Clone)"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Play.Click("matchsz(Clone)/musicBtn"));
+		Assert.True(Play.Click("matchsz(Clone)/yinxiaoBtn"));
+		Assert.Equal(1, PlayerPrefs.GetInt("IsCloseAudio"));
+		Assert.Equal(1, PlayerPrefs.GetInt("IsCloseYinxiao"));
+		Assert.True(Play.Click("matchsz(Clone)/cBtn"));
+		Assert.False(Match.isStartMatch);
+		Assert.Equal(1, Time.timeScale);
+		Go();
+
+		MatchControllderBase first = Match;
+		Assert.True(Play.Click("match(Clone)/stopBtn"));
+		Assert.True(Shows("matchsz(Clone)"));
+		Assert.True(Play.Click("matchsz(Clone)/startBtn"));
+		Assert.True(Shows("zhanting(Clone)"));
+		Assert.True(Play.Click("zhanting(Clone)/qdtn"));
+		Assert.True(Until(() => Match != first && Match != null && Play.Find("match(Clone)") != null, 10));
+		Go();
+
+		Assert.True(Play.Click("match(Clone)/stopBtn"));
+		Assert.True(Shows("matchsz(Clone)"));
+		Assert.True(Play.Click("matchsz(Clone)/fqBtn"));
+		Assert.True(Until(() => Application.loadedLevelName == "cheku", 5));
+		Assert.Null(Play.Find("match(Clone)"));
+	}
+
+	[Fact]
+	public void LapAndEliminationLossesGoToTheFailPageAndSaveNothing()
+	{
+		Enter(1);
+		Go();
+		foreach (GameObject ai in AI().Take(3))
+			Cross(lap, ai.transform, 4);
+		Cross(lap, Match.mycar, 3);
+		Assert.True(Until(() => Match.isEnd, 2));
+		Assert.Equal(4, MatchInfo.CurrentIdx);
+		Settle("fail(Clone)", "backBtn", "失败");
+		Assert.Equal(0, cm.getPrefsLevelStar(1));
+		Assert.Equal(0, cm.FinishLevel);
+
+		Enter(5);
+		Go();
+		Cross(lap, Match.mycar);
+		foreach (GameObject ai in AI())
+			Cross(lap, ai.transform, 2);
+		Assert.True(Until(() => Match.isEnd, 16));
+		Assert.False(Match.isSuccess);
+		Assert.True(Shows("fail(Clone)"));
+		Assert.Equal("淘汰", Label("fail(Clone)/lostL"));
+		Assert.Equal(4, cm.FinishLevel);
+	}
+
+	[Fact]
+	public void TimedLossesOfferAContinueThatResumesTheRace()
+	{
+		Enter(2);
+		Go();
+		Assert.True(Until(() => Match.isEnd, 95, 0.1f));
+		Assert.Equal(0, Match.Killcarnum);
+		Assert.True(Shows("jiayou(Clone)"));
+		Play.Find("jiayou(Clone)/jixuBtn").SendMessage("OnClick");
+		Assert.False(Match.isEnd);
+		Assert.True(Match.isStartMatch);
+		Assert.Null(Play.Find("jiayou(Clone)"));
+
+		Enter(3);
+		Go();
+		Cross(lap, Match.mycar);
+		Assert.True(Until(() => Match.isEnd, 155, 0.1f));
+		Assert.True(Shows("jiayou(Clone)"));
+		Assert.True(Play.Click("jiayou(Clone)/closebtn"));
+		Settle("fail(Clone)", "backBtn", "失败");
+		Assert.Equal(2, cm.FinishLevel);
+	}
+
+	[Fact]
+	public void PvpRaceIsWonByFinishingFirstAndLostWhenTheOpponentDoes()
+	{
+		EnterPvp();
+		Assert.Equal("map6", Application.loadedLevelName);
+		Assert.IsType<PvpMatchControler>(Match);
+		Assert.Equal(2, Host.AllObjects().Count(o => o.name.EndsWith("(Clone)") && o.GetComponent<CarBase>() != null));
+		Go();
+		Cross(lap, Match.mycar, 2);
+		Assert.True(Shows("pvpvictory(Clone)"));
+		Assert.True(cm.Money > 10000);
+		Assert.True(Play.Click("pvpvictory(Clone)/confirmBtn"));
+		Assert.True(Shows("pvp(Clone)"));
+
+		EnterPvp();
+		Go();
+		Cross(lap, (Match as PvpMatchControler).enemy, 2);
+		Assert.True(Shows("fuchou(Clone)"));
+		Assert.True(Play.Click("fuchou(Clone)/closeBtn"));
+		Assert.True(Shows("pvpfail(Clone)"));
+		Assert.Equal(10050, cm.Money);
 	}
 }

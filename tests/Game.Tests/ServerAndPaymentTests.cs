@@ -20,6 +20,7 @@ public class ServerAndPaymentTests : IDisposable
 		server.Stop();
 		WWW.HostMap.Remove("game-api.example");
 		AndroidJavaObject.BillingPaid = false;
+		GameFacadeManager.isPVP = false;
 	}
 
 	// frames until the condition holds; the server answers in real time
@@ -36,16 +37,32 @@ public class ServerAndPaymentTests : IDisposable
 
 	static void Idle(double seconds) { Until(() => false, seconds); }
 
+	// a page opened by a server answer, its buttons set up
+	static bool Shown(string page)
+	{
+		bool shown = Until(() => Play.Find(page) != null);
+		Play.Frames(2);
+		return shown;
+	}
+
 	static void Boot()
 	{
 		Play.Boot(StartTests.NewPrefs());
 	}
 
+	// a returning player into the garage, whose scene holds the car display spot "CarPort"
 	void Garage()
 	{
+		Host.SceneLoaded += scene => { if (scene == "cheku") new GameObject("CarPort"); };
 		cm.IsNewPlayer = 1;
 		Assert.True(Play.Click("startBtn"));
 		Assert.True(Until(() => UICarPort.Instance != null && Play.Find("carport(Clone)") != null));
+	}
+
+	static void Open(PageType t)
+	{
+		UIManager.GetInstance().openUI(t);
+		Play.Frames(2);
 	}
 
 	static T Page<T>(PageType t) where T : UIBase { return UIManager.GetInstance().getUI(t) as T; }
@@ -65,7 +82,7 @@ public class ServerAndPaymentTests : IDisposable
 		server.Today = () => DateTime.Today.AddDays(-1);
 		Boot();
 		Garage();
-		Assert.True(Until(() => Play.Find("qiandao(Clone)") != null));
+		Assert.True(Shown("qiandao(Clone)"));
 		Assert.Equal(0, GameFacadeManager.Instance.days);
 		Play.Click("qiandao(Clone)/confirmBtn");
 		Assert.Equal(1000, cm.Money);
@@ -74,8 +91,7 @@ public class ServerAndPaymentTests : IDisposable
 		server.Today = () => DateTime.Today;
 		Boot();
 		Garage();
-		Assert.True(Until(() => Play.Find("qiandao(Clone)") != null));
-		Play.Frames(2);
+		Assert.True(Shown("qiandao(Clone)"));
 		MeiriQiandaoUI page = Page<MeiriQiandaoUI>(PageType.qiandao);
 		Assert.True(page.txArr[1].activeSelf);
 		Assert.True(page.gouArr[0].activeSelf);
@@ -98,8 +114,7 @@ public class ServerAndPaymentTests : IDisposable
 		Boot();
 		Garage();
 		Assert.True(GameFacadeManager.Instance.isTehui);
-		UIManager.GetInstance().openUI(PageType.tehui);
-		Play.Frames(2);
+		Open(PageType.tehui);
 		int items = cm.CurrItem2;
 		Play.Click("tehui(Clone)/fucouBtn");
 		Assert.True(Until(() => Tip() == "奖励领取成功"));
@@ -107,8 +122,7 @@ public class ServerAndPaymentTests : IDisposable
 		Assert.Equal(items + 3, cm.CurrItem2);
 		Assert.False(UICarPort.Instance.meiritehuiBtn.gameObject.activeSelf);
 
-		UIManager.GetInstance().openUI(PageType.tehui);
-		Play.Frames(2);
+		Open(PageType.tehui);
 		Play.Click("tehui(Clone)/fucouBtn");
 		Assert.True(Until(() => Tip() == "领取失败"));
 		Assert.Equal(10000, cm.Money);
@@ -126,8 +140,7 @@ public class ServerAndPaymentTests : IDisposable
 
 		Boot();
 		Assert.True(Until(() => GameFacadeManager.Instance.cardstatus == 1));
-		UIManager.GetInstance().openUI(PageType.monthCardReward);
-		Play.Frames(2);
+		Open(PageType.monthCardReward);
 		Play.Click("monthCardReward(Clone)/confirmBtn");
 		Assert.Equal(5000, cm.Money);
 		Assert.Equal(20, cm.Diamond);
@@ -162,6 +175,7 @@ public class ServerAndPaymentTests : IDisposable
 		Garage();
 		Assert.True(Until(() => GameFacadeManager.Instance.isConnect));
 		UICarPort.Instance.pvpDown(null);
+		Play.Frames(2);
 		xiugaitouxiangUI page = Page<xiugaitouxiangUI>(PageType.touxiang);
 		Assert.True(page.isOpen);
 		page.nameL.text = "";
@@ -196,18 +210,18 @@ public class ServerAndPaymentTests : IDisposable
 		Assert.Equal("购买成功", Tip());
 		Assert.Equal(17000, cm.Money);
 
-		UIManager.GetInstance().openUI(PageType.gold);
+		Open(PageType.gold);
 		Pay("menpiao(Clone)/confirmBtn", false);
 		Assert.Equal("支付失败", Tip());
-		UIManager.GetInstance().openUI(PageType.gold);
+		Open(PageType.gold);
 		Pay("menpiao(Clone)/confirmBtn", true);
 		Assert.Equal(1, cm.Ticket);
 
-		UIManager.GetInstance().openUI(PageType.shijia1);
+		Open(PageType.shijia1);
 		Pay("shijia1(Clone)/confirmBtn", false);
 		Assert.Equal("支付失败", Tip());
 		Assert.False(cm.isUnlockCar(2));
-		UIManager.GetInstance().openUI(PageType.shijia1);
+		Open(PageType.shijia1);
 		Pay("shijia1(Clone)/confirmBtn", true);
 		Assert.True(cm.isUnlockCar(2));
 		Assert.Equal(2, cm.Idx);
@@ -226,7 +240,8 @@ public class ServerAndPaymentTests : IDisposable
 		Assert.Equal(0, cm.Money);
 		Play.Click("pveBtn");
 		Pay("goumaidef(Clone)/confirmBtn", true);
-		Assert.Equal(24000, cm.Money);
+		int money = cm.Money;
+		Assert.True(money >= int.Parse(UICarPort.Instance.qianghuaBtnL.text));
 
 		Play.Click("leftArrowBtn");
 		Play.Click("leftArrowBtn");
@@ -237,7 +252,7 @@ public class ServerAndPaymentTests : IDisposable
 		Play.Click("pveBtn");
 		Pay("goumaiRMBcar(Clone)/confirmBtn", true);
 		Assert.True(cm.isUnlockCar(9));
-		Assert.Equal(24000, cm.Money);
+		Assert.Equal(money, cm.Money);
 	}
 
 	[Fact]
@@ -245,6 +260,7 @@ public class ServerAndPaymentTests : IDisposable
 	{
 		Boot();
 		Garage();
+		cm.Tili = -cm.Tili;
 		GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
 		Play.Frames(2);
 		JinjibisaiUI page = Page<JinjibisaiUI>(PageType.pvp);

@@ -1119,6 +1119,7 @@ public class GameFacadeManager : MonoBehaviour {
 		stateList.Add (GameState.CarPort);
 		nextPage (GameState.jinjiUI);
 		
+		UIManager.GetInstance().closeUI (PageType.load);
 		StopCoroutine ("backJinji");
 		
 	}
@@ -1175,6 +1176,7 @@ public class GameFacadeManager : MonoBehaviour {
 			UIManager.GetInstance().openUI (PageType.top);
 		}
 			
+		UIManager.GetInstance().closeUI (PageType.load);
 		StopCoroutine ("cheku");
 	}
 

@@ -39,7 +39,7 @@ public class TaskManager : MonoBehaviour {
 	{
 	}
 
-	/** 新手引导：直接进入第一关，比赛开始后提示使用冲刺道具 */
+	/** 新手引导：直接进入第一关，比赛开始后提示使用冲刺道具，用过或离开比赛就结束 */
 	public void newGuide ()
 	{
 		switch (guideStep) {
@@ -63,7 +63,7 @@ public class TaskManager : MonoBehaviour {
 			}
 			break;
 		case 3:
-			if (ConfigManager.GetInstance ().CurrItem1 < guideItem) {
+			if (ConfigManager.GetInstance ().CurrItem1 < guideItem || MatchControllderBase.instance == null) {
 				guideUI.Exit ();
 				Time.timeScale = 1;
 				isStop = false;

@@ -39,13 +39,13 @@ public abstract class MatchControllderBase : MonoBehaviour {
 	private float endTime;
 	private CarCamera carCamera;
 
-	protected virtual void Awake()
+	void Awake()
 	{
 		instance = this;
 	}
 
 	//初始化：关卡配置，玩家车，赛道门，比赛界面
-	protected virtual void Start()
+	void Start()
 	{
 		ConfigManager cm = ConfigManager.GetInstance();
 		config = cm.levelsConfig.GetCfg(cm.CurrLevel);
@@ -76,7 +76,7 @@ public abstract class MatchControllderBase : MonoBehaviour {
 	}
 
 	//比赛界面属于这一场比赛
-	protected virtual void OnDestroy()
+	void OnDestroy()
 	{
 		UIManager ui = UIManager.GetInstance();
 		if (ui != null && matchUI != null && ui.pageDict.ContainsKey(PageType.match))
@@ -101,6 +101,7 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		case MatchState.MATCH_STATE_MATCH:
 			isStartMatch = true;
 			matchUI.IsForbidden = true;
+			matchUI.time = limitT - matchUI.tmpT;//比赛界面的剩余时间
 			if (!isStarted)
 			{
 				isStarted = true;
@@ -188,10 +189,10 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		}
 	}
 
-	//准备结束，比赛计时归零
+	//准备结束：关卡的限时
 	protected virtual void PreMatch_End()
 	{
-		matchUI.tmpT = 0;
+		limitT = config.limittime;
 	}
 
 	//开场：赛前购买的道具生效

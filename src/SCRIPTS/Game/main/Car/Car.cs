@@ -38,6 +38,8 @@ public class Car : CarBase {
         speed = 0;
 
         cheshen = new CarCheshen(GetComponent<CharacterController>(), this, cfg);
+        //车库关掉的引擎声 比赛里打开
+        GameFacadeManager.Instance.IsCloseEngineSound = false;
     }
 
     protected override void Update() {

@@ -476,11 +476,6 @@ public class AIDriver : CarBase
             if (pvpaiconfig != null)
             {
                 GameFacadeManager.Instance.setCarColor(go, pvpaiconfig.color);
-                addRankSpeed = aiconfig.addRankSpeed / 10f < 1f ? 1f : aiconfig.addRankSpeed / 10f;
-                hero = aiconfig.hero;
-                daodagailv = aiconfig.daodangailv;
-                chongcigailv = aiconfig.chongcigailv;
-                falltime = (float)aiconfig.falltime / 10f;
                 string[] tmpSkill = null;
                 if (pvpaiconfig.skillLevel != null && pvpaiconfig.skillLevel != string.Empty)
                 {
