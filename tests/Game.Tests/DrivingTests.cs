@@ -10,13 +10,14 @@ public class DrivingTests
 
 	static MatchControllderBase Match { get { return MatchControllderBase.instance; } }
 
-	// Boots, picks the level in the level list and presses start on the ready screen; the map scene gets its camera and gates.
+	// Boots, picks the level in the level list (or, for 0, a PvP opponent) and presses start on the ready screen;
+	// the map scene gets its camera and gates.
 	void Enter(int level)
 	{
 		Play.Boot(StartTests.NewPrefs());
 		cm = ConfigManager.GetInstance();
 		cm.IsNewPlayer = 1;
-		cm.FinishLevel = level - 1;
+		cm.FinishLevel = Math.Max(level - 1, 0);
 		cm.CurrItem1 = 1 - cm.CurrItem1;
 		cm.CurrItem2 = 1 - cm.CurrItem2;
 		cm.CurrItem3 = 1 - cm.CurrItem3;
@@ -32,9 +33,19 @@ public class DrivingTests
 		};
 		Assert.True(Play.Click("startBtn"));
 		Until(() => Play.Find("carport(Clone)") != null, 10);
-		Assert.True(Play.Click("pveBtn"));
-		Assert.True(Play.Click("level(Clone)/l" + (level - 1) + "/btn"));
-		Assert.True(Play.Click("level(Clone)/startBtn"));
+		if (level == 0)
+		{
+			cm.Tili = 5;
+			GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
+			Play.Frames(2);
+			Assert.True(Play.Click("jinjiroleItem1/tiaozhanBtn"));
+		}
+		else
+		{
+			Assert.True(Play.Click("pveBtn"));
+			Assert.True(Play.Click("level(Clone)/l" + (level - 1) + "/btn"));
+			Assert.True(Play.Click("level(Clone)/startBtn"));
+		}
 		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
 		Assert.True(Until(() => Match != null && Match.isStartMatch, 10));
 		car = Match.mycar;
@@ -187,6 +198,21 @@ public class DrivingTests
 	}
 
 	[Fact]
+	public void PvpOpponentIsSetUpFromItsConfigAndDrives()
+	{
+		Enter(0);
+		AIDriver enemy = (Match as PvpMatchControler).enemy;
+		PvpConfig cfg = cm.pvpsConfig.GetCfg(MatchManager.pvpCarID);
+		Assert.Same(cfg, enemy.pvpaiconfig);
+		Assert.Equal((float)cfg.maxspeed, enemy.maxSpeed);
+		Assert.Equal(cm.carsConfig.GetCfg((uint)(cfg.cartype - 1)).model + "(Clone)", enemy.carbody.name);
+		Assert.NotNull(enemy.GetComponent<BrokeFly>());
+		Assert.Equal(new Vector3(-5, 0, 0), enemy.transform.position);
+		Play.Wait(1);
+		Assert.True(enemy.transform.position.z > 0);
+	}
+
+	[Fact]
 	public void AICarsBehindThePlayerCatchUpAndSlowDownWhenAhead()
 	{
 		Enter(5);
@@ -220,6 +246,12 @@ public class DrivingTests
 		Assert.Equal(0, cm.CurrItem3);
 		DualMissileCrtl missile = UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>().Single(m => m.source == car);
 		Assert.True(missile.transform.position.z > car.transform.position.z + 5);
+
+		// the kill banner closes itself
+		hud.openKillLab("摧毁车数:", "1");
+		Assert.True(hud.killrootobj.activeSelf);
+		Play.Wait(1.1f);
+		Assert.False(hud.killrootobj.activeSelf);
 
 		// none left: the button opens the race shop, which is paid once
 		cm.Money = 100000;

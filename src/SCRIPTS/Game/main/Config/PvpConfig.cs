@@ -10,6 +10,11 @@ public class PvpConfig {
     public string color;
     public int cartype;
     public string skillLevel;
+    public int hero;
+    public int falltime;
+    public int addRankSpeed;
+    public int daodangailv;
+    public int chongcigailv;
 }
 
 

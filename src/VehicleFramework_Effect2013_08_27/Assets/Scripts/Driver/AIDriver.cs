@@ -476,6 +476,11 @@ public class AIDriver : CarBase
             if (pvpaiconfig != null)
             {
                 GameFacadeManager.Instance.setCarColor(go, pvpaiconfig.color);
+                addRankSpeed = pvpaiconfig.addRankSpeed / 10f < 1f ? 1f : pvpaiconfig.addRankSpeed / 10f;
+                hero = pvpaiconfig.hero;
+                daodagailv = pvpaiconfig.daodangailv;
+                chongcigailv = pvpaiconfig.chongcigailv;
+                falltime = (float)pvpaiconfig.falltime / 10f;
                 string[] tmpSkill = null;
                 if (pvpaiconfig.skillLevel != null && pvpaiconfig.skillLevel != string.Empty)
                 {
