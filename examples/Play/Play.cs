@@ -11,10 +11,26 @@ public static class Play
 	{
 		Host.Reset();
 		Host.PlayerPrefsPath = prefsPath;
+		Host.SceneLoaded += PlaceScene;
 		new GameObject("Game").AddComponent<GameStart>();
 		for (int i = 0; i < 300 && Find("login(Clone)") == null; i++)
 			Host.Step();
 		Frames(5);
+	}
+
+	// What the scenes hold that the game finds by name: the garage's car display, a race's camera and track gates.
+	static void PlaceScene(string scene)
+	{
+		if (scene == "cheku")
+			new GameObject("CarPort");
+		if (!scene.StartsWith("map"))
+			return;
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<CarCamera>();
+		for (int i = 1; i <= 6; i++)
+			new GameObject("track_trigger_" + i).transform.position = new Vector3(0, 0, 40 * i);
 	}
 
 	public static void Frames(int n)

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 public class DrivingTests
 {
@@ -10,27 +11,16 @@ public class DrivingTests
 
 	static MatchControllderBase Match { get { return MatchControllderBase.instance; } }
 
-	// Boots, picks the level in the level list (or, for 0, a PvP opponent) and presses start on the ready screen;
-	// the map scene gets its camera and gates.
+	// Boots, picks the level in the level list (or, for 0, a PvP opponent) and presses start on the ready screen.
 	void Enter(int level)
 	{
-		Play.Boot(StartTests.NewPrefs());
+		Steps.Boot();
 		cm = ConfigManager.GetInstance();
 		cm.IsNewPlayer = 1;
 		cm.FinishLevel = Math.Max(level - 1, 0);
 		cm.CurrItem1 = 1 - cm.CurrItem1;
 		cm.CurrItem2 = 1 - cm.CurrItem2;
 		cm.CurrItem3 = 1 - cm.CurrItem3;
-		Host.SceneLoaded += name =>
-		{
-			if (!name.StartsWith("map")) return;
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			cam.AddComponent<CarCamera>();
-			for (int i = 1; i <= 6; i++)
-				new GameObject("track_trigger_" + i).transform.position = new Vector3(0, 0, 40 * i);
-		};
 		Assert.True(Play.Click("startBtn"));
 		Until(() => Play.Find("carport(Clone)") != null, 10);
 		if (level == 0)
@@ -49,13 +39,6 @@ public class DrivingTests
 		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
 		Assert.True(Until(() => Match != null && Match.isStartMatch, 10));
 		car = Match.mycar;
-	}
-
-	static bool Until(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += 1f / 30f)
-			Host.Step();
-		return done();
 	}
 
 	// right after the car is put back on the gate (no road under it): half a second before the next time
@@ -330,13 +313,13 @@ public class DrivingTests
 	[Fact]
 	public void GarageCameraIntroPathAndEffectsRun()
 	{
-		Play.Boot(StartTests.NewPrefs());
+		Steps.Boot();
 		ConfigManager.GetInstance().IsNewPlayer = 1;
 		Transform port = null;
 		Host.SceneLoaded += name =>
 		{
 			if (name != "cheku") return;
-			port = new GameObject("CarPort").transform;
+			port = GameObject.Find("CarPort").transform;
 			GameObject cam = new GameObject("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();

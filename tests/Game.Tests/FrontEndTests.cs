@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 // J2-J10, J18, J19: the meta-game screens through the start, then the rules they rest on.
 public class FrontEndTests
@@ -17,30 +18,19 @@ public class FrontEndTests
 
 	static void Escape() { Host.PressKey(KeyCode.Escape); Play.Frames(2); }
 
-	static bool Until(Func<bool> done, float seconds = 5)
-	{
-		for (float t = 0; t < seconds && !done(); t += 1f / 30f)
-			Host.Step();
-		return done();
-	}
-
-	// a fresh player on the login page (achievements of earlier runs forgotten); today's sign-in counts as
-	// done, so the garage asks no server
+	// a fresh player on the login page; today's sign-in counts as done, so the garage asks no server
 	static void Boot()
 	{
-		ConfigManager.finishDayDict.Clear();
-		ConfigManager.finishHistoryDict.Clear();
-		Play.Boot(StartTests.NewPrefs());
+		Steps.Boot();
 		PlayerPrefs.SetString("currdate", DateTime.Now.ToLongDateString());
 	}
 
-	// a returning player presses start; the garage scene holds the car display "CarPort"
+	// a returning player presses start
 	static void Garage(int money = 0)
 	{
 		Boot();
 		cm.IsNewPlayer = 1;
 		cm.Money = money;
-		Host.SceneLoaded += s => { if (s == "cheku") new GameObject("CarPort"); };
 		Assert.True(Play.Click("startBtn"));
 		Assert.True(Until(() => Open("carport") && Open("top")));
 		Assert.Equal("cheku", Application.loadedLevelName);
@@ -101,16 +91,6 @@ public class FrontEndTests
 	public void J3_FirstStartPlaysTheGuideRaceLaterStartsGoToTheGarage()
 	{
 		Boot();
-		Host.SceneLoaded += s =>
-		{
-			if (!s.StartsWith("map")) return;
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			cam.AddComponent<CarCamera>();
-			for (int i = 1; i <= 6; i++)
-				new GameObject("track_trigger_" + i).transform.position = new Vector3(0, 0, 40 * i);
-		};
 		Assert.True(Play.Click("startBtn"));
 		Assert.Equal(new[] { 5, 5, 5 }, new[] { cm.CurrItem1, cm.CurrItem2, cm.CurrItem3 });
 		Assert.True(Until(() => Open("guide"), 15));

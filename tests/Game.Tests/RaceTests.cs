@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Steps;
 
 public class RaceTests
 {
@@ -9,11 +10,10 @@ public class RaceTests
 	Lap lap;
 	Item coin;
 
-	// From the start to the garage. The map scene gets what it holds: the camera, six gates along the
-	// track, the start line and a coin.
+	// From the start to the garage. The map scene also holds the start line and a coin.
 	void Garage(int finished)
 	{
-		Play.Boot(StartTests.NewPrefs());
+		Steps.Boot();
 		cm = ConfigManager.GetInstance();
 		cm.IsNewPlayer = 1;
 		cm.FinishLevel = finished;
@@ -22,12 +22,6 @@ public class RaceTests
 		Host.SceneLoaded += name =>
 		{
 			if (!name.StartsWith("map")) return;
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			cam.AddComponent<CarCamera>();
-			for (int i = 1; i <= 6; i++)
-				new GameObject("track_trigger_" + i).transform.position = new Vector3(0, 0, 40 * i);
 			lap = new GameObject("lap").AddComponent<Lap>();
 			lap.finishObj = new GameObject("finish");
 			lap.startObj = new GameObject("start");
@@ -71,13 +65,6 @@ public class RaceTests
 	static void Start() { Assert.True(Play.Click("readymatch(Clone)/startBtn")); }
 
 	static MatchControllderBase Match { get { return MatchControllderBase.instance; } }
-
-	static bool Until(Func<bool> done, float seconds, float dt = 1f / 30f)
-	{
-		for (float t = 0; t < seconds && !done(); t += dt)
-			Host.Step(dt);
-		return done();
-	}
 
 	static bool Shows(string page, float seconds = 5)
 	{

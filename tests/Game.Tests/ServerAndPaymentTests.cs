@@ -47,13 +47,12 @@ public class ServerAndPaymentTests : IDisposable
 
 	static void Boot()
 	{
-		Play.Boot(StartTests.NewPrefs());
+		Steps.Boot();
 	}
 
-	// a returning player into the garage, whose scene holds the car display spot "CarPort"
+	// a returning player into the garage
 	void Garage()
 	{
-		Host.SceneLoaded += scene => { if (scene == "cheku") new GameObject("CarPort"); };
 		cm.IsNewPlayer = 1;
 		Assert.True(Play.Click("startBtn"));
 		Assert.True(Until(() => UICarPort.Instance != null && Play.Find("carport(Clone)") != null));

@@ -5,12 +5,10 @@ using Xunit;
 
 public class StartTests
 {
-	internal static string NewPrefs() { return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"); }
-
 	[Fact]
 	public void StartLoadsTheConfigsAndShowsTheLoginPage()
 	{
-		Play.Boot(NewPrefs());
+		Steps.Boot();
 		ConfigManager config = ConfigManager.GetInstance();
 		Assert.Equal(10, config.carsConfig.cars.Count);
 		Assert.Equal(12, config.levelsConfig.GetCount());
@@ -30,7 +28,7 @@ public class StartTests
 	[Fact]
 	public void LoginPageGoesWithItsSceneAndComesBackWithIt()
 	{
-		Play.Boot(NewPrefs());
+		Steps.Boot();
 		Application.LoadLevelAsync("cheku");
 		Play.Frames(3);
 		Assert.Null(Play.Find("login(Clone)"));

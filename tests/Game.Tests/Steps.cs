@@ -1,0 +1,23 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Steps the tests share: a fresh start of the game, and frames until something holds.
+static class Steps
+{
+	// The start on a new (or the given) PlayerPrefs file; the achievements an earlier start finished in this
+	// process are forgotten, as a new process would.
+	public static void Boot(string prefs = null)
+	{
+		ConfigManager.finishDayDict.Clear();
+		ConfigManager.finishHistoryDict.Clear();
+		Play.Boot(prefs ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
+	}
+
+	public static bool Until(Func<bool> done, float seconds = 5, float dt = 1f / 30f)
+	{
+		for (float t = 0; t < seconds && !done(); t += dt)
+			Host.Step(dt);
+		return done();
+	}
+}
