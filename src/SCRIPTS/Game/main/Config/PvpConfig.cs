@@ -1,20 +1,10 @@
 using System.Xml.Serialization;
 using System.Collections.Generic;
 
-public class PvpConfig {
-    public int ID;
+//竞技对手：AI车的配置加上昵称和排名
+public class PvpConfig : AicarConfig {
     public string name;//对手昵称
     public int rank;
-    public int maxspeed;
-    public int accspeed;
-    public string color;
-    public int cartype;
-    public string skillLevel;
-    public int hero;
-    public int falltime;
-    public int addRankSpeed;
-    public int daodangailv;
-    public int chongcigailv;
 }
 
 
