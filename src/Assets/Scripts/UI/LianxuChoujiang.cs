@@ -40,17 +40,11 @@ public class LianxuChoujiang : PopBase
             case 0:
                 ConfigManager.GetInstance().Money = item.Num;
                 break;
-            case 1:
-                ConfigManager.GetInstance().CurrItem1 = item.Num;
-                break;
-            case 2:
-                ConfigManager.GetInstance().CurrItem2 = item.Num;
-                break;
-            case 3:
-                ConfigManager.GetInstance().CurrItem3 = item.Num;
-                break;
             case 4:
                 ConfigManager.GetInstance().setUnlockCar(item.Num);
+                break;
+            default:
+                GameFacadeManager.Instance.setItemNum(item.itemType, item.Num);
                 break;
         }
     }
