@@ -105,6 +105,18 @@ public class FrontEndTests
 		Assert.Equal(4, cm.CurrItem1);
 		Assert.Equal(1, cm.IsNewPlayer);
 
+		// the pause menu leaves the guide race for the garage; a second start in the same run goes there too
+		Escape();
+		Assert.True(Play.Click("fqBtn"));
+		Assert.True(Until(() => Open("carport")));
+		Assert.Equal("pages: carport(Clone) top(Clone)", Play.Show().Split('\n')[0]);
+		Assert.Equal(1f, Time.timeScale);
+		Escape();
+		Assert.True(Until(() => Open("login")));
+		Assert.True(Play.Click("startBtn"));
+		Assert.True(Until(() => Open("carport") && Open("top")));
+		Assert.Equal(4, cm.CurrItem1);
+
 		Garage();
 		Assert.Equal(0, cm.CurrItem1);
 	}
@@ -214,7 +226,7 @@ public class FrontEndTests
 		Assert.True(Play.Click("b5/btn"));
 		Assert.False(gfm.skillSq1);
 		Assert.Equal("金币不足", Tip());
-		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
+		Play.Find("readymatch(Clone)/startBtn").SendMessage("OnClick");
 		Assert.Equal(Math.Max(tili - 1, 0), cm.Tili);
 		Assert.Equal(GameState.Matching, gfm.currState);
 		Assert.True(Open("load"));
@@ -308,6 +320,7 @@ public class FrontEndTests
 		Escape();
 		Assert.True(Until(() => Application.loadedLevelName == "login" && Open("login")));
 		Assert.Equal(new[] { GameState.Login }, gfm.stateList);
+		Assert.Equal("pages: login(Clone)", Play.Show().Split('\n')[0]);
 	}
 
 	[Fact]

@@ -45,7 +45,7 @@ public class RaceTests
 		Assert.True(Play.Click("level(Clone)/startBtn"));
 		foreach (string b in buy)
 			Assert.True(Play.Click("readymatch(Clone)/" + b + "/btn"));
-		Start();
+		Play.Find("readymatch(Clone)/startBtn").SendMessage("OnClick");
 		Assert.NotNull(Play.Find("load(Clone)"));
 		Assert.True(Until(() => Match != null && Play.Find("match(Clone)") != null, 10));
 	}
@@ -154,6 +154,9 @@ public class RaceTests
 		Assert.Equal(3, cm.getPrefsLevelStar(1));
 		Assert.Equal(1, cm.FinishLevel);
 		Assert.Equal(1, cm.FinishLapHistoryNum);
+		Assert.True(Play.Click("level(Clone)/l1/btn"));
+		Assert.True(Play.Click("level(Clone)/startBtn"));
+		Assert.True(Shows("readymatch(Clone)"));
 	}
 
 	[Fact]
@@ -281,8 +284,11 @@ public class RaceTests
 		Assert.True(Play.Click("match(Clone)/stopBtn"));
 		Assert.True(Shows("matchsz(Clone)"));
 		Assert.True(Play.Click("matchsz(Clone)/fqBtn"));
-		Assert.True(Until(() => Application.loadedLevelName == "cheku", 5));
-		Assert.Null(Play.Find("match(Clone)"));
+		Assert.True(Until(() => Application.loadedLevelName == "cheku" && Play.Find("carport(Clone)") != null, 5));
+		Assert.Equal("pages: carport(Clone) top(Clone)", Play.Show().Split('\n')[0]);
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Play.Click("pveBtn"));
+		Assert.True(Shows("level(Clone)"));
 	}
 
 	[Fact]

@@ -1119,7 +1119,6 @@ public class GameFacadeManager : MonoBehaviour {
 		stateList.Add (GameState.CarPort);
 		nextPage (GameState.jinjiUI);
 		
-		UIManager.GetInstance().closeUI (PageType.load);
 		StopCoroutine ("backJinji");
 		
 	}
@@ -1176,7 +1175,6 @@ public class GameFacadeManager : MonoBehaviour {
 			UIManager.GetInstance().openUI (PageType.top);
 		}
 			
-		UIManager.GetInstance().closeUI (PageType.load);
 		StopCoroutine ("cheku");
 	}
 

@@ -13,26 +13,32 @@ public class GameStart : MonoBehaviour
 		gameObject.AddComponent<Player>();
 		gameObject.AddComponent<StateManager>();
 
-		UIManager ui = gameObject.AddComponent<UIManager>();
-		ui.headPanel = newChild("headPanel");
-		ui.maskUI = newChild("mask").AddComponent<UISprite>();
-		ui.maskPanel = ui.maskUI.gameObject.AddComponent<UIPanel>();
-		ui.maskUI.gameObject.SetActive(false);
-
 		GameFacadeManager.Instance.stateList.Add(GameState.Login);
+		newUIRoot();
 		showLogin();
 	}
 
-	GameObject newChild (string name)
+	//页面根属于场景：第一个场景和之后每个加载的场景各有一个，页面随场景一起销毁
+	void newUIRoot ()
+	{
+		UIManager ui = new GameObject("UI Root").AddComponent<UIManager>();
+		ui.headPanel = newChild(ui.transform, "headPanel");
+		ui.maskUI = newChild(ui.transform, "mask").AddComponent<UISprite>();
+		ui.maskPanel = ui.maskUI.gameObject.AddComponent<UIPanel>();
+		ui.maskUI.gameObject.SetActive(false);
+	}
+
+	GameObject newChild (Transform parent, string name)
 	{
 		GameObject go = new GameObject(name);
-		go.transform.parent = transform;
+		go.transform.parent = parent;
 		return go;
 	}
 
 	//登录界面属于登录场景，回到登录场景时重新显示
 	void OnLevelWasLoaded (int level)
 	{
+		newUIRoot();
 		if (Application.loadedLevelName == "login")
 		{
 			showLogin();

@@ -75,17 +75,6 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		ChangeState(MatchState.MATCH_STATE_PREMATCH);
 	}
 
-	//比赛界面属于这一场比赛
-	void OnDestroy()
-	{
-		UIManager ui = UIManager.GetInstance();
-		if (ui != null && matchUI != null && ui.pageDict.ContainsKey(PageType.match))
-		{
-			ui.pageDict.Remove(PageType.match);
-			Destroy(matchUI.gameObject);
-		}
-	}
-
 	public void ChangeState(MatchState s)
 	{
 		state = s;
