@@ -136,15 +136,12 @@ public class GameServer
 					return "{\"result\":1}";
 				d.name = name;
 				return "{\"result\":0}";
-			case "monthcard": // check=0: 0 no card, 1 card, 2 today's reward taken; check=1: 3 taken now, 4 already taken
+			case "monthcard": // 0 no card, 1 card, 2 today's reward taken; check=1 takes it: 3 taken now
 				bool card = d.cardUntil >= today;
-				if (q.GetValueOrDefault("check") != "1")
+				if (q.GetValueOrDefault("check") != "1" || !card || d.cardDay == today)
 					return "{\"result\":" + (!card ? 0 : d.cardDay == today ? 2 : 1) + "}";
-				if (!card)
-					return "{\"result\":0}";
-				int r = d.cardDay == today ? 4 : 3;
 				d.cardDay = today;
-				return "{\"result\":" + r + "}";
+				return "{\"result\":3}";
 			case "preferential": // 0 today's offer open (sure=1 claims it), 1 already claimed
 				bool open = d.offerDay != today;
 				if (q.GetValueOrDefault("sure") == "1" && open)

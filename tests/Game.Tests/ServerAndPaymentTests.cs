@@ -108,27 +108,31 @@ public class ServerAndPaymentTests : IDisposable
 	}
 
 	[Fact]
-	public void DailyOfferPaysOnceADay()
+	public void DailyOfferButtonOpensTheOfferWhichPaysOnceADay()
 	{
 		Boot();
 		Garage();
-		Assert.True(GameFacadeManager.Instance.isTehui);
-		Open(PageType.tehui);
+		Assert.True(Play.Click("meiritehuiBtn"));
 		int items = cm.CurrItem2;
-		Play.Click("tehui(Clone)/fucouBtn");
+		Assert.True(Play.Click("tehui(Clone)/fucouBtn"));
 		Assert.True(Until(() => Tip() == "奖励领取成功"));
 		Assert.Equal(10000, cm.Money);
 		Assert.Equal(items + 3, cm.CurrItem2);
-		Assert.False(UICarPort.Instance.meiritehuiBtn.gameObject.activeSelf);
+		Assert.Null(Play.Find("meiritehuiBtn"));
 
-		Open(PageType.tehui);
+		// the next start the same day shows no offer, and the server refuses a claim
+		Boot();
+		Garage();
+		Assert.Null(Play.Find("meiritehuiBtn"));
+		UICarPort.Instance.meiritehuiDown(null);
+		Play.Frames(2);
 		Play.Click("tehui(Clone)/fucouBtn");
 		Assert.True(Until(() => Tip() == "领取失败"));
-		Assert.Equal(10000, cm.Money);
+		Assert.Equal(0, cm.Money);
 	}
 
 	[Fact]
-	public void MonthCardStatusComesFromTheServerAndTheRewardPays()
+	public void MonthButtonOpensTheCardsRewardOnceADay()
 	{
 		Boot();
 		Assert.True(Until(() => GameFacadeManager.Instance.cardstatus == 0));
@@ -139,11 +143,19 @@ public class ServerAndPaymentTests : IDisposable
 
 		Boot();
 		Assert.True(Until(() => GameFacadeManager.Instance.cardstatus == 1));
-		Open(PageType.monthCardReward);
-		Play.Click("monthCardReward(Clone)/confirmBtn");
+		Garage();
+		Assert.True(Play.Click("shangchengBtn"));
+		Assert.True(Play.Click("monthBtn"));
+		Assert.True(Shown("youhui(Clone)"));
+		Play.Click("youhui(Clone)/confirmBtn");
 		Assert.Equal(5000, cm.Money);
 		Assert.Equal(20, cm.Diamond);
 		Assert.Equal("月卡奖励已领取", Tip());
+
+		Assert.True(Play.Click("monthBtn"));
+		Idle(0.5);
+		Assert.Null(Play.Find("youhui(Clone)"));
+		Assert.Equal(5000, cm.Money);
 	}
 
 	[Fact]
@@ -168,13 +180,12 @@ public class ServerAndPaymentTests : IDisposable
 	}
 
 	[Fact]
-	public void NicknameIsCheckedSavedAndComesBackAtTheNextStart()
+	public void PvpButtonAsksANicknameOnceThenEntersPvp()
 	{
 		Boot();
 		Garage();
 		Assert.True(Until(() => GameFacadeManager.Instance.isConnect));
-		UICarPort.Instance.pvpDown(null);
-		Play.Frames(2);
+		Assert.True(Play.Click("pvpBtn"));
 		xiugaitouxiangUI page = Page<xiugaitouxiangUI>(PageType.touxiang);
 		Assert.True(page.isOpen);
 		page.nameL.text = "";
@@ -191,9 +202,14 @@ public class ServerAndPaymentTests : IDisposable
 		Play.Click("touxiang(Clone)/confirmBtn");
 		Assert.True(Until(() => !page.isOpen));
 		Assert.Equal("车手小明", GameFacadeManager.Instance.pvpPlayer);
+		Assert.True(Page<JinjibisaiUI>(PageType.pvp).isOpen);
 
 		Boot();
 		Assert.True(Until(() => GameFacadeManager.Instance.pvpPlayer == "车手小明"));
+		Garage();
+		Assert.True(Play.Click("pvpBtn"));
+		Assert.NotNull(Play.Find("pvp(Clone)"));
+		Assert.Null(Play.Find("touxiang(Clone)"));
 	}
 
 	[Fact]
@@ -260,8 +276,9 @@ public class ServerAndPaymentTests : IDisposable
 		Boot();
 		Garage();
 		cm.Tili = -cm.Tili;
-		GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
-		Play.Frames(2);
+		Assert.True(Until(() => GameFacadeManager.Instance.isConnect));
+		GameFacadeManager.Instance.pvpPlayer = "车手小明"; // a name the server gave at login
+		Assert.True(Play.Click("pvpBtn"));
 		JinjibisaiUI page = Page<JinjibisaiUI>(PageType.pvp);
 		Assert.Equal(cm.pvpsConfig.pvps.Count, page.roleObj.transform.childCount);
 		Assert.Equal("漂移达人", Play.Find("jinjiroleItem1/usernameL").GetComponent<UILabel>().text);

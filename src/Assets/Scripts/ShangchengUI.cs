@@ -9,6 +9,7 @@ public class ShangchengUI : DangPage
     public UILabel[] rmbLArr;
     public UILabel[] coinLArr;
     public UILabel[] monthLArr;
+    public UIButton monthBtn;
     PageConfig p;
     TopUI topUI;
     void Start()
@@ -17,6 +18,7 @@ public class ShangchengUI : DangPage
         {
             UIEventListener.Get(btnArr[i].gameObject).onClick = btnDown;
         }
+        UIEventListener.Get(monthBtn.gameObject).onClick = monthDown;
     }
     string monthJiangli()
     {
@@ -30,11 +32,11 @@ public class ShangchengUI : DangPage
     }
     public void payJiangli()
     {
-
+        UIManager.GetInstance().openUI(PageType.youhui);
     }
     public void monthDown(GameObject go)
 	{
-          
+        GameFacadeManager.Instance.confirmMonthCard();
  	} 
 	public override void Refresh(object refreshData)
     {

@@ -12,6 +12,7 @@ public class UICarPort : UIBase
     #region 按钮
     public UIButton libaoBtn;
     public UIButton meiritehuiBtn;
+    public UIButton pvpBtn;
     public UIButton pveBtn;
     public UIButton qianghuaBtn;
     public UIButton leftArrowBtn;
@@ -78,6 +79,9 @@ public class UICarPort : UIBase
         UIEventListener.Get(rightArrowBtn.gameObject).onClick = rightArrowDown;
 
         UIEventListener.Get(libaoBtn.gameObject).onClick = libaoDown;
+        UIEventListener.Get(meiritehuiBtn.gameObject).onClick = meiritehuiDown;
+        UIEventListener.Get(pvpBtn.gameObject).onClick = pvpDown;
+        meiritehuiBtn.gameObject.SetActive(GameFacadeManager.Instance.isTehui);
 
        
 
@@ -195,7 +199,7 @@ public class UICarPort : UIBase
 
 	public void meiritehuiDown(GameObject go)
 	{
-
+		UIManager.GetInstance().openUI(PageType.tehui);
 	}
 	public void scDown(GameObject go)
 	{
@@ -277,6 +281,7 @@ public class UICarPort : UIBase
 		enterPVP ();
     }
 	public void enterPVP(){
+		GameFacadeManager.Instance.nextPage(GameState.jinjiUI);
 	}
 
 	void qianghuaEffect()
