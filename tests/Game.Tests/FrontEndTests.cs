@@ -427,4 +427,28 @@ public class FrontEndTests
 		Assert.False(cm.isHistoryRedSp());
 		Assert.False(page.redHistorySp.activeSelf);
 	}
+
+	// J9: each of ten spun draws pays what the slot it stops on shows
+	[Fact]
+	public void J9_TenSpunDrawsPayTheSlotsTheyStopOn()
+	{
+		Garage(9000);
+		Assert.True(Play.Click("choujiangBtn"));
+		TreasureUI page = Page<TreasureUI>(PageType.treasure);
+		Assert.True(Play.Click("mutibtn"));
+		int[] before = Goods();
+		int draws = 0;
+		for (int f = 0; f < 6000 && !page.IsForbidden; f++)
+		{
+			int spun = page.cc;
+			Play.Frames(1);
+			if (spun == 0 || page.cc != 0)
+				continue;
+			TreasureItem slot = page.treasureArr.First(t => t.spname == page.sp.spriteName && t.treasureNameLab.text == page.label.text);
+			Assert.True(Paid(slot.itemType, slot.Num, Goods().Zip(before, (a, b) => a - b).ToArray()));
+			before = Goods();
+			draws++;
+		}
+		Assert.Equal(10, draws);
+	}
 }

@@ -260,6 +260,7 @@ public class ServerAndPaymentTests : IDisposable
 
 		Play.Click("leftArrowBtn");
 		Play.Click("leftArrowBtn");
+		Assert.Equal("10008", GameFacadeManager.convertRMB2Order(2, int.Parse(UICarPort.Instance.qianghuaBtnL.text)));
 		Assert.True(Play.Click("pveBtn"));
 		Pay("goumaiRMBcar(Clone)/confirmBtn", false);
 		Assert.Equal("支付失败", Tip());
