@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// J11-J17: the server's daily features on the server stand-in, payments through the billing stand-in, PvP.
+// J11-J17, J33: the server's daily features on the server stand-in, payments through the billing stand-in, PvP.
 public class ServerAndPaymentTests : IDisposable
 {
 	readonly GameServer server = new GameServer();
@@ -299,5 +299,32 @@ public class ServerAndPaymentTests : IDisposable
 		Assert.True(GameFacadeManager.isPVP);
 		Assert.False(page.isOpen);
 		Assert.NotNull(Play.Find("readymatch(Clone)"));
+	}
+
+	[Fact]
+	public void GiftPackFailsUnpaidAndGrantsItsCarWhenPaidThenTheGoldPackShows()
+	{
+		Boot();
+		Garage();
+		Assert.True(Play.Click("libaoBtn"));
+		LibaoUI page = Page<LibaoUI>(PageType.libao);
+		Assert.Equal("30元", page.priceL.text);
+		Assert.Equal("兰博基尼", page.carL.text);
+		Pay("libao(Clone)/confirmBtn", false);
+		Assert.Equal("支付失败", Tip());
+		Assert.False(cm.isUnlockCar(6));
+		Assert.Equal(0, cm.Money);
+
+		Play.Click("libaoBtn");
+		Pay("libao(Clone)/confirmBtn", true);
+		Assert.Equal("购买成功", Tip());
+		Assert.True(cm.isUnlockCar(6));
+		Assert.Equal(20000, cm.Money);
+		Assert.Equal("金币大礼包", UICarPort.Instance.fuckL.text);
+
+		Assert.True(Play.Click("libaoBtn"));
+		Assert.Equal("20元", Page<LibaoUI>(PageType.libao2).priceL.text);
+		Pay("libao2(Clone)/confirmBtn", true);
+		Assert.Equal(70000, cm.Money);
 	}
 }
