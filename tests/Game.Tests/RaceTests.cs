@@ -73,7 +73,13 @@ public class RaceTests
 		return shown;
 	}
 
-	static void Go() { Assert.True(Until(() => Match.isStartMatch, 5)); }
+	// The pre-race offer's start ends the prepare (PvP and a resume after a pause have no offer), then the countdown.
+	static void Go()
+	{
+		if (!Match.isPrepare)
+			Assert.True(Shows("wangzhesq(Clone)") && Play.Click("wangzhesq(Clone)/startBtn"));
+		Assert.True(Until(() => Match.isStartMatch, 5));
+	}
 
 	static string Label(string path) { return Play.Find(path).GetComponent<UILabel>().text; }
 
@@ -114,12 +120,20 @@ public class RaceTests
 		Assert.All(AI(), a => Assert.NotNull(a.GetComponent<BrokeFly>()));
 		Assert.All(AI(), a => Assert.NotNull(a.GetComponent<MatchInfo>()));
 
+		// the pre-race offer: thunder fired at the start and a shield for the whole race
+		Assert.True(Shows("wangzhesq(Clone)"));
+		Assert.True(Play.Click("wangzhesq(Clone)/skill2btn"));
+		Assert.True(Play.Click("wangzhesq(Clone)/skill3Btn"));
 		float maxSpeed = Match.mycar.maxSpeed;
 		Go();
+		Play.Frames(1);
 		Assert.True(Match.mycar.m_bSpeedUp);
 		Assert.Equal(maxSpeed * 1.1f, Match.mycar.maxSpeed, 3);
-		Assert.False(GameFacadeManager.Instance.addSpeed || GameFacadeManager.Instance.skillSq1);
-		Assert.Equal(10000 - 800 - 500, cm.Money);
+		Assert.False(GameFacadeManager.Instance.addSpeed || GameFacadeManager.Instance.skillSq1 || GameFacadeManager.Instance.skillSq2);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.source == Match.mycar);
+		Assert.True(Match.mycar.isPower);
+		Assert.Equal(2, SkillManager.awayShiled);
+		Assert.Equal(10000 - 800 - 500 - 1000 - 1000, cm.Money);
 	}
 
 	[Fact]
@@ -127,7 +141,12 @@ public class RaceTests
 	{
 		Enter(1);
 		NewMatchUI hud = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
-		Play.Frames(3);
+		// the prepare waits on the pre-race offer; its start button begins the countdown
+		Assert.True(Shows("wangzhesq(Clone)"));
+		Play.Wait(1);
+		Assert.False(Match.isPrepare || NewMatchUI.isJishi);
+		Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
+		Assert.Null(Play.Find("wangzhesq(Clone)"));
 		Assert.False(Match.isStartMatch);
 		Assert.True(hud.jishiObj.activeSelf);
 		Assert.Equal("tuitusaiyouxizhong_3", hud.daojishiSP.spriteName);

@@ -38,6 +38,7 @@ public abstract class MatchControllderBase : MonoBehaviour {
 	private bool isStarted;//Match_Start 已执行
 	private float endTime;
 	private CarCamera carCamera;
+	private GameObject offer;//赛前特权页
 
 	void Awake()
 	{
@@ -177,16 +178,21 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		}
 	}
 
-	//准备：开场镜头后直接开始
+	//准备：赛前特权页，它的开始按钮结束准备并开始开场镜头；暂停后回来直接开始
 	protected virtual void startMatchUI()
 	{
+		if (!isPrepared)
+		{
+			if (offer == null)
+			{
+				carCamera = Camera.main.GetComponent<CarCamera>();
+				offer = Instantiate(Resources.Load(ResourcePathDefine.ResourceUIPath + "wangzhesq")) as GameObject;
+				offer.transform.parent = UIManager.GetInstance().headPanel.transform;
+			}
+			return;
+		}
 		Time.timeScale = 1;
 		isPrepare = true;
-		if (carCamera == null)
-		{
-			carCamera = Camera.main.GetComponent<CarCamera>();
-			carCamera.startMatch();
-		}
 	}
 
 	//准备结束：关卡的限时
