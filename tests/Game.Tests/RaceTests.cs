@@ -8,7 +8,7 @@ public class RaceTests
 {
 	ConfigManager cm;
 	Lap lap;
-	Item coin;
+	Item coin, brick;
 
 	// From the start to the garage. The map scene also holds the start line and a coin.
 	void Garage(int finished)
@@ -31,6 +31,10 @@ public class RaceTests
 			coin.type = 0;
 			coin.gameObject.AddComponent<BoxCollider>();
 			new GameObject("jinbi").transform.parent = coin.transform;
+			brick = new GameObject("brick").AddComponent<Item>();
+			brick.type = 2;
+			brick.gameObject.AddComponent<BoxCollider>();
+			new GameObject("y_danqi").transform.parent = brick.transform;
 		};
 		Assert.True(Play.Click("startBtn"));
 		Assert.True(Shows("carport(Clone)"));
@@ -218,6 +222,21 @@ public class RaceTests
 	[Fact]
 	public void TimedRacesGetStarsByTimeAndLapsAddTime()
 	{
+		// time race: the clock runs down, a time brick adds 10 s, finishing inside the 3-star time gives 3 stars
+		Enter(3);
+		Assert.IsType<TimeMatchController>(Match);
+		Go();
+		Play.Wait(11.5f);
+		Assert.StartsWith("02:18", Label("match(Clone)/timeL"));
+		Cross(brick, Match.mycar);
+		Play.Frames(2);
+		Assert.Equal(150, Match.limitT);
+		Assert.False(Match.isEnd);
+		Assert.StartsWith("02:28", Label("match(Clone)/timeL"));
+		Cross(lap, Match.mycar, 3);
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(3, cm.getPrefsLevelStar(3));
+
 		Enter(6);
 		Assert.IsType<PaokuMatchManager>(Match);
 		Go();
@@ -333,24 +352,37 @@ public class RaceTests
 	[Fact]
 	public void TimedLossesOfferAContinueThatResumesTheRace()
 	{
-		Enter(2);
-		Go();
-		Assert.True(Until(() => Match.isEnd, 95, 0.1f));
-		Assert.Equal(0, Match.Killcarnum);
-		Assert.True(Shows("jiayou(Clone)"));
-		Play.Find("jiayou(Clone)/jixuBtn").SendMessage("OnClick");
-		Assert.False(Match.isEnd);
-		Assert.True(Match.isStartMatch);
-		Assert.Null(Play.Find("jiayou(Clone)"));
-
+		// paid in gold: 30 s more, then the offer comes back at the next loss
 		Enter(3);
 		Go();
 		Cross(lap, Match.mycar);
 		Assert.True(Until(() => Match.isEnd, 155, 0.1f));
 		Assert.True(Shows("jiayou(Clone)"));
+		Assert.Equal("30", Label("jiayou(Clone)/timeL"));
+		Assert.Equal("2000", Label("jiayou(Clone)/btnL"));
+		Assert.True(Play.Click("jiayou(Clone)/jixuBtn"));
+		Assert.Equal(8000, cm.Money);
+		Assert.Null(Play.Find("jiayou(Clone)"));
+		Play.Wait(1);
+		Assert.True(Match.isStartMatch && !Match.isEnd);
+		Assert.StartsWith("00:28", Label("match(Clone)/timeL"));
+		Assert.True(Until(() => Match.isEnd, 30, 0.1f));
+		Assert.True(Shows("jiayou(Clone)"));
 		Assert.True(Play.Click("jiayou(Clone)/closebtn"));
 		Settle("fail(Clone)", "backBtn", "失败");
 		Assert.Equal(2, cm.FinishLevel);
+
+		// not enough gold: the top-up offer, unpaid, ends on the fail page
+		Enter(2);
+		Go();
+		Assert.True(Until(() => Match.isEnd, 95, 0.1f));
+		Assert.True(Shows("jiayou(Clone)"));
+		cm.Money = -cm.Money;
+		Assert.True(Play.Click("jiayou(Clone)/jixuBtn"));
+		Assert.True(Play.Click("goumaidef(Clone)/confirmBtn"));
+		Assert.Equal("支付失败", (UIManager.GetInstance().getUI(PageType.tip2) as Tip2UI).nameL.text);
+		Assert.True(Match.isEnd);
+		Settle("fail(Clone)", "backBtn", "失败");
 	}
 
 	[Fact]

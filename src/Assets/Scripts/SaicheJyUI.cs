@@ -17,7 +17,13 @@ public class SaicheJyUI : PopBase
     }
     public override void Refresh(object refreshData)
     {
-
+        //加的秒数,价格
+        arr = ConfigManager.GetInstance().pagesConfig.GetCfg(PageType.jiayou.ToString()).peizhi.Split(',');
+        t = int.Parse(arr[0]);
+        money = int.Parse(arr[1]);
+        timeL.text = t.ToString();
+        btnL.text = money.ToString();
+        base.Refresh(refreshData);
     }
     public override void Exit()
     {

@@ -73,7 +73,7 @@ public class TimeMatchController : MatchControllderBase {
 		
 		if(mycar != null && mycar.finishLapNum >= config.finishLapNum){
 			
-			int currStar = getCurrStar();
+			currStar = getCurrStar();
 			
 			if(currStar > 0 && currStar >= config.finishStar)
 			{
@@ -119,7 +119,6 @@ public class TimeMatchController : MatchControllderBase {
 		useTime = ft;
 		NewMatchUI ui = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
 		ui.tmpT =0f ;
-		limitT = t;
 		reset();
 		
 		fc.setLab("增加游戏时间 "+t+"秒"); 
@@ -133,6 +132,7 @@ public class TimeMatchController : MatchControllderBase {
 			
 			useTime +=  Time.deltaTime;							
 		}
+		matchUI.tmpT = useTime;//比赛界面显示 limitT - tmpT
 		
 		if(useTime > limitT){
 			isSuccess = false;
