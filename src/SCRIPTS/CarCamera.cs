@@ -467,6 +467,7 @@ public class CarCamera : MonoBehaviour {
             }
             return;
         }
+        fFollowDistance -= Time.deltaTime * driftOutSpeed;
         if (fFollowDistance < oldBroke)
         {
             fFollowDistance = oldBroke;
@@ -497,6 +498,7 @@ public class CarCamera : MonoBehaviour {
             onFollow = new OnScreenFollow(idle);
             return;
         }
+        fFollowDistance -= Time.deltaTime * 1;
         if (fFollowDistance < oldBroke)
         {
             fFollowDistance = oldBroke;

@@ -184,6 +184,10 @@ public class DrivingTests
 		// it steers toward the next gate in the middle of the track
 		Assert.True(right.transform.eulerAngles.y > 180);
 		Assert.True(right.transform.position.x < 5);
+		// now and then an AI car boosts with its own skill level's values
+		Assert.True(Until(() => ai.Any(a => a.SpeedUp), 20));
+		AIDriver boost = ai.First(a => a.SpeedUp);
+		Assert.Equal(GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp, int.Parse(boost.aiconfig.skillLevel.Split(',')[0])).power / 10f, boost.speedUpAdd);
 	}
 
 	[Fact]
@@ -275,15 +279,18 @@ public class DrivingTests
 		Assert.True(box.transform.Find("f_dj01").gameObject.activeSelf);
 		Assert.False(car.eatEffect.activeSelf);
 
-		// the box's skill: speed-up at the player's skill level, shield, thunder
-		SkillController skill = car.GetComponent<SkillController>();
-		skill.PeformSkill(SkillType.SpeedUp);
+		// boxes give each of the three skills: speed-up at the player's skill level, shield, thunder
+		for (int i = 0; i < 30; i++)
+		{
+			Item more = Place<Item>();
+			new GameObject("f_dj01").transform.parent = more.transform;
+			more.gameObject.AddComponent<BoxCollider>();
+			Play.Frames(1);
+			Touch(more);
+		}
 		Assert.True(car.SpeedUp);
 		Assert.Equal(GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp).power / 10f, car.speedUpAdd);
-		skill.PeformSkill(SkillType.Shield);
-		Play.Frames(1);
 		Assert.True(car.isPower);
-		skill.PeformSkill(SkillType.Thunder);
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.source == car);
 
 		Item coin = Place<Item>();
@@ -312,6 +319,8 @@ public class DrivingTests
 		car.StartSpeedUp(3, 1.5f);
 		Play.Wait(1);
 		Assert.True(Vector3.Distance(cam.position, car.transform.position) > near + 0.5f);
+		// after the boost it comes back
+		Assert.True(Until(() => !car.SpeedUp && Vector3.Distance(cam.position, car.transform.position) < near + 0.2f, 8));
 		// AI brake lights are switched off
 		Assert.Equal(Color.black, AI()[0].cc.obj.renderer.material.GetColor("_Color"));
 	}
@@ -390,7 +399,8 @@ public class DrivingTests
 	{
 		Enter(1);
 		SoundController sound = SoundController.instance;
-		Assert.False(sound.audioBgm.isPlaying && sound.audioBgm.clip.name == "zhujiemian");
+		Assert.True(sound.audioBgm.isPlaying);
+		Assert.Equal("tuitu1", sound.audioBgm.clip.name);
 		Assert.Equal("U09-MatchCountDowngo", sound.audioRole.clip.name);
 		Play.Frames(3);
 		Assert.Equal(car.speed / car.maxSpeed * 0.8f, sound.audioLoopEffect.pitch, 3);

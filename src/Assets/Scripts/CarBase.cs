@@ -30,7 +30,7 @@ public class CarBase : MonoBehaviour
     private bool isFlicker = false;//是否在闪烁
     #endregion
 
-    protected float SpeedUpTime = 2;//能量鱼持续2s
+    public float SpeedUpTime = 2;//能量鱼持续2s
     public float speedUpAdd = 1.2f;//加速速度
     public bool m_bSpeedUp = false;
 

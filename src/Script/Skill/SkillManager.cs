@@ -94,6 +94,9 @@ public class SkillManager : MonoBehaviour
 				
 			
                 break;
+            case SkillType.SpeedUp:
+                source.StartSpeedUp(source.SpeedUpTime, source.speedUpAdd);
+                break;
 
         }
     }

@@ -125,7 +125,7 @@ public class Item : MonoBehaviour {
 	/// 随机刷技能
 	/// </summary>
 	private void randomSKill(){
-		int randomType = Random.Range(1,4);
+		int randomType = Random.Range(2,5);
 
 		if(randomType == 2)t = SkillType.Thunder;
 		else if(randomType ==3) t = SkillType.Shield;

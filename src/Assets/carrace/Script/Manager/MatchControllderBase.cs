@@ -73,6 +73,7 @@ public abstract class MatchControllderBase : MonoBehaviour {
 
 		UIManager.GetInstance().closeUI(PageType.load);
 		matchUI = UIManager.GetInstance().openUI(PageType.match) as NewMatchUI;
+		SoundController.instance.PlayBgmGuankaSound();
 		ChangeState(MatchState.MATCH_STATE_PREMATCH);
 	}
 
