@@ -176,9 +176,12 @@ public class DrivingTests
 		Assert.Equal(7, ai.Length);
 		Assert.All(ai, a => Assert.NotNull(a.GetComponent<BrokeFly>()));
 		Assert.All(ai, a => Assert.NotNull(a.matchInfo));
+		// on the player's scale: the first level's cars are no faster than the player's first car
+		Assert.All(ai, a => Assert.InRange(a.maxSpeed, car.maxSpeed * 0.8f, car.maxSpeed));
+		Assert.All(ai, a => Assert.InRange(a.AccSpeed, car.AccSpeed * 0.8f, car.AccSpeed));
 		AIDriver right = ai.First(a => a.transform.position.x == 5 && a.transform.position.z == 0);
 		Assert.Equal((float)cm.aicarsConfig.GetCfg(2).maxspeed, right.maxSpeed);
-		Play.Wait(4);
+		Play.Wait(2.5f);
 		Assert.True(right.speed > 0);
 		Assert.True(right.transform.position.z > 0);
 		// it steers toward the next gate in the middle of the track
@@ -211,13 +214,13 @@ public class DrivingTests
 		Enter(5);
 		AIDriver hero = AI().First(a => a.hero != 0);
 		float max = hero.maxSpeed;
-		// the player on the first gate is ahead of every AI car
-		AfterReset();
+		// the player a lap ahead of every AI car
+		car.finishLapNum = 1;
 		Play.Wait(2);
 		Assert.Equal(max, hero.maxSpeed);
 		Play.Wait(2);
 		Assert.Equal(max * 1.2f, hero.maxSpeed, 3);
-		hero.finishLapNum = 1;
+		hero.finishLapNum = 2;
 		Play.Wait(0.5f);
 		Assert.True(hero.maxSpeed < max * 1.2f);
 		Assert.True(Until(() => hero.maxSpeed == max, 3));
