@@ -407,4 +407,38 @@ public class RaceTests
 		Assert.True(Shows("pvpfail(Clone)"));
 		Assert.Equal(10050, cm.Money);
 	}
+
+	[Fact]
+	public void TestDriveFromTheFailPageEndsOnThatCarsPackAndTheNextRaceIsInTheOwnCar()
+	{
+		Enter(1);
+		cm.ShijiaNum = 0;
+		Go();
+		foreach (GameObject ai in AI().Take(3))
+			Cross(lap, ai.transform, 4);
+		Cross(lap, Match.mycar, 3);
+		Assert.True(Shows("fail(Clone)"));
+		MatchControllderBase lost = Match;
+		Assert.True(Play.Click("fail(Clone)/backBtn"));
+		Assert.True(Until(() => Match != lost && Match != null && Play.Find("match(Clone)") != null, 10));
+		Go();
+		Assert.Equal(cm.carsConfig.GetCfg(2).model + "(Clone)", Match.mycar.carbody.name);
+		Cross(lap, Match.mycar, 3);
+		Assert.True(Shows("shijia1(Clone)"));
+		Assert.Equal(2, (UIManager.GetInstance().getUI(PageType.shijia1) as BuyShijiaUI).N);
+		Assert.True(Play.Click("shijia1(Clone)/confirmBtn"));
+		Assert.Equal("支付失败", (UIManager.GetInstance().getUI(PageType.tip2) as Tip2UI).nameL.text);
+		Assert.False(cm.isUnlockCar(2));
+		Settle("victory(Clone)", "backbtn", "胜利");
+
+		MatchControllderBase drive = Match;
+		Assert.True(Play.Click("level(Clone)/l0/btn"));
+		Assert.True(Play.Click("level(Clone)/startBtn"));
+		Start();
+		Assert.True(Until(() => Match != drive && Match != null && Play.Find("match(Clone)") != null, 10));
+		Go();
+		Assert.Equal(cm.carsConfig.GetCfg((uint)cm.Idx).model + "(Clone)", Match.mycar.carbody.name);
+		Assert.Equal((float)cm.qianghuasConfig.GetCfg(cm.Idx, 0).speed, Match.mycar.maxSpeed);
+		Assert.Null(Play.Find("shijia2(Clone)"));
+	}
 }

@@ -283,6 +283,12 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		{
 			ui.openUI(PageType.fail);
 		}
+		//试驾结束：这辆车(2..5)的礼包
+		int testCar = Player.GetInstance().UserMod.equipParts.testCarID;
+		if (testCar >= 2 && testCar <= 5)
+		{
+			ui.openUI(PageType.shijia1 + (testCar - 2));
+		}
 	}
 
 	//付费继续：回到比赛
