@@ -37,6 +37,12 @@ public class DrivingTests
 			Assert.True(Play.Click("level(Clone)/startBtn"));
 		}
 		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
+		if (level != 0)
+		{
+			Assert.True(Until(() => Match != null && Play.Find("wangzhesq(Clone)") != null, 10));
+			Play.Frames(1);
+			Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
+		}
 		Assert.True(Until(() => Match != null && Match.isStartMatch, 10));
 		car = Match.mycar;
 	}
@@ -170,14 +176,21 @@ public class DrivingTests
 		Assert.Equal(7, ai.Length);
 		Assert.All(ai, a => Assert.NotNull(a.GetComponent<BrokeFly>()));
 		Assert.All(ai, a => Assert.NotNull(a.matchInfo));
+		// on the player's scale: the first level's cars are no faster than the player's first car
+		Assert.All(ai, a => Assert.InRange(a.maxSpeed, car.maxSpeed * 0.8f, car.maxSpeed));
+		Assert.All(ai, a => Assert.InRange(a.AccSpeed, car.AccSpeed * 0.8f, car.AccSpeed));
 		AIDriver right = ai.First(a => a.transform.position.x == 5 && a.transform.position.z == 0);
 		Assert.Equal((float)cm.aicarsConfig.GetCfg(2).maxspeed, right.maxSpeed);
-		Play.Wait(4);
+		Play.Wait(2.5f);
 		Assert.True(right.speed > 0);
 		Assert.True(right.transform.position.z > 0);
 		// it steers toward the next gate in the middle of the track
 		Assert.True(right.transform.eulerAngles.y > 180);
 		Assert.True(right.transform.position.x < 5);
+		// now and then an AI car boosts with its own skill level's values
+		Assert.True(Until(() => ai.Any(a => a.SpeedUp), 20));
+		AIDriver boost = ai.First(a => a.SpeedUp);
+		Assert.Equal(GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp, int.Parse(boost.aiconfig.skillLevel.Split(',')[0])).power / 10f, boost.speedUpAdd);
 	}
 
 	[Fact]
@@ -201,13 +214,13 @@ public class DrivingTests
 		Enter(5);
 		AIDriver hero = AI().First(a => a.hero != 0);
 		float max = hero.maxSpeed;
-		// the player on the first gate is ahead of every AI car
-		AfterReset();
+		// the player a lap ahead of every AI car
+		car.finishLapNum = 1;
 		Play.Wait(2);
 		Assert.Equal(max, hero.maxSpeed);
 		Play.Wait(2);
 		Assert.Equal(max * 1.2f, hero.maxSpeed, 3);
-		hero.finishLapNum = 1;
+		hero.finishLapNum = 2;
 		Play.Wait(0.5f);
 		Assert.True(hero.maxSpeed < max * 1.2f);
 		Assert.True(Until(() => hero.maxSpeed == max, 3));
@@ -269,15 +282,18 @@ public class DrivingTests
 		Assert.True(box.transform.Find("f_dj01").gameObject.activeSelf);
 		Assert.False(car.eatEffect.activeSelf);
 
-		// the box's skill: speed-up at the player's skill level, shield, thunder
-		SkillController skill = car.GetComponent<SkillController>();
-		skill.PeformSkill(SkillType.SpeedUp);
+		// boxes give each of the three skills: speed-up at the player's skill level, shield, thunder
+		for (int i = 0; i < 30; i++)
+		{
+			Item more = Place<Item>();
+			new GameObject("f_dj01").transform.parent = more.transform;
+			more.gameObject.AddComponent<BoxCollider>();
+			Play.Frames(1);
+			Touch(more);
+		}
 		Assert.True(car.SpeedUp);
 		Assert.Equal(GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp).power / 10f, car.speedUpAdd);
-		skill.PeformSkill(SkillType.Shield);
-		Play.Frames(1);
 		Assert.True(car.isPower);
-		skill.PeformSkill(SkillType.Thunder);
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.source == car);
 
 		Item coin = Place<Item>();
@@ -306,6 +322,8 @@ public class DrivingTests
 		car.StartSpeedUp(3, 1.5f);
 		Play.Wait(1);
 		Assert.True(Vector3.Distance(cam.position, car.transform.position) > near + 0.5f);
+		// after the boost it comes back
+		Assert.True(Until(() => !car.SpeedUp && Vector3.Distance(cam.position, car.transform.position) < near + 0.2f, 8));
 		// AI brake lights are switched off
 		Assert.Equal(Color.black, AI()[0].cc.obj.renderer.material.GetColor("_Color"));
 	}
@@ -384,7 +402,8 @@ public class DrivingTests
 	{
 		Enter(1);
 		SoundController sound = SoundController.instance;
-		Assert.False(sound.audioBgm.isPlaying && sound.audioBgm.clip.name == "zhujiemian");
+		Assert.True(sound.audioBgm.isPlaying);
+		Assert.Equal("tuitu1", sound.audioBgm.clip.name);
 		Assert.Equal("U09-MatchCountDowngo", sound.audioRole.clip.name);
 		Play.Frames(3);
 		Assert.Equal(car.speed / car.maxSpeed * 0.8f, sound.audioLoopEffect.pitch, 3);

@@ -8,7 +8,7 @@ public class RaceTests
 {
 	ConfigManager cm;
 	Lap lap;
-	Item coin;
+	Item coin, brick;
 
 	// From the start to the garage. The map scene also holds the start line and a coin.
 	void Garage(int finished)
@@ -31,6 +31,10 @@ public class RaceTests
 			coin.type = 0;
 			coin.gameObject.AddComponent<BoxCollider>();
 			new GameObject("jinbi").transform.parent = coin.transform;
+			brick = new GameObject("brick").AddComponent<Item>();
+			brick.type = 2;
+			brick.gameObject.AddComponent<BoxCollider>();
+			new GameObject("y_danqi").transform.parent = brick.transform;
 		};
 		Assert.True(Play.Click("startBtn"));
 		Assert.True(Shows("carport(Clone)"));
@@ -73,7 +77,13 @@ public class RaceTests
 		return shown;
 	}
 
-	static void Go() { Assert.True(Until(() => Match.isStartMatch, 5)); }
+	// The pre-race offer's start ends the prepare (PvP and a resume after a pause have no offer), then the countdown.
+	static void Go()
+	{
+		if (!Match.isPrepare)
+			Assert.True(Shows("wangzhesq(Clone)") && Play.Click("wangzhesq(Clone)/startBtn"));
+		Assert.True(Until(() => Match.isStartMatch, 5));
+	}
 
 	static string Label(string path) { return Play.Find(path).GetComponent<UILabel>().text; }
 
@@ -114,12 +124,20 @@ public class RaceTests
 		Assert.All(AI(), a => Assert.NotNull(a.GetComponent<BrokeFly>()));
 		Assert.All(AI(), a => Assert.NotNull(a.GetComponent<MatchInfo>()));
 
+		// the pre-race offer: thunder fired at the start and a shield for the whole race
+		Assert.True(Shows("wangzhesq(Clone)"));
+		Assert.True(Play.Click("wangzhesq(Clone)/skill2btn"));
+		Assert.True(Play.Click("wangzhesq(Clone)/skill3Btn"));
 		float maxSpeed = Match.mycar.maxSpeed;
 		Go();
+		Play.Frames(1);
 		Assert.True(Match.mycar.m_bSpeedUp);
 		Assert.Equal(maxSpeed * 1.1f, Match.mycar.maxSpeed, 3);
-		Assert.False(GameFacadeManager.Instance.addSpeed || GameFacadeManager.Instance.skillSq1);
-		Assert.Equal(10000 - 800 - 500, cm.Money);
+		Assert.False(GameFacadeManager.Instance.addSpeed || GameFacadeManager.Instance.skillSq1 || GameFacadeManager.Instance.skillSq2);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(DualMissileCrtl)).Cast<DualMissileCrtl>(), m => m.source == Match.mycar);
+		Assert.True(Match.mycar.isPower);
+		Assert.Equal(2, SkillManager.awayShiled);
+		Assert.Equal(10000 - 800 - 500 - 1000 - 1000, cm.Money);
 	}
 
 	[Fact]
@@ -127,7 +145,12 @@ public class RaceTests
 	{
 		Enter(1);
 		NewMatchUI hud = UIManager.GetInstance().getUI(PageType.match) as NewMatchUI;
-		Play.Frames(3);
+		// the prepare waits on the pre-race offer; its start button begins the countdown
+		Assert.True(Shows("wangzhesq(Clone)"));
+		Play.Wait(1);
+		Assert.False(Match.isPrepare || NewMatchUI.isJishi);
+		Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
+		Assert.Null(Play.Find("wangzhesq(Clone)"));
 		Assert.False(Match.isStartMatch);
 		Assert.True(hud.jishiObj.activeSelf);
 		Assert.Equal("tuitusaiyouxizhong_3", hud.daojishiSP.spriteName);
@@ -202,6 +225,21 @@ public class RaceTests
 	[Fact]
 	public void TimedRacesGetStarsByTimeAndLapsAddTime()
 	{
+		// time race: the clock runs down, a time brick adds 10 s, finishing inside the 3-star time gives 3 stars
+		Enter(3);
+		Assert.IsType<TimeMatchController>(Match);
+		Go();
+		Play.Wait(11.5f);
+		Assert.StartsWith("02:18", Label("match(Clone)/timeL"));
+		Cross(brick, Match.mycar);
+		Play.Frames(2);
+		Assert.Equal(150, Match.limitT);
+		Assert.False(Match.isEnd);
+		Assert.StartsWith("02:28", Label("match(Clone)/timeL"));
+		Cross(lap, Match.mycar, 3);
+		Settle("victory(Clone)", "backbtn", "胜利");
+		Assert.Equal(3, cm.getPrefsLevelStar(3));
+
 		Enter(6);
 		Assert.IsType<PaokuMatchManager>(Match);
 		Go();
@@ -320,24 +358,37 @@ public class RaceTests
 	[Fact]
 	public void TimedLossesOfferAContinueThatResumesTheRace()
 	{
-		Enter(2);
-		Go();
-		Assert.True(Until(() => Match.isEnd, 95, 0.1f));
-		Assert.Equal(0, Match.Killcarnum);
-		Assert.True(Shows("jiayou(Clone)"));
-		Play.Find("jiayou(Clone)/jixuBtn").SendMessage("OnClick");
-		Assert.False(Match.isEnd);
-		Assert.True(Match.isStartMatch);
-		Assert.Null(Play.Find("jiayou(Clone)"));
-
+		// paid in gold: 30 s more, then the offer comes back at the next loss
 		Enter(3);
 		Go();
 		Cross(lap, Match.mycar);
 		Assert.True(Until(() => Match.isEnd, 155, 0.1f));
 		Assert.True(Shows("jiayou(Clone)"));
+		Assert.Equal("30", Label("jiayou(Clone)/timeL"));
+		Assert.Equal("2000", Label("jiayou(Clone)/btnL"));
+		Assert.True(Play.Click("jiayou(Clone)/jixuBtn"));
+		Assert.Equal(8000, cm.Money);
+		Assert.Null(Play.Find("jiayou(Clone)"));
+		Play.Wait(1);
+		Assert.True(Match.isStartMatch && !Match.isEnd);
+		Assert.StartsWith("00:28", Label("match(Clone)/timeL"));
+		Assert.True(Until(() => Match.isEnd, 30, 0.1f));
+		Assert.True(Shows("jiayou(Clone)"));
 		Assert.True(Play.Click("jiayou(Clone)/closebtn"));
 		Settle("fail(Clone)", "backBtn", "失败");
 		Assert.Equal(2, cm.FinishLevel);
+
+		// not enough gold: the top-up offer, unpaid, ends on the fail page
+		Enter(2);
+		Go();
+		Assert.True(Until(() => Match.isEnd, 95, 0.1f));
+		Assert.True(Shows("jiayou(Clone)"));
+		cm.Money = -cm.Money;
+		Assert.True(Play.Click("jiayou(Clone)/jixuBtn"));
+		Assert.True(Play.Click("goumaidef(Clone)/confirmBtn"));
+		Assert.Equal("支付失败", (UIManager.GetInstance().getUI(PageType.tip2) as Tip2UI).nameL.text);
+		Assert.True(Match.isEnd);
+		Settle("fail(Clone)", "backBtn", "失败");
 	}
 
 	[Fact]
@@ -361,5 +412,39 @@ public class RaceTests
 		Assert.True(Play.Click("fuchou(Clone)/closeBtn"));
 		Assert.True(Shows("pvpfail(Clone)"));
 		Assert.Equal(10050, cm.Money);
+	}
+
+	[Fact]
+	public void TestDriveFromTheFailPageEndsOnThatCarsPackAndTheNextRaceIsInTheOwnCar()
+	{
+		Enter(1);
+		cm.ShijiaNum = 0;
+		Go();
+		foreach (GameObject ai in AI().Take(3))
+			Cross(lap, ai.transform, 4);
+		Cross(lap, Match.mycar, 3);
+		Assert.True(Shows("fail(Clone)"));
+		MatchControllderBase lost = Match;
+		Assert.True(Play.Click("fail(Clone)/backBtn"));
+		Assert.True(Until(() => Match != lost && Match != null && Play.Find("match(Clone)") != null, 10));
+		Go();
+		Assert.Equal(cm.carsConfig.GetCfg(2).model + "(Clone)", Match.mycar.carbody.name);
+		Cross(lap, Match.mycar, 3);
+		Assert.True(Shows("shijia1(Clone)"));
+		Assert.Equal(2, (UIManager.GetInstance().getUI(PageType.shijia1) as BuyShijiaUI).N);
+		Assert.True(Play.Click("shijia1(Clone)/confirmBtn"));
+		Assert.Equal("支付失败", (UIManager.GetInstance().getUI(PageType.tip2) as Tip2UI).nameL.text);
+		Assert.False(cm.isUnlockCar(2));
+		Settle("victory(Clone)", "backbtn", "胜利");
+
+		MatchControllderBase drive = Match;
+		Assert.True(Play.Click("level(Clone)/l0/btn"));
+		Assert.True(Play.Click("level(Clone)/startBtn"));
+		Start();
+		Assert.True(Until(() => Match != drive && Match != null && Play.Find("match(Clone)") != null, 10));
+		Go();
+		Assert.Equal(cm.carsConfig.GetCfg((uint)cm.Idx).model + "(Clone)", Match.mycar.carbody.name);
+		Assert.Equal((float)cm.qianghuasConfig.GetCfg(cm.Idx, 0).speed, Match.mycar.maxSpeed);
+		Assert.Null(Play.Find("shijia2(Clone)"));
 	}
 }

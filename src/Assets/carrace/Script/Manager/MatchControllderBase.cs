@@ -38,6 +38,7 @@ public abstract class MatchControllderBase : MonoBehaviour {
 	private bool isStarted;//Match_Start 已执行
 	private float endTime;
 	private CarCamera carCamera;
+	private GameObject offer;//赛前特权页
 
 	void Awake()
 	{
@@ -72,6 +73,7 @@ public abstract class MatchControllderBase : MonoBehaviour {
 
 		UIManager.GetInstance().closeUI(PageType.load);
 		matchUI = UIManager.GetInstance().openUI(PageType.match) as NewMatchUI;
+		SoundController.instance.PlayBgmGuankaSound();
 		ChangeState(MatchState.MATCH_STATE_PREMATCH);
 	}
 
@@ -166,16 +168,21 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		}
 	}
 
-	//准备：开场镜头后直接开始
+	//准备：赛前特权页，它的开始按钮结束准备并开始开场镜头；暂停后回来直接开始
 	protected virtual void startMatchUI()
 	{
+		if (!isPrepared)
+		{
+			if (offer == null)
+			{
+				carCamera = Camera.main.GetComponent<CarCamera>();
+				offer = Instantiate(Resources.Load(ResourcePathDefine.ResourceUIPath + "wangzhesq")) as GameObject;
+				offer.transform.parent = UIManager.GetInstance().headPanel.transform;
+			}
+			return;
+		}
 		Time.timeScale = 1;
 		isPrepare = true;
-		if (carCamera == null)
-		{
-			carCamera = Camera.main.GetComponent<CarCamera>();
-			carCamera.startMatch();
-		}
 	}
 
 	//准备结束：关卡的限时
@@ -264,6 +271,12 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		else
 		{
 			ui.openUI(PageType.fail);
+		}
+		//试驾结束：这辆车(2..5)的礼包
+		int testCar = Player.GetInstance().UserMod.equipParts.testCarID;
+		if (testCar >= 2 && testCar <= 5)
+		{
+			ui.openUI(PageType.shijia1 + (testCar - 2));
 		}
 	}
 
