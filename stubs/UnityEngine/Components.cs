@@ -1,4 +1,4 @@
-// Part of the stand-in of Unity's engine for running the game's scripts outside Unity: audio, camera, renderers, physics (state only, nothing drawn).
+// Part of the stand-in of Unity's engine for running the game's scripts outside Unity: audio, camera, renderers (state only, nothing drawn), plain physics on boxes.
 using System;
 using System.Collections.Generic;
 
@@ -103,14 +103,39 @@ namespace UnityEngine
 		public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
 	}
 
+	// Every collider is an axis-aligned box: its center and size scaled by its transform (boxes do not turn).
 	public class Collider : Component
 	{
+		internal static readonly List<Collider> all = new List<Collider>();
+		public Collider() { all.Add(this); }
 		public bool enabled { get; set; } = true;
+		public bool isTrigger { get; set; }
+		internal virtual Vector3 Center { get { return Vector3.zero; } }
+		internal virtual Vector3 Size { get { return Vector3.one; } }
+
+		internal void Box(out Vector3 min, out Vector3 max)
+		{
+			Vector3 s = transform.lossyScale, c = transform.position + Vector3.Scale(s, Center), h = Vector3.Scale(s, Size) / 2f;
+			h = new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z));
+			min = c - h;
+			max = c + h;
+		}
+
+		// The enabled colliders on live, active objects.
+		internal static List<Collider> Live()
+		{
+			all.RemoveAll(c => c.destroyed);
+			return all.FindAll(c => c.go != null && c.go.IsLive && c.enabled && c.go.activeInHierarchy);
+		}
 	}
 
-
-
-	public class BoxCollider : Collider { }
+	public class BoxCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public Vector3 size { get; set; } = Vector3.one;
+		internal override Vector3 Center { get { return center; } }
+		internal override Vector3 Size { get { return size; } }
+	}
 
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
@@ -119,6 +144,7 @@ namespace UnityEngine
 		public float radius { get; set; } = 0.5f;
 		public float height { get; set; } = 2f;
 		public bool isGrounded { get { return true; } }
+		internal override Vector3 Size { get { return new Vector3(radius * 2, height, radius * 2); } }
 
 		public CollisionFlags Move(Vector3 motion)
 		{
@@ -145,13 +171,79 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		// The nearest enabled collider on the masked layers; a ray that starts inside a box does not hit it.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = default(RaycastHit);
-			return false;
+			Vector3 d = direction.normalized;
+			float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
+			foreach (Collider c in Collider.Live())
+			{
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				c.Box(out Vector3 min, out Vector3 max);
+				float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+				float near = float.NegativeInfinity, far = float.PositiveInfinity;
+				int axis = -1;
+				for (int i = 0; i < 3; i++)
+				{
+					if (Math.Abs(dir[i]) < 1e-6f)
+					{
+						if (o[i] < lo[i] || o[i] > hi[i]) far = float.NegativeInfinity;
+						continue;
+					}
+					float t1 = (lo[i] - o[i]) / dir[i], t2 = (hi[i] - o[i]) / dir[i];
+					if (Math.Min(t1, t2) > near) { near = Math.Min(t1, t2); axis = i; }
+					far = Math.Min(far, Math.Max(t1, t2));
+				}
+				if (axis < 0 || near < 0 || near > far || near > distance || (hitInfo.collider != null && near >= hitInfo.distance)) continue;
+				float[] n = new float[3];
+				n[axis] = -Math.Sign(dir[axis]);
+				hitInfo = new RaycastHit { point = origin + d * near, distance = near, normal = new Vector3(n[0], n[1], n[2]), collider = c };
+			}
+			return hitInfo.collider != null;
 		}
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			return Collider.Live().FindAll(c =>
+			{
+				c.Box(out Vector3 min, out Vector3 max);
+				Vector3 p = new Vector3(Mathf.Clamp(position.x, min.x, max.x), Mathf.Clamp(position.y, min.y, max.y), Mathf.Clamp(position.z, min.z, max.z));
+				return (p - position).sqrMagnitude <= radius * radius;
+			}).ToArray();
+		}
+
+		// After the frame's updates: OnTriggerEnter to both objects when a moving body (a CharacterController)
+		// starts to overlap a trigger.
+		internal static void SendTriggers()
+		{
+			List<Collider> live = Collider.Live();
+			var now = new HashSet<(Collider, Collider)>();
+			foreach (Collider body in live)
+			{
+				if (!(body is CharacterController)) continue;
+				body.Box(out Vector3 bmin, out Vector3 bmax);
+				foreach (Collider t in live)
+				{
+					if (!t.isTrigger || t.gameObject == body.gameObject) continue;
+					t.Box(out Vector3 tmin, out Vector3 tmax);
+					if (bmin.x > tmax.x || tmin.x > bmax.x || bmin.y > tmax.y || tmin.y > bmax.y || bmin.z > tmax.z || tmin.z > bmax.z) continue;
+					now.Add((body, t));
+					if (touching.Contains((body, t))) continue;
+					t.gameObject.SendMessage("OnTriggerEnter", body, SendMessageOptions.DontRequireReceiver);
+					body.gameObject.SendMessage("OnTriggerEnter", t, SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			touching = now;
+		}
+
+		internal static void Reset()
+		{
+			Collider.all.Clear();
+			touching.Clear();
+		}
 	}
 
 	public class GUILayoutOption { }

@@ -68,6 +68,7 @@ namespace UnityEngine
 			Resources.ClearCache();
 			Time.Reset();
 			Input.Reset();
+			Physics.Reset();
 			Application.loadedLevelName = "login";
 			AndroidJavaObject.BillingPaid = false;
 		}
@@ -87,6 +88,8 @@ namespace UnityEngine
 			RunCoroutines();
 			RunInvokes();
 			RunPhase(live, "LateUpdate");
+			Physics.SendTriggers();
+			RunPhase(live, "OnGUI");
 			foreach (var p in destroyQueue.ToArray())
 			{
 				if (p.Value > Time.time) continue;
