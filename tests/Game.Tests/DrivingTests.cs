@@ -72,7 +72,7 @@ public class DrivingTests
 		// no road under the car: after half a second it is put back on the last gate, stopped
 		AfterReset();
 		Assert.Equal(0, car.transform.eulerAngles.y);
-		Host.SetKey(KeyCode.RightArrow, true);
+		Host.SetTouches(new Touch { position = new Vector2(Screen.width, 0) });
 		Play.Frames(3);
 		Assert.Equal(1, car.slideSpeed);
 		Assert.InRange(car.transform.eulerAngles.y, 1, 90);
@@ -84,21 +84,21 @@ public class DrivingTests
 	{
 		Enter(1);
 		Piaoyi zone = Place<Piaoyi>();
-		Host.SetKey(KeyCode.LeftArrow, true);
+		Host.SetTouches(new Touch());
 		Play.Frames(1);
 		Touch(zone);
 		Assert.True(car.isDrift);
 		Play.Frames(5);
-		Host.SetKey(KeyCode.LeftArrow, false);
+		Host.SetTouches();
 		Play.Frames(1);
 		Assert.False(car.isDrift);
 		Assert.False(car.SpeedUp);
 
-		Host.SetKey(KeyCode.LeftArrow, true);
+		Host.SetTouches(new Touch());
 		Touch(zone);
 		Play.Wait(0.6f);
 		Assert.True(car.isDrift);
-		Host.SetKey(KeyCode.LeftArrow, false);
+		Host.SetTouches();
 		Play.Frames(1);
 		Assert.False(car.isDrift);
 		Assert.True(car.SpeedUp);

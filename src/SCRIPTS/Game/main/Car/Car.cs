@@ -84,17 +84,11 @@ public class Car : CarBase {
         SoundController.instance.PlayEffectLoopSoundStatus(match.isEnd ? 2u : 1u, speed, maxSpeed);
     }
 
-    // 触屏左右半屏或方向键
+    // 触屏左右半屏
     float touchInput() {
         float v = 0;
         for (int i = 0; i < Input.touchCount; i++) {
             v += Input.GetTouch(i).position.x < Screen.width / 2 ? -1 : 1;
-        }
-        if (Input.GetKey(KeyCode.LeftArrow)) {
-            v -= 1;
-        }
-        if (Input.GetKey(KeyCode.RightArrow)) {
-            v += 1;
         }
         return Mathf.Clamp(v, -1, 1);
     }
