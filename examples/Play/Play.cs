@@ -18,7 +18,15 @@ public static class Play
 		Frames(5);
 	}
 
-	// What the scenes hold that the game finds by name: the garage's car display, a race's camera and track gates.
+	// A race scene's track round the grid that the born-point view places (the player at the origin, heading +z): gates
+	// track_trigger_1..8 (x, z, heading) at the corners and middles of a rectangle of straights that turns right at each
+	// corner, the first just past the start line; the start line and one each of the track objects (views) on the first
+	// straight; a road box on layer Road under the whole loop, its top below the cars.
+	static readonly float[,] gates = { { 0, 10, 0 }, { 0, 180, 45 }, { 50, 180, 90 }, { 100, 180, 135 }, { 100, 70, 180 }, { 100, -40, 225 }, { 50, -40, 270 }, { 0, -40, 315 } };
+	static readonly string[] track = { "lap", "coin", "box", "brick", "speedboard", "piaoyi", "bomb" };
+	static readonly float[] trackZ = { 5, 30, 45, 60, 75, 90, 105 };
+
+	// What the scenes hold that the game finds by name: the garage's car display; a race's camera and track.
 	static void PlaceScene(string scene)
 	{
 		if (scene == "cheku")
@@ -29,8 +37,18 @@ public static class Play
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CarCamera>();
-		for (int i = 1; i <= 6; i++)
-			new GameObject("track_trigger_" + i).transform.position = new Vector3(0, 0, 40 * i);
+		for (int i = 0; i < gates.GetLength(0); i++)
+		{
+			Transform gate = new GameObject("track_trigger_" + (i + 1)).transform;
+			gate.position = new Vector3(gates[i, 0], 0, gates[i, 1]);
+			gate.eulerAngles = new Vector3(0, gates[i, 2], 0);
+		}
+		GameObject road = new GameObject("road");
+		road.layer = LayerMask.NameToLayer("Road");
+		road.transform.position = new Vector3(50, -3, 70);
+		road.AddComponent<BoxCollider>().size = new Vector3(260, 2, 360);
+		for (int i = 0; i < track.Length; i++)
+			UnityEngine.Object.Instantiate(Resources.Load("itemPrefab/" + track[i]), new Vector3(0, 0, trackZ[i]), Quaternion.identity);
 	}
 
 	public static void Frames(int n)
@@ -78,19 +96,44 @@ public static class Play
 		return sb.ToString();
 	}
 
-	// One typed command: click NAME, key KEYCODE, wait SECONDS, show, quit. False when the game should end.
+	// Holds a touch on the left or right half of the screen for that long.
+	public static void Hold(bool left, float seconds)
+	{
+		Host.SetTouches(new Touch { position = new Vector2(left ? Screen.width / 4 : Screen.width * 3 / 4, Screen.height / 2), phase = TouchPhase.Stationary });
+		Wait(seconds);
+		Host.SetTouches();
+	}
+
+	// What typing into an input field leaves in its label.
+	public static bool Type(string label, string text)
+	{
+		GameObject go = Find(label);
+		if (go == null || go.GetComponent<UILabel>() == null)
+			return false;
+		go.GetComponent<UILabel>().text = text;
+		return true;
+	}
+
+	static float Num(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+
+	// One typed command: click NAME, key KEYCODE, touch left|right SECONDS, tilt X, type NAME TEXT, wait SECONDS,
+	// show, quit. False when the game should end.
 	public static bool Command(string line)
 	{
 		string[] w = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		string[] a = w.Length > 1 ? w[1].Split(new[] { ' ' }, 2) : new string[0];
 		switch (w.Length == 0 ? "" : w[0])
 		{
 			case "click": Console.WriteLine(Click(w[1]) ? "clicked " + w[1] : "no active " + w[1]); break;
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Frames(2); break;
-			case "wait": Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "touch": Hold(a[0] == "left", Num(a[1])); break;
+			case "tilt": Host.SetAcceleration(new Vector3(Num(w[1]), 0, 0)); break;
+			case "type": Console.WriteLine(Type(a[0], a.Length > 1 ? a[1] : "") ? "typed " + w[1] : "no active " + a[0]); break;
+			case "wait": Wait(Num(w[1])); break;
 			case "show": Console.Write(Show()); break;
 			case "quit": return false;
 			case "": break;
-			default: Console.WriteLine("commands: click NAME, key KEYCODE, wait SECONDS, show, quit"); break;
+			default: Console.WriteLine("commands: click NAME, key KEYCODE, touch left|right SECONDS, tilt X, type NAME TEXT, wait SECONDS, show, quit"); break;
 		}
 		Frames(3);
 		return !Host.QuitRequested;

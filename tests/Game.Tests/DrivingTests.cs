@@ -41,10 +41,11 @@ public class DrivingTests
 		car = Match.mycar;
 	}
 
-	// right after the car is put back on the gate (no road under it): half a second before the next time
+	// right after the car, taken off the road, is put back on the gate
 	void AfterReset()
 	{
-		Assert.True(Until(() => car.speed == 0 && car.transform.position == new Vector3(0, 0, 40), 1));
+		car.transform.position = new Vector3(0, 0, -500);
+		Assert.True(Until(() => car.speed == 0 && car.transform.position == new Vector3(0, 0, 10), 1));
 	}
 
 	static T Place<T>(string name = "zone") where T : Component
@@ -159,7 +160,7 @@ public class DrivingTests
 		BombBucket reset = Place<BombBucket>();
 		reset.type = 1;
 		Touch(reset);
-		Assert.Equal(new Vector3(0, 0, 40), car.transform.position);
+		Assert.Equal(new Vector3(0, 0, 10), car.transform.position);
 	}
 
 	[Fact]
@@ -201,8 +202,7 @@ public class DrivingTests
 		Enter(5);
 		AIDriver hero = AI().First(a => a.hero != 0);
 		float max = hero.maxSpeed;
-		// the player on the first gate is ahead of every AI car
-		AfterReset();
+		// the player leaves the grid first and stays ahead of every AI car
 		Play.Wait(2);
 		Assert.Equal(max, hero.maxSpeed);
 		Play.Wait(2);

@@ -22,6 +22,9 @@ public class RaceTests
 		Host.SceneLoaded += name =>
 		{
 			if (!name.StartsWith("map")) return;
+			// laps and coins are counted by hand here: the scene's own start line and coin stay out of the way
+			GameObject.Find("lap(Clone)").SetActive(false);
+			GameObject.Find("coin(Clone)").SetActive(false);
 			lap = new GameObject("lap").AddComponent<Lap>();
 			lap.finishObj = new GameObject("finish");
 			lap.startObj = new GameObject("start");
