@@ -21,6 +21,7 @@ public class DrivingTests
 		cm.CurrItem1 = 1 - cm.CurrItem1;
 		cm.CurrItem2 = 1 - cm.CurrItem2;
 		cm.CurrItem3 = 1 - cm.CurrItem3;
+		HandTrack();
 		Assert.True(Play.Click("startBtn"));
 		Until(() => Play.Find("carport(Clone)") != null, 10);
 		if (level == 0)
@@ -47,10 +48,11 @@ public class DrivingTests
 		car = Match.mycar;
 	}
 
-	// right after the car is put back on the gate (no road under it): half a second before the next time
+	// right after the car, taken off the road, is put back on the gate
 	void AfterReset()
 	{
-		Assert.True(Until(() => car.speed == 0 && car.transform.position == new Vector3(0, 0, 40), 1));
+		car.transform.position = new Vector3(0, 0, -500);
+		Assert.True(Until(() => car.speed == 0 && car.transform.position == new Vector3(0, 0, 10), 1));
 	}
 
 	static T Place<T>(string name = "zone") where T : Component
@@ -78,7 +80,7 @@ public class DrivingTests
 		// no road under the car: after half a second it is put back on the last gate, stopped
 		AfterReset();
 		Assert.Equal(0, car.transform.eulerAngles.y);
-		Host.SetKey(KeyCode.RightArrow, true);
+		Host.SetTouches(new Touch { position = new Vector2(Screen.width, 0) });
 		Play.Frames(3);
 		Assert.Equal(1, car.slideSpeed);
 		Assert.InRange(car.transform.eulerAngles.y, 1, 90);
@@ -90,21 +92,21 @@ public class DrivingTests
 	{
 		Enter(1);
 		Piaoyi zone = Place<Piaoyi>();
-		Host.SetKey(KeyCode.LeftArrow, true);
+		Host.SetTouches(new Touch());
 		Play.Frames(1);
 		Touch(zone);
 		Assert.True(car.isDrift);
 		Play.Frames(5);
-		Host.SetKey(KeyCode.LeftArrow, false);
+		Host.SetTouches();
 		Play.Frames(1);
 		Assert.False(car.isDrift);
 		Assert.False(car.SpeedUp);
 
-		Host.SetKey(KeyCode.LeftArrow, true);
+		Host.SetTouches(new Touch());
 		Touch(zone);
 		Play.Wait(0.6f);
 		Assert.True(car.isDrift);
-		Host.SetKey(KeyCode.LeftArrow, false);
+		Host.SetTouches();
 		Play.Frames(1);
 		Assert.False(car.isDrift);
 		Assert.True(car.SpeedUp);
@@ -165,7 +167,7 @@ public class DrivingTests
 		BombBucket reset = Place<BombBucket>();
 		reset.type = 1;
 		Touch(reset);
-		Assert.Equal(new Vector3(0, 0, 40), car.transform.position);
+		Assert.Equal(new Vector3(0, 0, 10), car.transform.position);
 	}
 
 	[Fact]

@@ -19,6 +19,7 @@ public class RaceTests
 		cm.FinishLevel = finished;
 		cm.ShijiaNum = 4;
 		cm.Money = 10000;
+		HandTrack();
 		Host.SceneLoaded += name =>
 		{
 			if (!name.StartsWith("map")) return;

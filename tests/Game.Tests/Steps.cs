@@ -14,6 +14,17 @@ static class Steps
 		Play.Boot(prefs ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
 	}
 
+	// For tests that send the track's triggers by hand: the example's start line and track objects stay out of the way.
+	public static void HandTrack()
+	{
+		Host.SceneLoaded += name =>
+		{
+			if (name.StartsWith("map"))
+				foreach (string t in Play.track)
+					GameObject.Find(t + "(Clone)").SetActive(false);
+		};
+	}
+
 	public static bool Until(Func<bool> done, float seconds = 5, float dt = 1f / 30f)
 	{
 		for (float t = 0; t < seconds && !done(); t += dt)
