@@ -39,11 +39,7 @@ public class DrivingTests
 		}
 		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
 		if (level != 0)
-		{
-			Assert.True(Until(() => Match != null && Play.Find("wangzhesq(Clone)") != null, 10));
-			Play.Frames(1);
-			Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
-		}
+			StartFromOffer(10);
 		Assert.True(Until(() => Match != null && Match.isStartMatch, 10));
 		car = Match.mycar;
 	}

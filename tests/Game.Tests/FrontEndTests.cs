@@ -93,9 +93,7 @@ public class FrontEndTests
 		Boot();
 		Assert.True(Play.Click("startBtn"));
 		Assert.Equal(new[] { 5, 5, 5 }, new[] { cm.CurrItem1, cm.CurrItem2, cm.CurrItem3 });
-		Assert.True(Until(() => Open("wangzhesq"), 15));
-		Play.Frames(1);
-		Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
+		StartFromOffer(15);
 		Assert.True(Until(() => Open("guide"), 15));
 		Play.Frames(3);
 		Assert.Equal(cm.levelsConfig.GetCfg(1).sceneID, Application.loadedLevelName);

@@ -82,7 +82,7 @@ public class RaceTests
 	static void Go()
 	{
 		if (!Match.isPrepare)
-			Assert.True(Shows("wangzhesq(Clone)") && Play.Click("wangzhesq(Clone)/startBtn"));
+			StartFromOffer(5);
 		Assert.True(Until(() => Match.isStartMatch, 5));
 	}
 

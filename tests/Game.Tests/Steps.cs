@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 // Steps the tests share: a fresh start of the game, and frames until something holds.
 static class Steps
@@ -23,6 +24,14 @@ static class Steps
 				foreach (string t in Play.track)
 					GameObject.Find(t + "(Clone)").SetActive(false);
 		};
+	}
+
+	// A race's prepare ends with the pre-race offer's start button, once the offer has started.
+	public static void StartFromOffer(float seconds)
+	{
+		Assert.True(Until(() => Play.Find("wangzhesq(Clone)") != null, seconds));
+		Play.Frames(1);
+		Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
 	}
 
 	public static bool Until(Func<bool> done, float seconds = 5, float dt = 1f / 30f)

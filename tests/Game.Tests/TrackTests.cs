@@ -27,9 +27,7 @@ public class TrackTests
 		Assert.True(Play.Click("level(Clone)/l" + (level - 1) + "/btn"));
 		Assert.True(Play.Click("level(Clone)/startBtn"));
 		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
-		Assert.True(Until(() => Play.Find("wangzhesq(Clone)") != null, 10));
-		Play.Frames(1);
-		Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
+		StartFromOffer(10);
 		Assert.True(Until(() => Match.isStartMatch, 10));
 	}
 
