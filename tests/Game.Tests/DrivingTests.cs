@@ -41,6 +41,7 @@ public class DrivingTests
 		if (level != 0)
 			StartFromOffer(10);
 		Assert.True(Until(() => Match != null && Match.isStartMatch, 10));
+		NoThunder();
 		car = Match.mycar;
 	}
 

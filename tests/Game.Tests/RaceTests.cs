@@ -84,6 +84,7 @@ public class RaceTests
 		if (!Match.isPrepare)
 			StartFromOffer(5);
 		Assert.True(Until(() => Match.isStartMatch, 5));
+		NoThunder();
 	}
 
 	static string Label(string path) { return Play.Find(path).GetComponent<UILabel>().text; }

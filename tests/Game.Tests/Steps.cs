@@ -34,6 +34,13 @@ static class Steps
 		Assert.True(Play.Click("wangzhesq(Clone)/startBtn"));
 	}
 
+	// AI cars fire thunder at the player at random; tests that follow the player's car keep them from firing.
+	public static void NoThunder()
+	{
+		foreach (AIDriver a in UnityEngine.Object.FindObjectsOfType(typeof(AIDriver)))
+			a.daodagailv = 0;
+	}
+
 	public static bool Until(Func<bool> done, float seconds = 5, float dt = 1f / 30f)
 	{
 		for (float t = 0; t < seconds && !done(); t += dt)
