@@ -21,8 +21,10 @@ public static class Play
 	// A race scene's track round the grid that the born-point view places (the player at the origin, heading +z): gates
 	// track_trigger_1..8 (x, z, heading) at the corners and middles of a rectangle of straights that turns right at each
 	// corner, the first just past the start line; the start line and one each of the track objects (views) on the first
-	// straight; a road box on layer Road under the whole loop, its top below the cars.
+	// straight; road boxes on layer Road under the four straights (x, z, width, length), 24 wide and overlapping at the
+	// corners, their tops below the cars, so the infield is off the road.
 	static readonly float[,] gates = { { 0, 10, 0 }, { 0, 180, 45 }, { 50, 180, 90 }, { 100, 180, 135 }, { 100, 70, 180 }, { 100, -40, 225 }, { 50, -40, 270 }, { 0, -40, 315 } };
+	static readonly float[,] roads = { { 0, 70, 24, 244 }, { 50, 180, 124, 24 }, { 100, 70, 24, 244 }, { 50, -40, 124, 24 } };
 	public static readonly string[] track = { "lap", "coin", "box", "brick", "speedboard", "piaoyi", "bomb" };
 	static readonly float[] trackZ = { 5, 30, 45, 60, 75, 90, 105 };
 
@@ -43,10 +45,13 @@ public static class Play
 			gate.position = new Vector3(gates[i, 0], 0, gates[i, 1]);
 			gate.eulerAngles = new Vector3(0, gates[i, 2], 0);
 		}
-		GameObject road = new GameObject("road");
-		road.layer = LayerMask.NameToLayer("Road");
-		road.transform.position = new Vector3(50, -3, 70);
-		road.AddComponent<BoxCollider>().size = new Vector3(260, 2, 360);
+		for (int i = 0; i < roads.GetLength(0); i++)
+		{
+			GameObject road = new GameObject("road");
+			road.layer = LayerMask.NameToLayer("Road");
+			road.transform.position = new Vector3(roads[i, 0], -3, roads[i, 1]);
+			road.AddComponent<BoxCollider>().size = new Vector3(roads[i, 2], 2, roads[i, 3]);
+		}
 		for (int i = 0; i < track.Length; i++)
 			UnityEngine.Object.Instantiate(Resources.Load("itemPrefab/" + track[i]), new Vector3(0, 0, trackZ[i]), Quaternion.identity);
 	}

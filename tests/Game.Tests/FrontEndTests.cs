@@ -343,6 +343,16 @@ public class FrontEndTests
 	}
 
 	[Fact]
+	public void ThePackThatOpensAfterItsTimeIsTheGoldPackOnceTheGiftPacksCarIsOwned()
+	{
+		Garage();
+		cm.setUnlockCar(6);
+		Play.Wait(cm.pagesConfig.pages.First(p => p.triger == "time").trigerNum - Time.time + 1);
+		Assert.True(Open("libao2"));
+		Assert.False(Open("libao"));
+	}
+
+	[Fact]
 	public void BackFromTheLotteryShopOrAchievementsGoesToTheGarageButTheShopReturnsToTheLevels()
 	{
 		Garage();

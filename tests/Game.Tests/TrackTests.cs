@@ -29,6 +29,7 @@ public class TrackTests
 		Assert.True(Play.Click("readymatch(Clone)/startBtn"));
 		StartFromOffer(10);
 		Assert.True(Until(() => Match.isStartMatch, 10));
+		NoThunder();
 	}
 
 	[Fact]
@@ -85,5 +86,17 @@ public class TrackTests
 		Assert.True(Until(() => Match.m_MyRaceInfo.index == 2, 30));
 		// and on past the corner off the road: half a second later it is back on the corner gate, stopped
 		Assert.True(Until(() => Car.speed == 0 && Car.transform.position == Match.doors[1].position, 15));
+	}
+
+	[Fact]
+	public void ACarThatCutsAcrossTheInfieldToTheStartLineIsPutBackOnAGateAndCountsNoLap()
+	{
+		Race(1);
+		Assert.True(Until(() => Car.finishLapNum == 0, 3));
+		// from the bottom straight's middle gate, headed across the infield at the start line
+		Car.transform.position = Match.doors[6].position;
+		Car.transform.LookAt(Play.Find("lap(Clone)").transform);
+		Assert.True(Until(() => Car.speed == 0 && Match.doors.Any(d => d.position == Car.transform.position), 10));
+		Assert.Equal(0, Car.finishLapNum);
 	}
 }

@@ -100,6 +100,11 @@ public class TaskManager : MonoBehaviour {
 
 	void openPage (PageConfig p)
 	{
+		// 已有兰博基尼时大礼包换成金币礼包，同车库的礼包按钮
+		if (p.name == "libao" && (ConfigManager.GetInstance ().Libao == 1 || ConfigManager.GetInstance ().isUnlockCar (6))) {
+			UIManager.GetInstance ().openUI (PageType.libao2);
+			return;
+		}
 		UIManager.GetInstance ().openUI ((PageType)Enum.Parse (typeof(PageType), p.name));
 	}
 }
