@@ -99,4 +99,16 @@ public class TrackTests
 		Assert.True(Until(() => Car.speed == 0 && Match.doors.Any(d => d.position == Car.transform.position), 10));
 		Assert.Equal(0, Car.finishLapNum);
 	}
+
+	[Fact]
+	public void ACarThatTurnsIntoTheInfieldAtTheStartAndComesBackOverTheLinesEndCountsNoLap()
+	{
+		Race(1);
+		Assert.True(Until(() => Car.finishLapNum == 0, 3));
+		// off the road beside the first straight, just past the line and headed back at its end
+		Car.transform.position = new Vector3(20, 0, 9);
+		Car.transform.eulerAngles = new Vector3(0, 180, 0);
+		Assert.True(Until(() => Car.speed == 0 && Match.doors.Any(d => d.position == Car.transform.position), 10));
+		Assert.Equal(0, Car.finishLapNum);
+	}
 }
