@@ -74,6 +74,16 @@ public class DrivingTests
 		Play.Frames(6);
 		Assert.True(car.speed > 0);
 		Assert.True(car.transform.position.z > 0);
+		// short trips off the road, each under half a second, do not add up to a reset
+		car.transform.position = new Vector3(0, 0, 100);
+		for (int i = 0; i < 2; i++)
+		{
+			car.transform.position = new Vector3(-40, 0, car.transform.position.z);
+			Play.Wait(0.35f);
+			car.transform.position = new Vector3(0, 0, car.transform.position.z);
+			Play.Frames(1);
+		}
+		Assert.True(car.transform.position.z > 100);
 		// no road under the car: after half a second it is put back on the last gate, stopped
 		AfterReset();
 		Assert.Equal(0, car.transform.eulerAngles.y);
@@ -151,6 +161,14 @@ public class DrivingTests
 		Assert.True(car.transform.position.y > 0);
 		Assert.True(Until(() => !car.isJump, 3));
 		Assert.Equal(0, car.transform.position.y);
+		// the same jump at twice the frame rate goes as high
+		float[] top = new float[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Touch(jump);
+			Assert.True(Until(() => { top[i] = Mathf.Max(top[i], car.transform.position.y); return !car.isJump; }, 3, 1f / (30 + 30 * i)));
+		}
+		Assert.InRange(top[1], top[0] * 0.9f, top[0] * 1.1f);
 
 		Play.Wait(0.3f);
 		BombBucket bomb = Place<BombBucket>();

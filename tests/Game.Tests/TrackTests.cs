@@ -39,13 +39,14 @@ public class TrackTests
 		Assert.True(Until(() => Car.finishLapNum == 0, 3));
 		for (int lap = 1; lap <= 2; lap++)
 		{
-			// up to each corner gate, then a touch on the right half of the screen, held until the car has turned
-			// onto the next straight
+			// up to each corner gate, which the track reports as a right turn, then a touch on the right half of the
+			// screen, held until the car has turned onto the next straight
 			for (int i = 1; i < Match.doors.Length; i += 2)
 			{
 				Transform corner = Match.doors[i];
 				float heading = (i + 1) / 2 * 90 % 360;
 				Assert.True(Until(() => Vector3.Dot(corner.position - Car.transform.position, Car.transform.forward) <= Car.speed, 30));
+				Assert.Equal(1, Car.getTrackAngle());
 				Host.SetTouches(new Touch { position = new Vector2(Screen.width, 0) });
 				Assert.True(Until(() => (heading - Car.transform.eulerAngles.y + 540) % 360 - 180 < 1, 10));
 				Host.SetTouches();

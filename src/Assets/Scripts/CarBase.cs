@@ -218,7 +218,7 @@ public class CarBase : MonoBehaviour
         if (isJump)
         {
             velocityY += gravityJump * Time.deltaTime;
-            transform.position = new Vector3(transform.position.x, transform.position.y + velocityY, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y + velocityY * Time.deltaTime, transform.position.z);
             if (velocityY < 0)
             {
                 if (transform.position.y < 0)
@@ -380,7 +380,7 @@ public class CarBase : MonoBehaviour
         while (Time.time - st < 0.1f)
         {
 
-            carbody.localPosition = carbody.localPosition + carbody.TransformDirection(carbody.forward) * 0.05f;
+            carbody.localPosition = carbody.localPosition + carbody.localRotation * Vector3.forward * 0.05f;
             yield return 0;
         }
         carbody.localPosition = Vector3.zero;
@@ -504,6 +504,10 @@ public class CarBase : MonoBehaviour
                 resetCar();
             }
         }
+        else
+        {
+            outWallTime = 0;
+        }
     }
 
     public int getTrackAngle()
@@ -517,6 +521,7 @@ public class CarBase : MonoBehaviour
         Vector3 a = MatchControllderBase.instance.doors[nextIndex].transform.forward;
         Vector3 b = MatchControllderBase.instance.doors[matchIndex].transform.forward;
         float tmpB = MatchControllderBase.instance.doors[matchIndex].transform.localEulerAngles.y - MatchControllderBase.instance.doors[nextIndex].transform.localEulerAngles.y;
+        tmpB = (tmpB + 540) % 360 - 180;
         if (tmpB >= 7)
         {
             return -1;
@@ -576,6 +581,7 @@ public class CarBase : MonoBehaviour
     protected virtual void Update()
     {
         hitBySpeed();
+        Flicker();
     }
     #region 碰撞墙壁后弹回来和判断漂移情况
 
