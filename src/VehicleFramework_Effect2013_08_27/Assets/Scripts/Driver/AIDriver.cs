@@ -34,7 +34,7 @@ public class AIDriver : CarBase
 
     private float startT;
 
-    private LayerMask visibleLayers = 1 << LayerMask.NameToLayer("Car") | 1 << LayerMask.NameToLayer("PlayerCollider");
+    private LayerMask visibleLayers;
 
     private bool isBlockPlayer;
 
@@ -331,7 +331,10 @@ public class AIDriver : CarBase
                 if (this.sb < 3)
                 {
                     this.sb++;
-                    this.olda = this.a;
+                    if (this.sb == 1)
+                    {
+                        this.olda = this.a;
+                    }
                     int num4 = 0;
                     if (leftdis < 6f)
                     {
@@ -342,7 +345,6 @@ public class AIDriver : CarBase
                         num4 = UnityEngine.Random.Range(2, 3);
                     }
                     this.a += (float)num4;
-                    this.sb = 1;
                     this.moveToWayPoint(this.a);
                     return;
                 }
@@ -552,6 +554,7 @@ public class AIDriver : CarBase
     private void Start()
     {
         base.Start();
+        visibleLayers = 1 << LayerMask.NameToLayer("Car") | 1 << LayerMask.NameToLayer("PlayerCollider");
         float num = checkLeftDistance();
         float num2 = checkRightDistance();
         float num3 = num + num2;
