@@ -189,6 +189,10 @@ public class Circler : MonoBehaviour
 						{
 							temp = 100;
 						}
+						if(touch.deltaPosition.x<-100)
+						{
+							temp = -100;
+						}
 						ClampYawPitch();
 						transform.rotation = Quaternion.Euler(m_Pitch, m_Yaw, transform.rotation.eulerAngles.z);
 							
