@@ -265,6 +265,40 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void SkillsHitTheCarTheyReachAndShieldsKeepToTheirCarAndLevel()
+	{
+		Enter(1);
+		cm.CurrItem2 = 1;
+		cm.CurrItem3 = 1;
+		(UIManager.GetInstance().getUI(PageType.match) as NewMatchUI).resetItem();
+		Go();
+		// thunder: a coin beside the car ahead does not hide the car from the missile
+		Transform ahead = AI()[0].transform;
+		ahead.position = coin.transform.position = Match.mycar.transform.position + Match.mycar.transform.forward * 5;
+		Assert.True(Play.Click("match(Clone)/skill3Btn"));
+		Play.Frames(1);
+		Assert.NotNull(ahead.Find("baozha(Clone)"));
+
+		// a missile stops the car it touches
+		SkillManager.createSkill(SkillType.Misslile, Match.mycar);
+		Play.Frames(1);
+		CarBase hit = AI()[1].GetComponent<CarBase>();
+		Assert.NotEqual(0, hit.speed);
+		Cross(UnityEngine.Object.FindObjectOfType(typeof(Missle)) as Missle, hit);
+		Assert.Equal(0, hit.speed);
+
+		// the player's shield opens after an AI car's and lasts its level's time (level 1: 4 s)
+		CarBase rival = AI()[2].GetComponent<CarBase>();
+		SkillManager.createSkill(SkillType.Shield, rival);
+		Play.Frames(1);
+		Assert.True(Play.Click("match(Clone)/skill2Btn"));
+		Play.Frames(1);
+		Assert.True(Match.mycar.isPower && rival.isPower);
+		Play.Wait(4.5f);
+		Assert.False(Match.mycar.isPower);
+	}
+
+	[Fact]
 	public void GoldRaceCountsCoinsUntilTheTimeIsUpAndPaysThem()
 	{
 		Enter(4);
@@ -391,6 +425,14 @@ public class RaceTests
 		Assert.Equal("支付失败", (UIManager.GetInstance().getUI(PageType.tip2) as Tip2UI).nameL.text);
 		Assert.True(Match.isEnd);
 		Settle("fail(Clone)", "backBtn", "失败");
+
+		// a run finished past its one-star time is lost
+		Enter(6);
+		Go();
+		Play.Wait(125);
+		Cross(lap, Match.mycar, 2);
+		Assert.True(Shows("jiayou(Clone)"));
+		Assert.Equal(0, cm.getPrefsLevelStar(6));
 	}
 
 	[Fact]

@@ -101,7 +101,7 @@ public class DualMissileCrtl : SKillControllerBase
             }
             else
             {
-                break;
+                continue;
             }
         }
         if (findGameObject != null)

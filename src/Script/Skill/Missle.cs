@@ -43,6 +43,7 @@ public class Missle : SKillControllerBase
     	}
 		if(other.transform.root.tag == enemy)
 		{
+			target = other.transform.root.GetComponent<CarBase>();
 			GameObject go = GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceSkillPath + "TongYong_BufEff04")) as GameObject;
 			SKillControllerBase sc = go.AddComponent<SKillControllerBase>();
 			sc.setSource(target, null,  target.transform.position, false, 2.0f, false);

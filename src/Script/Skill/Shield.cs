@@ -5,7 +5,8 @@ public class Shield : SKillControllerBase
     // Use this for initialization
     void Start()
     {
-		SkillManager.myShield = this;
+		if(source is Car)
+			SkillManager.myShield = this;
 		ttTime = Time.time;
 		source.isPower = true;
     }

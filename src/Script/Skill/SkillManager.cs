@@ -51,7 +51,7 @@ public class SkillManager : MonoBehaviour
 					return;
 				}
 			
-				if(myShield != null)
+				if(source is Car && myShield != null)
 				{
 					myShield.open();
 					return;
@@ -67,6 +67,7 @@ public class SkillManager : MonoBehaviour
                     }
 
                     skilCfg = GameFacadeManager.Instance.getSkillItem(SkillType.Shield, -1);
+                    ss.OpTime = skilCfg.opTime;
                 }
                 else
                 {

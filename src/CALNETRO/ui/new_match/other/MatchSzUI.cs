@@ -94,7 +94,7 @@ public class MatchSzUI : PopBase
         if (GameFacadeManager.isPVP)//如果竞技模式
         {
             cBtn.transform.localPosition = new Vector3(cBtn.transform.localPosition.x, 63.85f, cBtn.transform.localPosition.z);//退出升高一段距离
-            fqBtn.transform.localPosition = new Vector3(-22.27f, -23.5f, fqBtn.transform.position.z);
+            fqBtn.transform.localPosition = new Vector3(-22.27f, -23.5f, fqBtn.transform.localPosition.z);
         }
         SoundController.instance.PlayEffectLoopSoundStatus(2, 0, 0);
     }

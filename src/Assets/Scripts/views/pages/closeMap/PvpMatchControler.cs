@@ -9,7 +9,7 @@ public class PvpMatchControler : MatchControllderBase {
 	
 	private delegate void akMethod();
 	
-	private int fadong=UnityEngine.Random.Range(5,15);
+	private int fadong;
 	
 	
 	
@@ -132,6 +132,7 @@ public class PvpMatchControler : MatchControllderBase {
 			getPower();
 		}
 		
+		fadong = UnityEngine.Random.Range(5,15);
 		attackExec = attackIdle;
 	}
 

@@ -83,7 +83,6 @@ public class TimeMatchController : MatchControllderBase {
 			{
 				isSuccess = false;				
 			}
-			isSuccess = true;
 			return true;
 		}
 		return false;

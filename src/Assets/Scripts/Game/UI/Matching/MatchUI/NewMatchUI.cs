@@ -779,9 +779,9 @@ public class NewMatchUI : UIBase
 
         killrootobj.SetActive(false);
 
-        item1L.text = ConfigManager.GetInstance().CurrItem1.ToString();
-        item2L.text = ConfigManager.GetInstance().CurrItem2.ToString();
-        item3L.text = ConfigManager.GetInstance().CurrItem3.ToString();
+        chanceItemLabel(item1L, ConfigManager.GetInstance().CurrItem1);
+        chanceItemLabel(item2L, ConfigManager.GetInstance().CurrItem2);
+        chanceItemLabel(item3L, ConfigManager.GetInstance().CurrItem3);
     }
 
     public static bool isJishi = false;
