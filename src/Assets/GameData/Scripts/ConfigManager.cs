@@ -240,7 +240,7 @@ public class ConfigManager : MonoBehaviour {
 				} else {
 					num = 1;
 					DateTime now = System.DateTime.Now;
-					string newStr = now.Year+"_"+now.Month+"_"+now.Day;
+					string newStr = now.Year+"-"+now.Month+"-"+now.Day;
 					newStr +=",";
 					PlayerPrefs.SetString("qiadaoDate",newStr);
 					return 1;
@@ -1231,9 +1231,9 @@ public class ConfigManager : MonoBehaviour {
 				cc.isFinish = c.isFinish = true;
 				cc.isLinqu = c.isLinqu = true;
 				string dayChengjiuStr = PlayerPrefs.GetString("dayChengjiu");
-				string value = c.ID+"_"+0;
-				string value1 = c.ID+"_"+1;
-				dayChengjiuStr = dayChengjiuStr.Replace(value,value1);
+				string value = ","+c.ID+"_"+0+",";
+				string value1 = ","+c.ID+"_"+1+",";
+				dayChengjiuStr = (","+dayChengjiuStr).Replace(value,value1).Substring(1);
 				PlayerPrefs.SetString("dayChengjiu",dayChengjiuStr);
 				finishDayChengjiu =  dayChengjiuStr.Split(',');
 			}
@@ -1349,9 +1349,9 @@ public class ConfigManager : MonoBehaviour {
 				cc.isFinish = c.isFinish = true;
 				cc.isLinqu = c.isLinqu = true;
 				string finishHistoryChengjiu = PlayerPrefs.GetString("historyChengjiu");
-				string value = c.ID+"_"+0;
-				string value1 = c.ID+"_"+1;
-				finishHistoryChengjiu = finishHistoryChengjiu.Replace(value,value1);
+				string value = ","+c.ID+"_"+0+",";
+				string value1 = ","+c.ID+"_"+1+",";
+				finishHistoryChengjiu = (","+finishHistoryChengjiu).Replace(value,value1).Substring(1);
 				PlayerPrefs.SetString("historyChengjiu",finishHistoryChengjiu);
 				this.finishHistoryChengjiu =  finishHistoryChengjiu.Split(',');
 			}
