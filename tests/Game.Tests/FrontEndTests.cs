@@ -139,6 +139,10 @@ public class FrontEndTests
 		Assert.Equal(qh.money.ToString(), port.qianghuaBtnL.text);
 		Assert.True(port.lockSp.activeSelf);
 		Assert.Equal(car.model + "(Clone)", display.GetChild(display.childCount - 1).name);
+		// the bars grow until each one shows its value, the next level's acceleration (the shortest) too
+		Play.Wait(2);
+		Assert.Equal(qh.xianshiSpeed / 368f, port.speedBar.value);
+		Assert.Equal(cm.qianghuasConfig.GetCfg(1, 1).xianshiSpeed / 368f, port.speedNextBar.value);
 		Assert.True(Play.Click("leftArrowBtn"));
 		Assert.True(Play.Click("leftArrowBtn"));
 		Assert.Equal(cm.carsConfig.GetCount() - 1, port.idx);
@@ -322,6 +326,18 @@ public class FrontEndTests
 		Assert.True(Until(() => Application.loadedLevelName == "login" && Open("login")));
 		Assert.Equal(new[] { GameState.Login }, gfm.stateList);
 		Assert.Equal("pages: login(Clone)", Play.Show().Split('\n')[0]);
+	}
+
+	// back pressed twice in the garage before the login scene loads: the second finds nothing left to leave
+	[Fact]
+	public void ASecondBackBeforeTheLoginLoadsIsIgnored()
+	{
+		Garage();
+		GameObject back = Play.Find("top(Clone)/backBtn");
+		back.SendMessage("OnClick");
+		back.SendMessage("OnClick");
+		Assert.True(Until(() => Open("login")));
+		Assert.Equal(new[] { GameState.Login }, gfm.stateList);
 	}
 
 	[Fact]

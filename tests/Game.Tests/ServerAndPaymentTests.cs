@@ -192,6 +192,10 @@ public class ServerAndPaymentTests : IDisposable
 		Play.Click("touxiang(Clone)/confirmBtn");
 		Idle(0.5);
 		Assert.Equal("请输入名字!", page.nameL.text);
+		Play.Click("touxiang(Clone)/confirmBtn");
+		Idle(0.5);
+		Assert.Equal("请输入名字!", page.nameL.text);
+		Assert.True(page.isOpen);
 		page.nameL.text = "一二三四五六七";
 		Play.Click("touxiang(Clone)/confirmBtn");
 		Assert.Equal("不能超过6个字符", page.nameL.text);

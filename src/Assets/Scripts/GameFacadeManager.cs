@@ -199,7 +199,7 @@ public class GameFacadeManager : MonoBehaviour {
 		yield return www;
 		if(www.error != null || www.text == null || www.text == string.Empty)
 		{
-			yield return null;
+			yield break;
 		}
 		if(www.text != null && www.text != string.Empty)
 		{
@@ -258,7 +258,7 @@ public class GameFacadeManager : MonoBehaviour {
 		yield return www;
 		if(www.error != null || www.text == null || www.text == string.Empty)
 		{
-			yield return null;
+			yield break;
 		}
 
 		if(www.text != null && www.text != string.Empty)
@@ -543,6 +543,9 @@ public class GameFacadeManager : MonoBehaviour {
 	/** 返回当前值*/
 	public void lastPage ()
 	{
+		if (stateList.Count <= 1) {
+			return;
+		}
 		getGameState ();
 		chanceState ();
 		pressBtn = null;

@@ -34,7 +34,7 @@ public class NewLevelBtn : MonoBehaviour
             else
             {
                 lockObj.SetActive(false);
-                jiesuoObj.SetActive(true);
+                jiesuoObj.SetActive(false);
             }
         }
     }

@@ -134,11 +134,10 @@ public class UICarPort : UIBase
 
 	private void updatebar()
 	{
-		bool rb=false;
+		bool rb=true;
 		if(speedBar.value >= speedV)
 		{
 			speedBar.value = speedV;
-			rb=true;
 		}else
 		{
 			speedBar.value += Time.deltaTime;
@@ -147,7 +146,6 @@ public class UICarPort : UIBase
 		if(accBar.value >= accV)
 		{
 			accBar.value= accV;
-			rb=true;
 		}else
 		{
 			accBar.value+=Time.deltaTime;
@@ -159,7 +157,6 @@ public class UICarPort : UIBase
 		if(speedNextBar.value >= speedNextV)
 		{
 			speedNextBar.value = speedNextV;
-			rb=true;
 		}else
 		{
 			speedNextBar.value += Time.deltaTime;
@@ -168,7 +165,6 @@ public class UICarPort : UIBase
 		if(accNextBar.value >= accNextV)
 		{
 			accNextBar.value= accNextV;
-			rb=true;
 		}else
 		{
 			accNextBar.value+=Time.deltaTime;

@@ -31,7 +31,7 @@ public class xiugaitouxiangUI : PopBase {
 
 	void confirmDown(GameObject go)
 	{	
-		if(nameL.text==string.Empty)
+		if(nameL.text==string.Empty || nameL.text=="请输入名字!")
 		{
 			nameL.text = "请输入名字!";
 			return;

@@ -23,7 +23,7 @@ public class NewLevelUI : DangPage
 	
 	private string[] levelnameArr;
 
-	private TopUI topUI = UIManager.GetInstance().getUI(PageType.top)as TopUI;
+	private TopUI topUI;
 
     public List<NewLevelBtn> levelList = new List<NewLevelBtn> ();
     //关卡简介
@@ -100,6 +100,11 @@ public class NewLevelUI : DangPage
 	public NewLevelBtn currBtn ;
 	
 	public NewLevelBtn lastBtn ;
+
+	void Awake ()
+	{
+		topUI = UIManager.GetInstance().getUI(PageType.top)as TopUI;
+	}
 
 	void  Update ()
     {
