@@ -188,7 +188,7 @@ public class SoundController : MonoBehaviour
         {
             audioRole.loop = false;
         }
-        audioRole.PlayOneShot(clip, vol);
+        audioRole.PlayOneShot(clip, vol / 100f);
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ public class SoundController : MonoBehaviour
         audioRole.clip = clip;
         if (isShot)//依次播放
         {
-            audioRole.PlayOneShot(clip, vol);
+            audioRole.PlayOneShot(clip, vol / 100f);
         }
         else
         {

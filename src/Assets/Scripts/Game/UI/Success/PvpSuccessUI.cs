@@ -53,7 +53,7 @@ public class PvpSuccessUI : PopBase
 
         config = GameFacadeManager.Instance.getCarQianghuaConfig();
 
-        money += (int)(jj * money);
+        money += (int)((jj + config.coinAdd / 100f) * money);
         ConfigManager.GetInstance().Money = money;
         coinL.text = "+" + money + "(" + config.coinAdd + "%)";
 
