@@ -129,12 +129,12 @@ public static class Play
 		string[] a = w.Length > 1 ? w[1].Split(new[] { ' ' }, 2) : new string[0];
 		switch (w.Length == 0 ? "" : w[0])
 		{
-			case "click": Console.WriteLine(Click(w[1]) ? "clicked " + w[1] : "no active " + w[1]); break;
-			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Frames(2); break;
-			case "touch": Hold(a[0] == "left", Num(a[1])); break;
-			case "tilt": Host.SetAcceleration(new Vector3(Num(w[1]), 0, 0)); break;
-			case "type": Console.WriteLine(Type(a[0], a.Length > 1 ? a[1] : "") ? "typed " + w[1] : "no active " + a[0]); break;
-			case "wait": Wait(Num(w[1])); break;
+			case "click" when w.Length > 1: Console.WriteLine(Click(w[1]) ? "clicked " + w[1] : "no active " + w[1]); break;
+			case "key" when w.Length > 1: Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Frames(2); break;
+			case "touch" when a.Length > 1: Hold(a[0] == "left", Num(a[1])); break;
+			case "tilt" when w.Length > 1: Host.SetAcceleration(new Vector3(Num(w[1]), 0, 0)); break;
+			case "type" when w.Length > 1: Console.WriteLine(Type(a[0], a.Length > 1 ? a[1] : "") ? "typed " + w[1] : "no active " + a[0]); break;
+			case "wait" when w.Length > 1: Wait(Num(w[1])); break;
 			case "show": Console.Write(Show()); break;
 			case "quit": return false;
 			case "": break;

@@ -25,6 +25,16 @@ public class StartTests
 		Assert.Contains("login(Clone)", Play.Show());
 	}
 
+	// The example's commands typed without their argument print the command list and the session goes on.
+	[Fact]
+	public void ExampleCommandsWithoutTheirArgumentGoOn()
+	{
+		Steps.Boot();
+		foreach (string command in new[] { "click", "key", "touch left", "tilt", "type", "wait" })
+			Assert.True(Play.Command(command));
+		Assert.Contains("login(Clone)", Play.Show());
+	}
+
 	[Fact]
 	public void LoginPageGoesWithItsSceneAndComesBackWithIt()
 	{
