@@ -439,13 +439,16 @@ public class RaceTests
 	public void PvpRaceIsWonByFinishingFirstAndLostWhenTheOpponentDoes()
 	{
 		EnterPvp();
+		cm.setCarLevel(cm.Idx, 1);
 		Assert.Equal("map6", Application.loadedLevelName);
 		Assert.IsType<PvpMatchControler>(Match);
 		Assert.Equal(2, Host.AllObjects().Count(o => o.name.EndsWith("(Clone)") && o.GetComponent<CarBase>() != null));
 		Go();
 		Cross(lap, Match.mycar, 2);
 		Assert.True(Shows("pvpvictory(Clone)"));
-		Assert.True(cm.Money > 10000);
+		// the win pays 1500 for a C car, with the upgrade's 1% coin bonus that its label shows
+		Assert.Equal("+1515(1%)", Play.Find("pvpvictory(Clone)").GetComponent<PvpSuccessUI>().coinL.text);
+		Assert.Equal(11515, cm.Money);
 		Assert.True(Play.Click("pvpvictory(Clone)/confirmBtn"));
 		Assert.True(Shows("pvp(Clone)"));
 
