@@ -20,17 +20,17 @@ public class TreasureUI : UIBase {
     public Transform caport;
 	public UISprite sp;
 	private runMeth exec;
-    private int N;
+    private int stopIndex;
     private int index = 0;
 	private int mutiIndex=0;
 	private List<int> bonuList=new List<int>();
-	private float ss=0;
+	private float waitTime=0;
     private int currPane=0;
     private bool isForbidden = true;
-    private int M = 10;
+    private int drawCount = 10;
     private float speed = 0.2f;
     private float tmpspeed = 0.1f;
-    private float tt = 0;
+    private float stepTime = 0;
     private float beishu;
 	public UILabel label;
 	public int cc=0;
@@ -100,23 +100,23 @@ public class TreasureUI : UIBase {
         }
     }
 
-    public TreasureItem getItem(int tmp)
+    public TreasureItem getItem(int slot)
     {
-        if (tmp == -1)
+        if (slot == -1)
         {
-            tmp = 15;
+            slot = 15;
         }
-        return treasureArr[tmp];
+        return treasureArr[slot];
     }
     void idle()
     {
     }
     void setItem(int n)
     {
-        int tmp = n - 1;
-        if (tmp > -1)
+        int previous = n - 1;
+        if (previous > -1)
         {
-            treasureArr[tmp].dangban.gameObject.SetActive(false);
+            treasureArr[previous].dangban.gameObject.SetActive(false);
         }
         treasureArr[n].dangban.gameObject.SetActive(true);
         sp.atlas = treasureArr[n].sp.atlas;
@@ -180,21 +180,19 @@ public class TreasureUI : UIBase {
 
         int tmpRand = Random.Range(1, 101);
 
-        int tt = rankArr.Length;
-        int tmpN = 0;
+        int count = rankArr.Length;
         int minNum = 0;
         int maxNum = 0;
         int tmpNum = 0;
-        for (int i = 0; i < tt; i++)
+        for (int i = 0; i < count; i++)
         {
             tmpNum = int.Parse(rankArr[i]);
             if (tmpNum == 0)
             {
                 continue;
             }
-            tmpN = tmpNum;
             minNum = maxNum + 1;
-            maxNum += tmpN;
+            maxNum += tmpNum;
             if (tmpRand >= minNum && tmpRand <= maxNum)
             {
                 return i;
@@ -205,23 +203,23 @@ public class TreasureUI : UIBase {
 
     void duobao()
     {
-        tt = 0;
+        stepTime = 0;
         index++;
         if (index == 16)
         {
             treasureArr[index - 1].dangban.gameObject.SetActive(false);
             index = 0;
-            N = N - 16;
-            if (N < 0)
+            stopIndex = stopIndex - 16;
+            if (stopIndex < 0)
             {
-                N = 15;
-                JiangliType(N);
+                stopIndex = 15;
+                JiangliType(stopIndex);
                 return;
             }
         }
-        if (index > N)
+        if (index > stopIndex)
         {
-			JiangliType(N);
+			JiangliType(stopIndex);
         }
     }
 
@@ -243,18 +241,16 @@ public class TreasureUI : UIBase {
     }
     void resetDuobao()
     {
-        tt = 0;
+        stepTime = 0;
         cc = 0;
         index = 0;
         treasureArr[currPane].dangban.gameObject.SetActive(false);
-        N = backJilv();
-        N += 16 * 8;
+        stopIndex = backJilv();
+        stopIndex += 16 * 8;
     }
 	void jumpCalc(){
-		int tmp=0;
-		for(int i=mutiIndex;i<M;i++){
-			tmp=backJilv();
-			bonuList.Add(tmp);
+		for(int i=mutiIndex;i<drawCount;i++){
+			bonuList.Add(backJilv());
 		}
 	}
 
@@ -265,15 +261,15 @@ public class TreasureUI : UIBase {
             speed = 0.01f;
             if (cc > 16 * 8)
             {
-                tt = 0;
+                stepTime = 0;
                 exec = slowDuobao;
                 return;
             }
         }
         
-        tt += Time.deltaTime;
+        stepTime += Time.deltaTime;
         setItem(index);
-        if (tt > speed)
+        if (stepTime > speed)
         {
             cc++;
             speed -= 0.01f;
@@ -282,9 +278,9 @@ public class TreasureUI : UIBase {
     }
     void slowDuobao()
     {
-        tt += Time.deltaTime;
+        stepTime += Time.deltaTime;
         setItem(index);
-        if (tt > speed)
+        if (stepTime > speed)
         {
             speed += 0.1f;
             if (speed > 0.3f)
@@ -296,9 +292,9 @@ public class TreasureUI : UIBase {
     }
     void runSlowMutiDuobao()
     {
-        tt += Time.deltaTime;
+        stepTime += Time.deltaTime;
         setItem(index);
-        if (tt > speed)
+        if (stepTime > speed)
         {
             speed += 0.1f;
             if (speed > 0.3f)
@@ -315,15 +311,15 @@ public class TreasureUI : UIBase {
             speed = 0.01f;
             if (cc > 16 * 8)
             {
-                tt = 0;
+                stepTime = 0;
                 exec = runSlowMutiDuobao;
                 return;
             }
          }
         
-        tt += Time.deltaTime;
+        stepTime += Time.deltaTime;
         setItem(index);
-        if (tt > speed)
+        if (stepTime > speed)
         {
             cc++;
             speed -= 0.01f;
@@ -332,21 +328,21 @@ public class TreasureUI : UIBase {
     }
     void mduobao()
     {
-        tt = 0;
+        stepTime = 0;
         index++;
         if (index == 16)
         {
             treasureArr[index - 1].dangban.gameObject.SetActive(false);
             index = 0;
-            N = N - 16;
-            if (N < 0)
+            stopIndex = stopIndex - 16;
+            if (stopIndex < 0)
             {
-                N = 15;
+                stopIndex = 15;
                 exec = jiangli;
                 return;
             }
         }
-        if (index > N)
+        if (index > stopIndex)
         {
             exec = jiangli;
         }
@@ -354,15 +350,15 @@ public class TreasureUI : UIBase {
 
     void jiangli()
     {
-        bonuList.Add(N);
-        JiangliMutiType(N);
+        bonuList.Add(stopIndex);
+        JiangliMutiType(stopIndex);
     }
 
-    void JiangliMutiType(int N)
+    void JiangliMutiType(int slot)
     {
         cc = 0;
         speed = 0.2f;
-        switch (N)
+        switch (slot)
         {
             case 0:
                 ConfigManager.GetInstance().Money = 5000;
@@ -433,7 +429,7 @@ public class TreasureUI : UIBase {
 
         }
         mutiIndex++;
-        if (mutiIndex >= M)
+        if (mutiIndex >= drawCount)
         {
             jumpBtn.gameObject.SetActive(false);
             IsForbidden = true;
@@ -447,10 +443,10 @@ public class TreasureUI : UIBase {
 
     void wait()
     {
-        ss += Time.deltaTime;
-        if (ss > 1)
+        waitTime += Time.deltaTime;
+        if (waitTime > 1)
         {
-            ss = 0;
+            waitTime = 0;
             resetDuobao();
             exec = runQuickMutiDuobao;
         }
