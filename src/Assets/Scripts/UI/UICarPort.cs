@@ -47,7 +47,7 @@ public class UICarPort : UIBase
 
 	public int idx=0;
 
-	GameObject go1=null;
+	GameObject carModel=null;
 
 	public Vector3 prePos=Vector3.zero;
 	public Vector3 preElr=new Vector3(0,157.39f,0);
@@ -112,12 +112,12 @@ public class UICarPort : UIBase
 
     private void clearCarport() {
 
-		go1=GameObject.Find("CarPort");
-		if (go1 == null) {
+		carModel=GameObject.Find("CarPort");
+		if (carModel == null) {
 			return;
 		}
 
-		CarPort=go1.transform;
+		CarPort=carModel.transform;
 		if(CarPort.childCount>0)
 		{
 			prePos=CarPort.GetChild(0).localPosition;
@@ -134,14 +134,14 @@ public class UICarPort : UIBase
 
 	private void updatebar()
 	{
-		bool rb=true;
+		bool allFilled=true;
 		if(speedBar.value >= speedV)
 		{
 			speedBar.value = speedV;
 		}else
 		{
 			speedBar.value += Time.deltaTime;
-			rb=false;
+			allFilled=false;
 		}
 		if(accBar.value >= accV)
 		{
@@ -149,7 +149,7 @@ public class UICarPort : UIBase
 		}else
 		{
 			accBar.value+=Time.deltaTime;
-			rb=false;
+			allFilled=false;
 		}
 
 
@@ -160,7 +160,7 @@ public class UICarPort : UIBase
 		}else
 		{
 			speedNextBar.value += Time.deltaTime;
-			rb=false;
+			allFilled=false;
 		}
 		if(accNextBar.value >= accNextV)
 		{
@@ -168,10 +168,10 @@ public class UICarPort : UIBase
 		}else
 		{
 			accNextBar.value+=Time.deltaTime;
-			rb=false;
+			allFilled=false;
 		}
 
-		if (rb) {
+		if (allFilled) {
 			barExec=idle;
 		}
 	}
@@ -282,27 +282,27 @@ public class UICarPort : UIBase
 
 	void qianghuaEffect()
 	{
-		if(Instance.go1!=null)
+		if(Instance.carModel!=null)
 		{
 			GameObject go = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceSkillPath+"SK_Recover"));
 
-			go.transform.parent=(UIManager.GetInstance().getUI(PageType.carport) as UICarPort).go1.transform;
+			go.transform.parent=(UIManager.GetInstance().getUI(PageType.carport) as UICarPort).carModel.transform;
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localEulerAngles = Vector3.zero;
 
-			AutoDestroySkill s = go.AddComponent<AutoDestroySkill>();
-			s.destroyTime = 3f;
+			AutoDestroySkill autoDestroy = go.AddComponent<AutoDestroySkill>();
+			autoDestroy.destroyTime = 3f;
 			
 			SoundController.instance.PlayEffectSound("shield-04", false, 100f);
 		}
 
 	}
 
-	void refreshStar(int l)
+	void refreshStar(int level)
 	{
-		l--;
+		level--;
 		for (int i = 0; i < starArr.Length; i++) {
-			if(l>=i)
+			if(level>=i)
 			{
 				starArr[i].SetActive(true);
 			}else
@@ -557,21 +557,21 @@ public class UICarPort : UIBase
 				}
 			}
 
-			go1 = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath+carcfg.model));
-			go1.transform.parent = CarPort ;
-			go1.transform.localPosition = prePos;
-			go1.transform.localEulerAngles = preElr;
-			go1.transform.localScale = new Vector3(2,2,2);
+			carModel = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath+carcfg.model));
+			carModel.transform.parent = CarPort ;
+			carModel.transform.localPosition = prePos;
+			carModel.transform.localEulerAngles = preElr;
+			carModel.transform.localScale = new Vector3(2,2,2);
 			
-			KKUtils.AddHeadLightsEffect(go1.transform);//头灯
-            KKUtils.AddHeadChedengsEffect(go1.transform);	//车灯			
+			KKUtils.AddHeadLightsEffect(carModel.transform);//头灯
+            KKUtils.AddHeadChedengsEffect(carModel.transform);	//车灯			
 
-			GameObject g = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath+carcfg.model)); 
+			GameObject mirror = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath+carcfg.model)); 
 
-			g.transform.parent=go1.transform;		
-			g.transform.localPosition = prePos;
-            g.transform.localEulerAngles = new Vector3(0,0,180) ;
-            g.transform.localScale = Vector3.one ;
+			mirror.transform.parent=carModel.transform;		
+			mirror.transform.localPosition = prePos;
+            mirror.transform.localEulerAngles = new Vector3(0,0,180) ;
+            mirror.transform.localScale = Vector3.one ;
 		}
 
 	}
@@ -631,9 +631,9 @@ public class UICarPort : UIBase
 			}
 
 
-			int j =Random.Range (1, 5);
+			int roll =Random.Range (1, 5);
 
-			if(j==1)
+			if(roll==1)
 			{
 				if(ConfigManager.GetInstance().Libao==0)
 				{
