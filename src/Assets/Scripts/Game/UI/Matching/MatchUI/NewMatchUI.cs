@@ -164,13 +164,13 @@ public class NewMatchUI : UIBase
 
         if (GameFacadeManager.Instance.IsCloseYinxiao)//关音效
         {
-            var helper = GameObject.Find("Camera");
-            if (helper != null)
+            var cameraGo = GameObject.Find("Camera");
+            if (cameraGo != null)
             {
-                AudioSource a = helper.GetComponent<AudioSource>();
-                if (a != null)
+                AudioSource audioSource = cameraGo.GetComponent<AudioSource>();
+                if (audioSource != null)
                 {
-                    a.enabled = false;
+                    audioSource.enabled = false;
                 }
             }
             
@@ -370,9 +370,9 @@ public class NewMatchUI : UIBase
         chanceItemLabel(item3L, three);
     }
 
-    public void chanceItemLabel(UILabel itemL, int r)
+    public void chanceItemLabel(UILabel itemL, int count)
     {
-        if (r == 0)
+        if (count == 0)
         {
             itemL.text = "+";
             itemL.color = Color.red;
@@ -382,7 +382,7 @@ public class NewMatchUI : UIBase
         }
         else
         {
-            itemL.text = r.ToString();
+            itemL.text = count.ToString();
             itemL.color = Color.white;
             itemL.fontSize = 35;
             itemL.effectStyle = UILabel.Effect.None;
@@ -425,11 +425,11 @@ public class NewMatchUI : UIBase
         }
     }
 
-    public void openKillLab(string U, string l)
+    public void openKillLab(string caption, string value)
     {
         killrootobj.SetActive(true);
-        ccarL.text = U;
-        killcarL.text = l;
+        ccarL.text = caption;
+        killcarL.text = value;
 
         killPos.enabled = true;
         killPos.ResetToBeginning();
@@ -441,21 +441,21 @@ public class NewMatchUI : UIBase
     }
 
 
-    public void openTipLab(string U, string l)
+    public void openTipLab(string caption, string value)
     {
         killrootobj.SetActive(true);
-        ccarL.text = U;
-        killcarL.text = l;
+        ccarL.text = caption;
+        killcarL.text = value;
         killrootobj.transform.localScale = Vector3.one;
         Invoke("closeTipLab", 1.0f);
 
     }
 
-    public void setTipLab(string U, string l)
+    public void setTipLab(string caption, string value)
     {
         killrootobj.SetActive(true);
-        ccarL.text = U;
-        killcarL.text = l;
+        ccarL.text = caption;
+        killcarL.text = value;
     }
 
     void closeTipLab()
@@ -477,9 +477,9 @@ public class NewMatchUI : UIBase
 
     #region
 
-    public void setTip1Lab(string L)
+    public void setTip1Lab(string text)
     {
-        tipL.text = L;
+        tipL.text = text;
         tipL.gameObject.SetActive(true);
         tipTweenScale.ResetToBeginning();
         tipTweenScale.enabled = true;
@@ -568,19 +568,19 @@ public class NewMatchUI : UIBase
 
     public float tmpT = 0;
 
-    void UpdateTimer(UILabel t)
+    void UpdateTimer(UILabel label)
     {
         if (!MatchControllderBase.instance.isStartMatch)
         {
             return;
         }
-        float d = 0;
+        float shownTime = 0;
 
         if (MatchManager.matchType == MatchType.JINJI_MATCH || MatchManager.matchType == MatchType.LAP_MATCH)
         {
             tmpT += Time.deltaTime;
 
-            d = tmpT;
+            shownTime = tmpT;
         }
         else
         {
@@ -590,13 +590,13 @@ public class NewMatchUI : UIBase
             {
                 time = 0;
             }
-            d = time;
+            shownTime = time;
 
-            if (d < 5)
+            if (shownTime < 5)
             {
                 if (MatchManager.matchType == MatchType.TAOTAI_MATCH)
                 {
-                    setTipLab("剩余", ((int)d).ToString());
+                    setTipLab("剩余", ((int)shownTime).ToString());
                 }
             }
             else
@@ -605,23 +605,23 @@ public class NewMatchUI : UIBase
                 {
                     closeTipLab();
                 }
-                t.color = Color.white;
+                label.color = Color.white;
             }
             
         }
 
-        int min = (int)(d / 60);
-        d -= (min * 60);
-        int sed = (int)d;
-        d -= sed;
-        int ml = (int)(d * 60);
+        int min = (int)(shownTime / 60);
+        shownTime -= (min * 60);
+        int sed = (int)shownTime;
+        shownTime -= sed;
+        int ml = (int)(shownTime * 60);
         if (mycar.finishLapNum == -1 && MatchManager.matchType == MatchType.ADDTIME_MATCH)
         {
-            t.color = Color.white;
+            label.color = Color.white;
             return;
         }
 
-        t.text = string.Format("{0:d2}:{1:d2}:{2:d2}", min, sed, ml);
+        label.text = string.Format("{0:d2}:{1:d2}:{2:d2}", min, sed, ml);
 
     }
     #region  idle  up
@@ -629,10 +629,10 @@ public class NewMatchUI : UIBase
     public float kmT = 0;
     public float kmV = 0;
     bool LastIsInDrag = false;
-    void UpdateSpeed(UILabel kL)
+    void UpdateSpeed(UILabel label)
     {
 
-        int k = (int)(MatchInfo.Speed * 7.3f);
+        int kmh = (int)(MatchInfo.Speed * 7.3f);
         if (Time.time - kmT > 0.1f)
         {
             kmT = Time.time;
@@ -641,19 +641,19 @@ public class NewMatchUI : UIBase
         }
         if (mycar.speed == mycar.maxSpeed)
         {
-            k = (int)(mycar.maxSpeed * 7.3f + kmV);
+            kmh = (int)(mycar.maxSpeed * 7.3f + kmV);
         }
-        kL.text = k.ToString();
-        kmBar.value = k / 550.0f;
+        label.text = kmh.ToString();
+        kmBar.value = kmh / 550.0f;
         if (LastIsInDrag != MatchInfo.IsInDrag)
         {
             if (MatchInfo.IsInDrag)
             {
-                kL.color = Color.red;
+                label.color = Color.red;
             }
             else
             {
-                kL.color = Color.yellow;
+                label.color = Color.yellow;
             }
             LastIsInDrag = MatchInfo.IsInDrag;
         }
@@ -663,10 +663,10 @@ public class NewMatchUI : UIBase
     {
 
         string current = MatchInfo.CurrentIdx.ToString();
-        string t = MatchInfo.PlayerCount.ToString();
+        string count = MatchInfo.PlayerCount.ToString();
         if (mycar.finishLapNum > -1)
         {
-            rankNumL.text = current + "/" + t;
+            rankNumL.text = current + "/" + count;
         }
 
     }
@@ -677,8 +677,8 @@ public class NewMatchUI : UIBase
         if (mycar != null && mycar.finishLapNum > -1)
         {
             string current = MatchInfo.CurrentIdx.ToString();
-            string t = MatchInfo.PlayerCount.ToString();
-            quanNum1L.text = t;
+            string count = MatchInfo.PlayerCount.ToString();
+            quanNum1L.text = count;
             quanNum2L.text = current;
         }
 
@@ -688,19 +688,19 @@ public class NewMatchUI : UIBase
     {
         if (MatchControllderBase.instance != null && MatchControllderBase.instance.mycar != null)
         {
-            int t = MatchControllderBase.instance.mycar.finishLapNum + 1;
+            int lap = MatchControllderBase.instance.mycar.finishLapNum + 1;
 
-            if (t == 0)
+            if (lap == 0)
             {
-                t = 1;
+                lap = 1;
             }
-            if (t > config.finishLapNum)
+            if (lap > config.finishLapNum)
             {
-                t = config.finishLapNum;
+                lap = config.finishLapNum;
             }
             if (MatchManager.matchType == MatchType.JINJI_MATCH)
             {
-                quanNum1L.text = t.ToString();
+                quanNum1L.text = lap.ToString();
                 quanNum2L.text = 1.ToString();
             }
             else if (MatchManager.matchType == MatchType.ADDTIME_MATCH)
@@ -714,7 +714,7 @@ public class NewMatchUI : UIBase
             }
             else
             {
-                quanNum1L.text = t.ToString();
+                quanNum1L.text = lap.ToString();
                 quanNum2L.text = config.finishLapNum.ToString();
             }
         }
@@ -785,30 +785,30 @@ public class NewMatchUI : UIBase
     }
 
     public static bool isJishi = false;
-    int jj;
+    int shownCount;
 
-    public void startJishi(int L)
+    public void startJishi(int count)
     {
-        if (L == jj)
+        if (count == shownCount)
         {
             return;
         }
         isJishi = true;
-        this.jj = L;
+        this.shownCount = count;
 
         SoundController.instance.PlayEffectSound("U09-MatchCountDown1", false, 100);
         jishiObj.gameObject.SetActive(true);
-        daojishiSP.spriteName = "tuitusaiyouxizhong_" + L;
+        daojishiSP.spriteName = "tuitusaiyouxizhong_" + count;
     }
 
     public void closeJishi()
     {
-        if (jj == -1)
+        if (shownCount == -1)
         {
             return;
         }
         isJishi = false;
-        jj = -1;
+        shownCount = -1;
         SoundController.instance.PlayEffectSound("U09-MatchCountDowngo", false, 100);
         jishiObj.SetActive(false);
     }
