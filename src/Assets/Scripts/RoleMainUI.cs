@@ -36,9 +36,9 @@ public class RoleMainUI : PopBase
         jinbiL.text = ConfigManager.GetInstance().Money.ToString();
         diamondL.text = ConfigManager.GetInstance().Diamond.ToString();
         setBindex( ConfigManager.GetInstance().getPrefsHeadImg());
-        tiliBar.value =  ConfigManager.GetInstance().Tili / 10f;
+        tiliBar.value =  ConfigManager.GetInstance().Tili / (float)ConfigManager.maxTili;
         expBar.value =  (float)ConfigManager.GetInstance().Exp / ConfigManager.maxLevel;
-        barTiliL.text = ConfigManager.GetInstance().Tili +"/" + 10;
+        barTiliL.text = ConfigManager.GetInstance().Tili +"/" + ConfigManager.maxTili;
         barLevelL.text = ConfigManager.GetInstance().Exp + "/" + ConfigManager.maxLevel;
         levelL.text = ConfigManager.GetInstance().PlayerLevel.ToString();
         updateChengjiu();
@@ -72,9 +72,9 @@ public class RoleMainUI : PopBase
         Debug.Log("nltext     " + nL.text);
         Exit();
     }
-    public void setBindex(int b)
+    public void setBindex(int index)
     {
-        bindex = b;
+        bindex = index;
         bgImg.spriteName = "touxiang"+ bindex;
         ConfigManager.GetInstance().setPrefsHeadImg(bindex);
     }
@@ -84,7 +84,7 @@ public class RoleMainUI : PopBase
     }
     public void updateChengjiu()
     {
-        int num = 0;
+        int slot = 0;
         int i = 0;
         dayConfigs.Clear();
         CjsConfig cjsCfg = ConfigManager.GetInstance().cjsConfig;
@@ -128,20 +128,20 @@ public class RoleMainUI : PopBase
         else {
             for (i = 3; i < dayConfigs.Count; i++)
             {
-                if (num>=3)
+                if (slot>=3)
                 {
                     return;
                 }
                 if (dayConfigs[i].isFinish && dayConfigs[i].isLinqu)
                 {
-                    finishCjArr[num].isF = true;
-                    finishCjArr[num].finishL.text = "已完成";
+                    finishCjArr[slot].isF = true;
+                    finishCjArr[slot].finishL.text = "已完成";
                 }
                 else {
-                    finishCjArr[num].finishL.text = "未完成";
+                    finishCjArr[slot].finishL.text = "未完成";
                 }
-                finishCjArr[num].chengjiuName.text = dayConfigs[i].content + dayConfigs[i].conditionNum + dayConfigs[i].endcontent;
-                num++;
+                finishCjArr[slot].chengjiuName.text = dayConfigs[i].content + dayConfigs[i].conditionNum + dayConfigs[i].endcontent;
+                slot++;
             }
         }
     }
