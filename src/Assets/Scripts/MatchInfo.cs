@@ -35,18 +35,18 @@ public class MatchInfo : MonoBehaviour
         //过了下一个门的平面
         int next = index + 1 > match.doors.Length ? 1 : index + 1;
         Transform door = match.getDoor(next);
-        Vector3 d = transform.position - door.position;
-        if (Vector3.Dot(d, door.forward) >= 0 && Mathf.Abs(Vector3.Dot(d, door.right)) < doorWidth)
+        Vector3 offset = transform.position - door.position;
+        if (Vector3.Dot(offset, door.forward) >= 0 && Mathf.Abs(Vector3.Dot(offset, door.right)) < doorWidth)
         {
             index = next;
         }
     }
 
     //玩家释放技能
-    public static void PerformSkill(SkillType t)
+    public static void PerformSkill(SkillType skill)
     {
         Car mycar = MatchControllderBase.instance.mycar;
-        if (t == SkillType.SpeedUp)
+        if (skill == SkillType.SpeedUp)
         {
             //强化等级的氮气
             ItemConfig item = GameFacadeManager.Instance.getSkillItem(SkillType.SpeedUp);
@@ -55,7 +55,7 @@ public class MatchInfo : MonoBehaviour
         }
         else
         {
-            SkillManager.createSkill(t, mycar, null);
+            SkillManager.createSkill(skill, mycar, null);
         }
     }
 }

@@ -21,13 +21,13 @@ public class RecordItem : MonoBehaviour {
     {
         gameObject.SetActive(false);
     }
-    public void chanceSP(string name, int c, int m)
+    public void chanceSP(string name, int count, int money)
     {
         gameObject.SetActive(true);
         sp.spriteName = name;
-        countL.text = "第" + c + "次";
-        moneyL.text = "+" + m;
-        countNum = c;
-        moneyNum = m;
+        countL.text = "第" + count + "次";
+        moneyL.text = "+" + money;
+        countNum = count;
+        moneyNum = money;
     }
 }

@@ -6,7 +6,7 @@ public class SaicheJyUI : PopBase
     public UIButton jixuBtn;
     public UILabel timeL;
     public UILabel btnL;
-    int t = 0;
+    int addSeconds = 0;
     int money = 0;
     string[] arr;
 
@@ -19,9 +19,9 @@ public class SaicheJyUI : PopBase
     {
         //加的秒数,价格
         arr = ConfigManager.GetInstance().pagesConfig.GetCfg(PageType.jiayou.ToString()).peizhi.Split(',');
-        t = int.Parse(arr[0]);
+        addSeconds = int.Parse(arr[0]);
         money = int.Parse(arr[1]);
-        timeL.text = t.ToString();
+        timeL.text = addSeconds.ToString();
         btnL.text = money.ToString();
         base.Refresh(refreshData);
     }
@@ -66,19 +66,19 @@ public class SaicheJyUI : PopBase
                     MatchInfo.PerformSkill(SkillType.SpeedUp);
                     MatchInfo.PerformSkill(SkillType.Shield);
                     MatchInfo.PerformSkill(SkillType.Thunder);
-                    (MatchControllderBase.instance as PaokuMatchManager).addTime(t);
+                    (MatchControllderBase.instance as PaokuMatchManager).addTime(addSeconds);
                 }
                 else {
-                    (MatchControllderBase.instance as TimeMatchController).addTime(t);
+                    (MatchControllderBase.instance as TimeMatchController).addTime(addSeconds);
                 }            
             }
             else if (MatchControllderBase.instance is KillMatchController)
             {
-                (MatchControllderBase.instance as KillMatchController).addTime(t);
+                (MatchControllderBase.instance as KillMatchController).addTime(addSeconds);
             }
             else if (MatchControllderBase.instance is AddTimeMatchController)
             {
-                (MatchControllderBase.instance as AddTimeMatchController).addTime(t);
+                (MatchControllderBase.instance as AddTimeMatchController).addTime(addSeconds);
             }            
             SoundController.instance.audioBgm.Play();
             Exit();

@@ -11,17 +11,17 @@ public class NewSuccessUI : PopBase
  
 
 
-    void setText(int r)
+    void setText(int stars)
     {
-        if (r == 3)
+        if (stars == 3)
         {
             slL.text = "第一名";
         }
-        else if (r == 2)
+        else if (stars == 2)
         {
             slL.text = "第二名";
         }
-        else if (r == 1)
+        else if (stars == 1)
         {
             slL.text = "第三名";
         }
@@ -30,11 +30,9 @@ public class NewSuccessUI : PopBase
     void Start()
     {
         UIEventListener.Get(backbtn.gameObject).onClick = backDown;
-        int s = 0;
         if (MatchManager.matchType == MatchType.TAOTAI_MATCH || MatchManager.matchType == MatchType.LAP_MATCH)
         {
-            s = MatchControllderBase.instance.currStar;
-            setText(s);
+            setText(MatchControllderBase.instance.currStar);
 
         }
         else

@@ -43,11 +43,11 @@ public class PopModelUI : PopBase
     }
 
 
-    void loadLevel(int Id)
+    void loadLevel(int levelId)
     {
         CarConfig config = ConfigManager.GetInstance().carsConfig.GetCfg((uint)UICarPort.Instance.idx);
-        LevelConfig levelCfg = ConfigManager.GetInstance().levelsConfig.GetCfg(Id);
-        ConfigManager.GetInstance().CurrLevel = Id;
+        LevelConfig levelCfg = ConfigManager.GetInstance().levelsConfig.GetCfg(levelId);
+        ConfigManager.GetInstance().CurrLevel = levelId;
         MatchManager.matchType = (MatchType)levelCfg.matchtype;
         if (config != null)
         {
@@ -67,10 +67,10 @@ public class PopModelUI : PopBase
     }
 
 
-    public void setLevel(int l)
+    public void setLevel(int level)
     {
-        Debug.Log("level--------------- " + l);
-        levels = l;
+        Debug.Log("level--------------- " + level);
+        levels = level;
 
         LevelConfig config = ConfigManager.GetInstance().levelsConfig.GetCfg(levels);
         if (config != null)
