@@ -27,22 +27,22 @@ public class SettingUI : PopBase
             {
                 GameFacadeManager.Instance.IsCloseYinxiao = false;
                 yinxiaoSp.SetActive(false);
-                GameObject music =  GameObject.Find("Camera");
-                if (music!=null)
+                GameObject cameraGo =  GameObject.Find("Camera");
+                if (cameraGo!=null)
                 {
-                    AudioSource a = music.GetComponent<AudioSource>();
-                    a.enabled = true;
+                    AudioSource audioSource = cameraGo.GetComponent<AudioSource>();
+                    audioSource.enabled = true;
                 }
             }
             else//关音效
             {
                 GameFacadeManager.Instance.IsCloseYinxiao = true;
                 yinxiaoSp.SetActive(true);
-                GameObject music = GameObject.Find("Camera");
-                if (music != null)
+                GameObject cameraGo = GameObject.Find("Camera");
+                if (cameraGo != null)
                 {
-                    AudioSource a = music.GetComponent<AudioSource>();
-                    a.enabled = false;
+                    AudioSource audioSource = cameraGo.GetComponent<AudioSource>();
+                    audioSource.enabled = false;
                 }
             }
         }

@@ -22,9 +22,7 @@ public class ShangchengUI : DangPage
     }
     string monthJiangli()
     {
-        string str = string.Empty;
-        str = " " + ConfigManager.GetInstance().Leijimoney + "\n";
-        return str;
+        return " " + ConfigManager.GetInstance().Leijimoney + "\n";
     }
     public void updateMonthPane()
     {

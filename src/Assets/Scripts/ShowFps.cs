@@ -21,7 +21,7 @@ public class ShowFps : MonoBehaviour {
         float timenow = Time.realtimeSinceStartup;
         if (timenow > lastInterval + updateInterval)
         {
-            currFPS = (float)((float)frames / (timenow - lastInterval));
+            currFPS = (float)(frames / (timenow - lastInterval));
             frames = 0;
             lastInterval = timenow;
         }

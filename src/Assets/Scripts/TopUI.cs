@@ -90,13 +90,13 @@ public class TopUI : UIBase
         jinbiL.text = ConfigManager.GetInstance().Money.ToString();
         closeeAllObj();
     }
-    void chanceSp(UISprite s)
+    void chanceSp(UISprite sp)
     {
         if (lastSp != null)
         {
             lastSp.gameObject.SetActive(false);
         }
-        currSp = s;
+        currSp = sp;
         currSp.gameObject.SetActive(true);
         lastSp = currSp;
     }

@@ -30,7 +30,7 @@ public class UIManager : MonoBehaviour
     GameObject newUIPrefab(string res)
     {
 		Debug.Log ("---- "+res);
-        GameObject go = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceUIPath + res)) as GameObject;
+        GameObject go = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceUIPath + res));
         go.transform.root.parent = headPanel.transform;
         go.transform.localScale = Vector3.one;
         go.transform.position = Vector3.zero;
@@ -41,9 +41,9 @@ public class UIManager : MonoBehaviour
         return go;
     }
 
-	public void setMaskDepth(int deep)
+	public void setMaskDepth(int depth)
 	{
-		maskPanel.depth = deep;
+		maskPanel.depth = depth;
 	}
     //对外接口
     public UIBase getUI(PageType pagetype)

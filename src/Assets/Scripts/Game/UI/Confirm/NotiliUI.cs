@@ -38,15 +38,15 @@ public class NotiliUI : PopBase
     public override void Refresh(object refreshData)
     {
         base.Refresh(refreshData);
-        var helper = UIManager.GetInstance().maskUI.GetComponent<UIPanel>();
-        helper.depth = 90;
+        var maskPanel = UIManager.GetInstance().maskUI.GetComponent<UIPanel>();
+        maskPanel.depth = 90;
     }
 
     public override void Exit()
     {
         base.Exit();
-        var helper = UIManager.GetInstance().maskUI.GetComponent<UIPanel>();
-        helper.depth = 23;
+        var maskPanel = UIManager.GetInstance().maskUI.GetComponent<UIPanel>();
+        maskPanel.depth = 23;
     }
 
 
