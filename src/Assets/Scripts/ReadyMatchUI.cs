@@ -39,8 +39,7 @@ public class ReadyMatchUI : DangPage
     {
         if (!GameFacadeManager.isPVP)
         {
-            ConfigManager config = ConfigManager.GetInstance();
-            GameFacadeManager.Instance.enterMatch(config.CurrLevel,-1);
+            GameFacadeManager.Instance.enterMatch(ConfigManager.GetInstance().CurrLevel,-1);
             ConfigManager.GetInstance().Tili = -1;
         }
         else
