@@ -93,14 +93,14 @@ public class CarBase : MonoBehaviour
         }
     }
 
-    public float getAngle(Transform obj)
+    public float getAngle(Transform target)
     {
         RaycastHit hit;
-        if (Physics.Raycast(obj.position, obj.right, out hit, 1000, (1 << LayerMask.NameToLayer("Wall"))))
+        if (Physics.Raycast(target.position, target.right, out hit, 1000, (1 << LayerMask.NameToLayer("Wall"))))
         {
             Vector3 tmpNormal = hit.normal;
 
-            float ang = Mathf.Acos(Vector3.Dot(obj.forward.normalized, tmpNormal.normalized)) * 180 / Mathf.PI;
+            float ang = Mathf.Acos(Vector3.Dot(target.forward.normalized, tmpNormal.normalized)) * 180 / Mathf.PI;
 
 
             float anger = 90 - ang;
@@ -262,20 +262,20 @@ public class CarBase : MonoBehaviour
         }
         return 0;
     }
-    protected float checkRightDistance(Transform obj)
+    protected float checkRightDistance(Transform target)
     {
         RaycastHit hit;
-        if (Physics.Raycast(obj.position, (obj.right), out hit, 200, 1 << LayerMask.NameToLayer("Wall")))
+        if (Physics.Raycast(target.position, (target.right), out hit, 200, 1 << LayerMask.NameToLayer("Wall")))
         {
             return hit.distance;
         }
         return 0;
     }
 
-    protected float checkLeftDistance(Transform obj)
+    protected float checkLeftDistance(Transform target)
     {
         RaycastHit hit;
-        if (Physics.Raycast(obj.position, -(obj.right), out hit, 200, 1 << LayerMask.NameToLayer("Wall")))
+        if (Physics.Raycast(target.position, -(target.right), out hit, 200, 1 << LayerMask.NameToLayer("Wall")))
         {
             return hit.distance;
         }
@@ -440,9 +440,9 @@ public class CarBase : MonoBehaviour
         tmpIndex = matchInfo.index;
         if (tmpIndex < 1)
             tmpIndex = 1;
-        GameObject obj = GameObject.Find("track_trigger_" + (tmpIndex));
-        transform.localEulerAngles = obj.transform.localEulerAngles;
-        transform.position = new Vector3(obj.transform.position.x, 0, obj.transform.position.z);
+        GameObject door = GameObject.Find("track_trigger_" + (tmpIndex));
+        transform.localEulerAngles = door.transform.localEulerAngles;
+        transform.position = new Vector3(door.transform.position.x, 0, door.transform.position.z);
         collideTime = 0;
         speed = 0;
         setFlicker();
@@ -520,13 +520,13 @@ public class CarBase : MonoBehaviour
         }
         Vector3 a = MatchControllderBase.instance.doors[nextIndex].transform.forward;
         Vector3 b = MatchControllderBase.instance.doors[matchIndex].transform.forward;
-        float tmpB = MatchControllderBase.instance.doors[matchIndex].transform.localEulerAngles.y - MatchControllderBase.instance.doors[nextIndex].transform.localEulerAngles.y;
-        tmpB = (tmpB + 540) % 360 - 180;
-        if (tmpB >= 7)
+        float turn = MatchControllderBase.instance.doors[matchIndex].transform.localEulerAngles.y - MatchControllderBase.instance.doors[nextIndex].transform.localEulerAngles.y;
+        turn = (turn + 540) % 360 - 180;
+        if (turn >= 7)
         {
             return -1;
         }
-        else if (tmpB <= -7)
+        else if (turn <= -7)
         {
             return 1;
         }
@@ -538,14 +538,14 @@ public class CarBase : MonoBehaviour
 
     #region 获取漂移的角速度
 
-    public float getPianyiAngle(Transform obj)
+    public float getPianyiAngle(Transform target)
     {
         RaycastHit hit;
-        if (Physics.Raycast(obj.position + (obj.forward * 10), (obj.right), out hit, 1000, (1 << LayerMask.NameToLayer("Wall"))))
+        if (Physics.Raycast(target.position + (target.forward * 10), (target.right), out hit, 1000, (1 << LayerMask.NameToLayer("Wall"))))
         {
             Vector3 tmpNormal = hit.normal;
 
-            float ang = Mathf.Acos(Vector3.Dot(obj.forward.normalized, tmpNormal.normalized)) * 180 / Mathf.PI;
+            float ang = Mathf.Acos(Vector3.Dot(target.forward.normalized, tmpNormal.normalized)) * 180 / Mathf.PI;
 
 
             float anger = 90 - ang;
