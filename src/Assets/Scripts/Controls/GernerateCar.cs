@@ -27,9 +27,9 @@ public class GernerateCar : MonoBehaviour {
 	{
 		
 		
-		GameObject g;//父级
+		GameObject route;//父级
 		
-		GameObject d;//子级
+		GameObject car;//子级
 		
 
 		LevelConfig levelConfig=ConfigManager.GetInstance().levelsConfig.GetCfg (ConfigManager.GetInstance().CurrLevel);
@@ -80,12 +80,12 @@ public class GernerateCar : MonoBehaviour {
 		MatchManager.Instance.current= current;
 		
 		//当前路线
-		g =transform.gameObject;
+		route =transform.gameObject;
 		
 		
-		if(g!=null)
+		if(route!=null)
 		{
-			_points=g.GetComponentsInChildren<Transform>();
+			_points=route.GetComponentsInChildren<Transform>();
 			
 			
 			//如果不是仅仅金鸡，那就是赛道的
@@ -107,19 +107,19 @@ public class GernerateCar : MonoBehaviour {
 				
 				if(p=="p")
 				{
-					int num=int.Parse(_points[i].name.Substring(_points[i].name.Length-1,1));
+					int slot=int.Parse(_points[i].name.Substring(_points[i].name.Length-1,1));
 					//玩家创建
-					d=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
+					car=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
 						                                             "Player")) as GameObject;
 					
-					d.transform.position=_points[i].position;
-					d.transform.eulerAngles=_points[i].localEulerAngles;
+					car.transform.position=_points[i].position;
+					car.transform.eulerAngles=_points[i].localEulerAngles;
 					
 					GameObject mainCam=GameObject.Find("Main Camera");
 					CarCamera carCamera=mainCam.GetComponent<CarCamera>();
 					
-					carCamera.car=d.GetComponent<Car>();
-					carCamera.target=d.transform;
+					carCamera.car=car.GetComponent<Car>();
+					carCamera.target=car.transform;
 					
 				
 				}
@@ -130,11 +130,11 @@ public class GernerateCar : MonoBehaviour {
 						continue;
 					
 					
-					d=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
+					car=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
 						                                             "AI")) as GameObject;
 					
 					
-					AIDriver driver=d.GetComponent<AIDriver>();
+					AIDriver driver=car.GetComponent<AIDriver>();
 					
 					if(MatchManager.matchType == MatchType.JINJI_MATCH){
 						
@@ -180,16 +180,16 @@ public class GernerateCar : MonoBehaviour {
 					driver.updateCar();
 					
 
-					infos.Add(d.GetComponent<MatchInfo>());
+					infos.Add(car.GetComponent<MatchInfo>());
 					
 					
 					
-					d.transform.position=_points[i].position;
-					d.transform.position=new Vector3(d.transform.position.x,0, d.transform.position.z);
-					d.transform.eulerAngles=_points[i].localEulerAngles;
+					car.transform.position=_points[i].position;
+					car.transform.position=new Vector3(car.transform.position.x,0, car.transform.position.z);
+					car.transform.eulerAngles=_points[i].localEulerAngles;
 					
 					
-					d.AddComponent<BrokeFly>();
+					car.AddComponent<BrokeFly>();
 					
 					count++;
 				}
@@ -208,64 +208,64 @@ public class GernerateCar : MonoBehaviour {
 		
 		QianghuaConfig qConfig=GameFacadeManager.Instance.getCarQianghuaConfig(pvpCarID);
 		
-		float a=qConfig.speed;
+		float speed=qConfig.speed;
 		
-		float b=qConfig.acc/10f;
+		float acc=qConfig.acc/10f;
 	
 		
-			int level=playerLevel-pvpLevel;
+			int levelGap=playerLevel-pvpLevel;
 			
-			float d=0;
+			float bonus=0;
 			
-			if(level<10){
-				d= 0.05f;
+			if(levelGap<10){
+				bonus= 0.05f;
 				pvpCar.pvpSkillLevel=1;
 			}
-				if(level>=10&&level<20){
-				d= 0.1f;
+				if(levelGap>=10&&levelGap<20){
+				bonus= 0.1f;
 				pvpCar.pvpSkillLevel=1;
 			}
-			if(level>=20&&level<30){
-				d= 0.12f;
+			if(levelGap>=20&&levelGap<30){
+				bonus= 0.12f;
 				pvpCar.pvpSkillLevel=2;
 			}
 			
-			if(level>=30&&level<40){
-				d= 0.10f;
+			if(levelGap>=30&&levelGap<40){
+				bonus= 0.10f;
 				pvpCar.pvpSkillLevel=2;
 			}
 			
-			if(level>=40&&level<50){
-				d= 0.10f;
+			if(levelGap>=40&&levelGap<50){
+				bonus= 0.10f;
 				pvpCar.pvpSkillLevel=3;
 			}
 			
-			if(level>=50&&level<60){
-				d= 0.15f;
+			if(levelGap>=50&&levelGap<60){
+				bonus= 0.15f;
 				pvpCar.pvpSkillLevel=3;
 			}
 			
-			if(level>=60&&level<70){
-				d= 0.15f;
+			if(levelGap>=60&&levelGap<70){
+				bonus= 0.15f;
 				pvpCar.pvpSkillLevel=4;
 			}
 			
-			if(level>=70&&level<80){
-				d= 0.20f;
+			if(levelGap>=70&&levelGap<80){
+				bonus= 0.20f;
 				pvpCar.pvpSkillLevel=4;
-			}else if(level>=80){
-				d= 0.20f;
+			}else if(levelGap>=80){
+				bonus= 0.20f;
 				pvpCar.pvpSkillLevel=5;
 			}
 		
-			b=b*(1+d);
+			acc=acc*(1+bonus);
 
-			a=a*(1+d);
+			speed=speed*(1+bonus);
 
 		
-			pvpCar.maxSpeed=a;
+			pvpCar.maxSpeed=speed;
 	
-			pvpCar.AccSpeed=b;
+			pvpCar.AccSpeed=acc;
 	
 			pvpCar.carId=pvpCarID;
 		
@@ -276,9 +276,9 @@ public class GernerateCar : MonoBehaviour {
 	/// </summary>
 	public void killOrPaokuBorn()
 	{
-		GameObject g;
+		GameObject route;
 		
-		GameObject d;
+		GameObject car;
 		
 		
 		List<MatchInfo> infos=new List<MatchInfo>();
@@ -326,24 +326,24 @@ public class GernerateCar : MonoBehaviour {
 		
 		MatchManager.Instance.current= current;
 		
-		g=transform.gameObject;
+		route=transform.gameObject;
 		
 		Transform pp=null;
 		
 		pp=this.transform.Find("player");
 		
 		
-		d=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
+		car=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
 			                                             "Player")) as GameObject;
 		
-		d.transform.position=pp.position;
-		d.transform.eulerAngles=pp.localEulerAngles;
+		car.transform.position=pp.position;
+		car.transform.eulerAngles=pp.localEulerAngles;
 		
 		GameObject mainCam=GameObject.Find("Main Camera");
 		CarCamera carCamera=mainCam.GetComponent<CarCamera>();
 		
-		carCamera.car=d.GetComponent<Car>();
-		carCamera.target=d.transform;
+		carCamera.car=car.GetComponent<Car>();
+		carCamera.target=car.transform;
 		
 		pp.gameObject.SetActive(false);
 	
@@ -361,11 +361,11 @@ public class GernerateCar : MonoBehaviour {
 			if(_points[i].name=="b")
 			{
 				
-				d=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
+				car=GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPath + 
 					                                             "AI")) as GameObject;
 				
 
-				AIDriver driver=d.GetComponent<AIDriver>();
+				AIDriver driver=car.GetComponent<AIDriver>();
 	
 				if(aicarArray != null && aicarArray.Length > 0 && count < aicarArray.Length){
 					driver.aiconfig = aiConfig.GetCfg(int.Parse(aicarArray[count]));
@@ -393,17 +393,17 @@ public class GernerateCar : MonoBehaviour {
 		
 				count ++;
 				
-				d.AddComponent<BrokeFly>();
-				d.transform.position=_points[i].position;
-				d.transform.position=new Vector3(d.transform.position.x,0, d.transform.position.z);
-				d.transform.eulerAngles=_points[i].localEulerAngles;
+				car.AddComponent<BrokeFly>();
+				car.transform.position=_points[i].position;
+				car.transform.position=new Vector3(car.transform.position.x,0, car.transform.position.z);
+				car.transform.eulerAngles=_points[i].localEulerAngles;
 				
 				if(MatchManager.matchType==MatchType.PAOKU_MATCH && levelConfig.nixing == 1) // 发车后的第一段赛道需要逆行
 				{
-					d.transform.forward=-d.transform.forward;
+					car.transform.forward=-car.transform.forward;
 				}
 	
-				MatchControllderBase.instance.targetInfos.Add(d.transform);
+				MatchControllderBase.instance.targetInfos.Add(car.transform);
 			
 			}
 			
