@@ -102,11 +102,11 @@ public class KKUtils{
 		Object o = Resources.Load(ResourcePathDefine.ResourceSkillPath + "SK_TailInjection_001");
 		List<GameObject> n2o = new List<GameObject>();
 
-		List<Transform> lightTail = UnityUtils.FindSimilarChildsInHierarchy(target, "carN2o_");
-		for(int i = 0; i < lightTail.Count; ++i)
+		List<Transform> n2oPoints = UnityUtils.FindSimilarChildsInHierarchy(target, "carN2o_");
+		for(int i = 0; i < n2oPoints.Count; ++i)
 		{
 			GameObject g = GameObject.Instantiate(o) as GameObject;
-			g.transform.parent = lightTail[i];
+			g.transform.parent = n2oPoints[i];
 			g.transform.localPosition = -Vector3.forward * 0.01f;
 			g.transform.localRotation = Quaternion.identity;
 			g.transform.localScale = Vector3.one;
@@ -124,11 +124,11 @@ public class KKUtils{
 		Object o = Resources.Load(ResourcePathDefine.ResourceSkillPath + "Grassland_001");
 		List<GameObject> grass = new List<GameObject>();
 		
-		List<Transform> lightTail = UnityUtils.FindSimilarChildsInHierarchy(target, "carcao_");
-		for(int i = 0; i < lightTail.Count; ++i)
+		List<Transform> grassPoints = UnityUtils.FindSimilarChildsInHierarchy(target, "carcao_");
+		for(int i = 0; i < grassPoints.Count; ++i)
 		{
 			GameObject g = GameObject.Instantiate(o) as GameObject;
-			g.transform.parent = lightTail[i];
+			g.transform.parent = grassPoints[i];
 			g.transform.localPosition = -Vector3.forward * 0.01f;
 			g.transform.localRotation = Quaternion.identity;
 			g.transform.localScale = Vector3.one;
