@@ -14,7 +14,7 @@ public class Item : MonoBehaviour {
 
 	private BoxCollider collider;
 
-	private Transform obj;
+	private Transform model;
 
 	private NewMatchUI ui;
 
@@ -25,11 +25,11 @@ public class Item : MonoBehaviour {
 	void Start () {
 	
 		if(type == 0)
-			obj = this.transform.Find ("jinbi");
+			model = this.transform.Find ("jinbi");
 		else if(type == 1)
-			obj = this.transform.Find ("f_dj01");
+			model = this.transform.Find ("f_dj01");
 		else if(type == 2)
-			obj = this.transform.Find ("y_danqi");
+			model = this.transform.Find ("y_danqi");
 		
 		
 		collider = this.transform.GetComponent<BoxCollider>();
@@ -110,14 +110,14 @@ public class Item : MonoBehaviour {
 	
 	private void hide()
 	{
-		obj.gameObject.SetActive(false);
+		model.gameObject.SetActive(false);
 		collider.enabled = false;
 	}
 
 	private void show()
 	{
 		CancelInvoke();
-		obj.gameObject.SetActive(true);
+		model.gameObject.SetActive(true);
 		collider.enabled = true;
 	}
 
