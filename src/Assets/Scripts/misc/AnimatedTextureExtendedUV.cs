@@ -34,12 +34,12 @@ public class AnimatedTextureExtendedUV : MonoBehaviour {
 
 		//split into horizontal and vertical index
 		int uIndex = index % colCount;
-		int indexm = index / colCount;
+		int vIndex = index / colCount;
 
 		//build offset
 		//v coordinate is the bottom of the image in opengl so we need to invert.
 		float offsetX = (uIndex + colNumber) * size.x;
-		float offsetY = (1.0f - size.y) - (indexm + rowNumber) * size.y;
+		float offsetY = (1.0f - size.y) - (vIndex + rowNumber) * size.y;
 		Vector2 offset = new Vector2(offsetX, offsetY);
 
 		renderer.material.SetTextureOffset("_MainTex", offset);
