@@ -33,12 +33,12 @@ public class LapMatchController : MatchControllderBase {
 	}
 
 
-	private int getCurrStar(int r){
-		if(r == 3){
+	private int getCurrStar(int rank){
+		if(rank == 3){
 			return 1;
-		}else if(r == 2){
+		}else if(rank == 2){
 			return 2;
-		}else if(r == 1){
+		}else if(rank == 1){
 			return 2;
 		}else {
 			return 0;

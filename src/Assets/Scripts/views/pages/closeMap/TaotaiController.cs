@@ -36,17 +36,17 @@ public class TaotaiController : MatchControllderBase {
 		return false;
 	}
 	
-	private int getCurrStar(int rr)
+	private int getCurrStar(int rank)
 	{
-		if(rr == 1)
+		if(rank == 1)
 		{
 			return 3;
 		}
-		else if(rr == 2)
+		else if(rank == 2)
 		{
 			return 2;
 		}
-		else if (rr == 3)
+		else if (rank == 3)
 		{
 			return 1;
 		}
@@ -75,9 +75,9 @@ public class TaotaiController : MatchControllderBase {
 				
 				matchUI.setTip1Lab("第"+playerRank+"名被淘汰");
 				
-				bool isbbb = MatchControllderBase.instance.deleteAICarIndex();
+				bool playerOut = MatchControllderBase.instance.deleteAICarIndex();
 				
-				if(isbbb)
+				if(playerOut)
 				{
 					int currStar	 = getCurrStar(playerRank);
 					
