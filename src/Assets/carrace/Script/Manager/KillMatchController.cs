@@ -32,8 +32,7 @@ public class KillMatchController : MatchControllderBase {
 					matchUI.quanNum1L.text = config.star3num.ToString();
 				}
 			}
-			string des = Killcarnum.ToString() ;
-			matchUI.quanNum2L.text = des.ToString();
+			matchUI.quanNum2L.text = Killcarnum.ToString();
 			matchUI.tmpT +=Time.deltaTime ;
 			if(matchUI.time<=0){
 				if(currStar > 0){
