@@ -137,10 +137,10 @@ public abstract class MatchControllderBase : MonoBehaviour {
 		case MatchState.MATCH_STATE_READY_COUNTDOWN:
 			//3-2-1 然后开始
 			countTime += Time.deltaTime;
-			int n = 3 - (int)countTime;
-			if (n > 0)
+			int secondsLeft = 3 - (int)countTime;
+			if (secondsLeft > 0)
 			{
-				matchUI.startJishi(n);
+				matchUI.startJishi(secondsLeft);
 			}
 			else
 			{
