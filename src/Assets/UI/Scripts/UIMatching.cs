@@ -137,10 +137,10 @@ public class UIMatching : UIBase
 			myCar=MatchManager.Instance.current.m_MyRaceInfo.GetComponent<Car>();
 		}
 
-		string ip="重力";
+		string inputName="重力";
 		if(myCar.type==InputType.Touch)
 		{
-			ip="触摸";
+			inputName="触摸";
 		}
 		if(myCar.type==InputType.Acceleration)
 		{
@@ -155,7 +155,7 @@ public class UIMatching : UIBase
 			czLab=czBtn.GetComponentInChildren<UILabel>();
 		}
 
-		czLab.text=ip;
+		czLab.text=inputName;
 	}
 
 	/// <summary>
