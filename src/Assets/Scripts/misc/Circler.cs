@@ -177,35 +177,35 @@ public class Circler : MonoBehaviour
 
 			if(m_IsStartDrag && Input.touchCount > 0)
 			{
-				float temp  = 0;
+				float deltaX  = 0;
 				Touch touch = Input.GetTouch(0);
 				if (touch.phase == TouchPhase.Moved)
 				{
 						m_Pitch  			-= touchMoveFactor * (touch.deltaPosition.y);
 						m_Yaw  				= transform.eulerAngles.y;
-						temp = touch.deltaPosition.x;
+						deltaX = touch.deltaPosition.x;
 					
 						if(touch.deltaPosition.x>100)
 						{
-							temp = 100;
+							deltaX = 100;
 						}
 						if(touch.deltaPosition.x<-100)
 						{
-							temp = -100;
+							deltaX = -100;
 						}
 						ClampYawPitch();
 						transform.rotation = Quaternion.Euler(m_Pitch, m_Yaw, transform.rotation.eulerAngles.z);
 							
 						if (enableTargetRotate)
-	                    	targetRotation = Quaternion.Euler(targetRotation.eulerAngles.x, targetRotation.eulerAngles.y + touchCarRotationFactor * temp, targetRotation.eulerAngles.z);
+	                    	targetRotation = Quaternion.Euler(targetRotation.eulerAngles.x, targetRotation.eulerAngles.y + touchCarRotationFactor * deltaX, targetRotation.eulerAngles.z);
 
-						target.RotateAround(carRotationCenter, target.transform.up, touchCarRotationFactor * temp);
+						target.RotateAround(carRotationCenter, target.transform.up, touchCarRotationFactor * deltaX);
 
-						if( temp  > 0)
+						if( deltaX  > 0)
 						{
 							mose_xDirection = -1;
 						}
-						if( temp  < 0)
+						if( deltaX  < 0)
 						{
 							mose_xDirection = 1;
 						}
