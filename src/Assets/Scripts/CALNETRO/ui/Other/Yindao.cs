@@ -18,11 +18,11 @@ public class Yindao : PopBase
         Exit();
     }
 
-    public void setT(string a1,string a2,string a3)
+    public void setT(string yindaoText,string c1Text,string c2Text)
     {
-        yindaoL.text = a1;
-        c1L.text = a2;
-        c2L.text = a3;
+        yindaoL.text = yindaoText;
+        c1L.text = c1Text;
+        c2L.text = c2Text;
     }
 
 }

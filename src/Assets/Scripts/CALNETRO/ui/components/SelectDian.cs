@@ -42,10 +42,10 @@ public class SelectDian : MonoBehaviour
             return;
         }
 
-        string[] ss = ConfigManager.GetInstance().unlockCar;
-        for (int i = 0; i < ss.Length - 1; i++)
+        string[] unlocked = ConfigManager.GetInstance().unlockCar;
+        for (int i = 0; i < unlocked.Length - 1; i++)
         {
-            if (int.Parse(ss[i]) == n)
+            if (int.Parse(unlocked[i]) == n)
             {
                 hui.color = new Color(0.3137255f, 0.3137255f, 1);
                 return;
