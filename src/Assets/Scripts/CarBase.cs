@@ -10,7 +10,7 @@ public class CarBase : MonoBehaviour
     private float zhuangt;//撞击时间
     protected bool isBrokeWall;//撞击完成
     public bool isZhuang;//撞电杆后限速
-    private float st;
+    private float shakeStartTime;
     private bool isS;
     public Transform carbody;
     public CarColor cc;//车辆颜色
@@ -362,22 +362,22 @@ public class CarBase : MonoBehaviour
     #region 振动
     public void shake()
     {
-        st = Time.time;
+        shakeStartTime = Time.time;
         StartCoroutine(startShake());
     }
     protected float SpeedStartTime;
     public IEnumerator startShake()
     {
-        while (Time.time - st < 0.1f)
+        while (Time.time - shakeStartTime < 0.1f)
         {
             transform.position = transform.position + (transform.forward * 10 * Time.deltaTime);
             yield return 0;
         }
-        st = Time.time;
+        shakeStartTime = Time.time;
     }
     public IEnumerator stopShake()
     {
-        while (Time.time - st < 0.1f)
+        while (Time.time - shakeStartTime < 0.1f)
         {
 
             carbody.localPosition = carbody.localPosition + carbody.localRotation * Vector3.forward * 0.05f;
