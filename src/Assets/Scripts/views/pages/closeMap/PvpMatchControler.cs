@@ -13,7 +13,7 @@ public class PvpMatchControler : MatchControllderBase {
 	
 	
 	
-	private float useTime=0f;
+	private float attackTime=0f;
 	
 	private bool isFadong;
 	
@@ -31,9 +31,9 @@ public class PvpMatchControler : MatchControllderBase {
 	
 	private void attackIdle(){
 		if(!isFadong){
-			useTime +=Time.deltaTime; 
-			if(useTime > fadong){
-				useTime = 0f;
+			attackTime +=Time.deltaTime; 
+			if(attackTime > fadong){
+				attackTime = 0f;
 				isFadong = true;
 			}
 		}
@@ -53,9 +53,9 @@ public class PvpMatchControler : MatchControllderBase {
 	private void enemyAttack(){
 		
 		
-		useTime +=Time.deltaTime;
+		attackTime +=Time.deltaTime;
 		
-		if(useTime>3f){
+		if(attackTime>3f){
 			
 			SkillManager.createSkill(SkillType.Thunder,enemy,mycar);
 			
