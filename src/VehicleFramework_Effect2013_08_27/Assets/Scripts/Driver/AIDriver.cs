@@ -7,12 +7,12 @@ public class AIDriver : CarBase
 {
     public delegate void AIMethod();
 
-    private int kT = 7;
+    private int bendInterval = 7;
     private float rz;
     private float lz;
     private float aa;
 
-    private float a;
+    private float laneOffset;
 
     private float leftT;
 
@@ -22,13 +22,13 @@ public class AIDriver : CarBase
 
     private float rightD;
 
-    private float olda;
+    private float oldLaneOffset;
 
     private float offsetV = 2.5f;
 
-    private float rT;
+    private float bendT;
 
-    private int sb;
+    private int bendStep;
 
     private int status;
 
@@ -48,7 +48,7 @@ public class AIDriver : CarBase
 
     private float fallTmp;
 
-    private float gvtmp;
+    private float skillT;
 
     private float falltime = 3f;
 
@@ -215,20 +215,20 @@ public class AIDriver : CarBase
 
     private void executeHuandao()
     {
-        int num = 0;
+        int side = 0;
         if (isLeft)
         {
-            num = -1;
+            side = -1;
         }
         else
         {
-            num = 1;
+            side = 1;
         }
         tmpT += Time.deltaTime;
-        float num2 = (float)num * this.turnSpeed * 57.29578f * Time.deltaTime * 0.1f;
-        if (num2 != 0f && tmpT < 0.2f)
+        float turnAngle = side * this.turnSpeed * Mathf.Rad2Deg * Time.deltaTime * 0.1f;
+        if (turnAngle != 0f && tmpT < 0.2f)
         {
-            myTran.Rotate(Vector3.up, num2, Space.World);
+            myTran.Rotate(Vector3.up, turnAngle, Space.World);
         }
         if (this.tmpT > 1f)
         {
@@ -242,20 +242,20 @@ public class AIDriver : CarBase
 
     private void executeAvoid()
     {
-        int num = 0;
+        int side = 0;
         if (isLeft)
         {
-            num = -1;
+            side = -1;
         }
         else
         {
-            num = 1;
+            side = 1;
         }
         tmpT += Time.deltaTime;
-        float num2 = (float) num * this.turnSpeed * 57.29578f * Time.deltaTime * 0.2f;
-        if (num2 != 0f)
+        float turnAngle = side * this.turnSpeed * Mathf.Rad2Deg * Time.deltaTime * 0.2f;
+        if (turnAngle != 0f)
         {
-            myTran.Rotate(Vector3.up, num2, Space.World);
+            myTran.Rotate(Vector3.up, turnAngle, Space.World);
         }
         if (tmpT > 0.3f)
         {
@@ -274,18 +274,18 @@ public class AIDriver : CarBase
     private void executeBrokeCar()
     {
         this.tmpT += Time.deltaTime;
-        float num = 0;
+        float turnAngle = 0;
         if (isLeft)
         {
-            num = -5;
+            turnAngle = -5;
         }
         else
         {
-            num = 5;
+            turnAngle = 5;
         }
         if (this.tmpT < 0.05f && Time.timeScale == 1f)
         {
-            base.transform.Rotate(Vector3.up, num,Space.World);
+            base.transform.Rotate(Vector3.up, turnAngle,Space.World);
         }
         if (this.tmpT > 0.05f)
         {
@@ -295,13 +295,13 @@ public class AIDriver : CarBase
 
     private void executeLine()
     {
-        float leftdis = checkRightDistance();
-        float num = checkCarDistance();
-        float num2 = checkCarLeftDistance();//左侧
-        float num3 = checkCarRightDistance();//右侧
-        if (num > 0f && num < 2f)//发现前方有车
+        float rightWallDistance = checkRightDistance();
+        float frontCarDistance = checkCarDistance();
+        float leftCarDistance = checkCarLeftDistance();//左侧
+        float rightCarDistance = checkCarRightDistance();//右侧
+        if (frontCarDistance > 0f && frontCarDistance < 2f)//发现前方有车
         {
-            if (leftdis < 4f)
+            if (rightWallDistance < 4f)
             {
                 isLeft = true;
             }
@@ -311,47 +311,47 @@ public class AIDriver : CarBase
             }
             chanceState(AIState.avoidCar);
         }
-        else if (num2 > 0f && num2 < 2f)//避免左边有车
+        else if (leftCarDistance > 0f && leftCarDistance < 2f)//避免左边有车
         {
             isLeft = false;
             chanceState(AIState.avoidCar);
         }
-        else if (num3 > 0f && num3 < 2f)//避免右边有车
+        else if (rightCarDistance > 0f && rightCarDistance < 2f)//避免右边有车
         {
             isLeft = true;
             chanceState(AIState.avoidCar);
         }
         else
         {
-            rT += Time.deltaTime;
-            if (this.rT > (float)this.kT)
+            bendT += Time.deltaTime;
+            if (this.bendT > this.bendInterval)
             {
-                this.rT = 0f;
-                this.kT = UnityEngine.Random.Range(3, 6);// 制造S弯
-                if (this.sb < 3)
+                this.bendT = 0f;
+                this.bendInterval = UnityEngine.Random.Range(3, 6);// 制造S弯
+                if (this.bendStep < 3)
                 {
-                    this.sb++;
-                    if (this.sb == 1)
+                    this.bendStep++;
+                    if (this.bendStep == 1)
                     {
-                        this.olda = this.a;
+                        this.oldLaneOffset = this.laneOffset;
                     }
-                    int num4 = 0;
-                    if (leftdis < 6f)
+                    int bendShift = 0;
+                    if (rightWallDistance < 6f)
                     {
-                        num4 = UnityEngine.Random.Range(-3, -2);
+                        bendShift = UnityEngine.Random.Range(-3, -2);
                     }
                     else
                     {
-                        num4 = UnityEngine.Random.Range(2, 3);
+                        bendShift = UnityEngine.Random.Range(2, 3);
                     }
-                    this.a += (float)num4;
-                    this.moveToWayPoint(this.a);
+                    this.laneOffset += bendShift;
+                    this.moveToWayPoint(this.laneOffset);
                     return;
                 }
-                if (this.sb == 3)
+                if (this.bendStep == 3)
                 {
-                    this.sb = 0;
-                    this.a = this.olda;
+                    this.bendStep = 0;
+                    this.laneOffset = this.oldLaneOffset;
                 }
             }
             if (startT < 2f)
@@ -360,7 +360,7 @@ public class AIDriver : CarBase
             }
             else
             {
-                moveToWayPoint(a);
+                moveToWayPoint(laneOffset);
             }
         }
     }
@@ -482,7 +482,7 @@ public class AIDriver : CarBase
                 hero = pvpaiconfig.hero;
                 daodagailv = pvpaiconfig.daodangailv;
                 chongcigailv = pvpaiconfig.chongcigailv;
-                falltime = (float)pvpaiconfig.falltime / 10f;
+                falltime = pvpaiconfig.falltime / 10f;
                 string[] tmpSkill = null;
                 if (pvpaiconfig.skillLevel != null && pvpaiconfig.skillLevel != string.Empty)
                 {
@@ -507,7 +507,7 @@ public class AIDriver : CarBase
             hero = aiconfig.hero;
             daodagailv = aiconfig.daodangailv;
             chongcigailv = aiconfig.chongcigailv;
-            falltime = (float)aiconfig.falltime / 10f;
+            falltime = aiconfig.falltime / 10f;
             if (aiconfig.skillLevel != null && aiconfig.skillLevel!=string.Empty)
             {
                 tmpSkill = aiconfig.skillLevel.Split(',');
@@ -555,12 +555,12 @@ public class AIDriver : CarBase
     {
         base.Start();
         visibleLayers = 1 << LayerMask.NameToLayer("Car") | 1 << LayerMask.NameToLayer("PlayerCollider");
-        float num = checkLeftDistance();
-        float num2 = checkRightDistance();
-        float num3 = num + num2;
-        a = num3 / 2f - num2;
-        this.rightD = ((num2 - this.offsetV < this.offsetV) ? this.offsetV : (num2 - this.offsetV));
-        this.leftD = ((num - this.offsetV < this.offsetV) ? this.offsetV : (num - this.offsetV));
+        float leftWallDistance = checkLeftDistance();
+        float rightWallDistance = checkRightDistance();
+        float roadWidth = leftWallDistance + rightWallDistance;
+        laneOffset = roadWidth / 2f - rightWallDistance;
+        this.rightD = ((rightWallDistance - this.offsetV < this.offsetV) ? this.offsetV : (rightWallDistance - this.offsetV));
+        this.leftD = ((leftWallDistance - this.offsetV < this.offsetV) ? this.offsetV : (leftWallDistance - this.offsetV));
         controller = base.GetComponent<CharacterController>();
         chanceState(AIState.line);
         myTran = base.transform;
@@ -694,22 +694,20 @@ public class AIDriver : CarBase
             }
             if (MatchControllderBase.instance.isStartMatch)
             {
-                gvtmp += Time.deltaTime;
-                if (gvtmp > 1f)
+                skillT += Time.deltaTime;
+                if (skillT > 1f)
                 {
-                    gvtmp = 0f;
+                    skillT = 0f;
                     if (daodagailv != 0)
                     {
-                        int num11 = UnityEngine.Random.Range(0, daodagailv);
-                        if (num11 == 1)
+                        if (UnityEngine.Random.Range(0, daodagailv) == 1)
                         {
                             SkillManager.createSkill(SkillType.Thunder, this, null);
                         }
                     }
                     if (chongcigailv != 0)
                     {
-                        int num21 = UnityEngine.Random.Range(0, chongcigailv);
-                        if (num21 == 1)
+                        if (UnityEngine.Random.Range(0, chongcigailv) == 1)
                         {
                             SkillManager.createSkill(SkillType.SpeedUp, this, null);
                         }
