@@ -226,7 +226,7 @@ public class CarCamera : MonoBehaviour {
             // 当前方向赋值
             prevDirection = currentDirection;
 
-            aaaa();
+            followTarget();
         }
     }
 
@@ -244,7 +244,7 @@ public class CarCamera : MonoBehaviour {
         transform.localEulerAngles = r1;
     }
 
-    private void aaaa()
+    private void followTarget()
     {
         float dis = distance;
         float power = 1;
@@ -256,15 +256,15 @@ public class CarCamera : MonoBehaviour {
         Vector3 shake = UpdateShake();
 
         //计算相机的朝向
-        Vector3 targetAngle = target.position + target.rotation * (target_offset + shake);
+        Vector3 lookPoint = target.position + target.rotation * (target_offset + shake);
 
         // 相机位置
-        Vector3 currentFollowPosition = targetAngle + -(currentDirection * dis);
+        Vector3 currentFollowPosition = lookPoint + -(currentDirection * dis);
 
         currentFollowPosition += target.up * height;
 
         transform.position = currentFollowPosition;
-        transform.LookAt(targetAngle);
+        transform.LookAt(lookPoint);
 
         //车辆左右打方向时的相机转动
         if (car != null)

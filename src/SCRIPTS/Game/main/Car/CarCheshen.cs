@@ -62,8 +62,7 @@ public class CarCheshen : ICarControl {
         inputValue = inputV;
 
         float z = 0;
-        float jj = 57.29578f * Time.deltaTime;
-        z = jj * inputValue * inputTurnSpeed;
+        z = Mathf.Rad2Deg * Time.deltaTime * inputValue * inputTurnSpeed;
 
 
         float crossAngle = mycar.getAngle(mycar.tagObj.transform) - mycar.getPianyiAngle(mycar.tagObj.transform);
