@@ -40,7 +40,7 @@ public class Lap : MonoBehaviour
     {
     }
 
-	IEnumerator displayLap(Car c, int num)
+	IEnumerator displayLap(Car c, int lapCount)
 	{
 		while(Time.time - displayT < 1.0f)
 		{
@@ -58,7 +58,7 @@ public class Lap : MonoBehaviour
 				setAll(false);
 				lap2Obj.gameObject.SetActive(true);
 			}
-			if(c.finishLapNum == num - 1)
+			if(c.finishLapNum == lapCount - 1)
 			{
 				setAll(false);
 				finishObj.gameObject.SetActive(true);
@@ -67,7 +67,7 @@ public class Lap : MonoBehaviour
 		if(MatchManager.matchType == MatchType.LAP_MATCH)
 		{
 			setAll(false);
-			if(c.finishLapNum == num - 1)
+			if(c.finishLapNum == lapCount - 1)
 			{
 				setAll(false);
 				finishObj.gameObject.SetActive(true);
@@ -87,9 +87,9 @@ public class Lap : MonoBehaviour
 				}
 				c.finishLapNum ++;
 
-				int num = MatchControllderBase.instance.config.finishLapNum;
+				int lapCount = MatchControllderBase.instance.config.finishLapNum;
 				displayT = Time.time;
-				StartCoroutine(displayLap(c, num));
+				StartCoroutine(displayLap(c, lapCount));
 				c.MAXDOOR = LAPNUM;
 	        }
 	        else if (other.transform.root.tag == "AI")

@@ -21,8 +21,8 @@ public class SpeedBoard : MonoBehaviour
 		{
 			if(other.transform.root.tag == "Player" || other.transform.root.tag == "AI")
 			{
-						aa = other.transform.root.GetComponent<CarBase> ();
-						aa.StartSpeedUp (1.5f, 1.6f);
+						boostedCar = other.transform.root.GetComponent<CarBase> ();
+						boostedCar.StartSpeedUp (1.5f, 1.6f);
 						if (other.transform.root.tag == "Player") {
 								SoundController.instance.PlayEffectSound ("acceleration-edit01", false, 100, false, true);
 								ConfigManager.GetInstance ().FinishSpeedBoardHistoryNum++;
@@ -47,5 +47,5 @@ public class SpeedBoard : MonoBehaviour
 	}
 
 
-	private CarBase aa;
+	private CarBase boostedCar;
 }

@@ -40,23 +40,23 @@ public class Borntriger : MonoBehaviour {
 		{
 			count+=1;
 			
-			int yy=0;
+			int targetIndex=0;
 			
 			for(int i=1;i<_points.Length;i++)
 			{
 				if(_points[i].name=="b")
 				{
-					MatchControllderBase.instance.targetInfos[yy].transform.position=_points[i].position;
-					MatchControllderBase.instance.targetInfos[yy].transform.eulerAngles=_points[i].localEulerAngles;
+					MatchControllderBase.instance.targetInfos[targetIndex].transform.position=_points[i].position;
+					MatchControllderBase.instance.targetInfos[targetIndex].transform.eulerAngles=_points[i].localEulerAngles;
 					
-					AIDriver driver=MatchControllderBase.instance.targetInfos[yy].transform.root.GetComponent<AIDriver>();
+					AIDriver driver=MatchControllderBase.instance.targetInfos[targetIndex].transform.root.GetComponent<AIDriver>();
 					
 					if(driver)
 					{
 						driver.speed=speed*count;
 					}
 					
-					yy++;
+					targetIndex++;
 				}
 			}
 			
