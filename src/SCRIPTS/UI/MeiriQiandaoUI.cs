@@ -15,7 +15,7 @@ public class MeiriQiandaoUI : PopBase
     public UILabel[] introArrL;
     public UILabel contentL;
 
-    private int n = 0;
+    private int days = 0;
 
     public GameObject[] txArr;
     public GameObject[] gouArr;
@@ -25,7 +25,7 @@ public class MeiriQiandaoUI : PopBase
 
     void Start()
     {
-        n = GameFacadeManager.Instance.days;
+        days = GameFacadeManager.Instance.days;
         UIEventListener.Get(confirmBtn.gameObject).onClick = confirmDown;
 
         pages = ConfigManager.GetInstance().pagesConfig;
@@ -61,11 +61,11 @@ public class MeiriQiandaoUI : PopBase
 
         for (int i = 0; i < 7; i++)
         {
-            if (n == i)
+            if (days == i)
             {
                 txArr[i].SetActive(true);
             }
-            if (n > i)
+            if (days > i)
             {
                 gouArr[i].SetActive(true);
             }
@@ -75,28 +75,28 @@ public class MeiriQiandaoUI : PopBase
 
     }
   
-    private void getJiangli(int h)
+    private void getJiangli(int day)
     {
-        string qd = peizhiArr[h];
-        string songpz = songpeizhiArr[h];
+        string qd = peizhiArr[day];
+        string songpz = songpeizhiArr[day];
 
         switch (qd)
         {
             case "0":  //加金币
                 ConfigManager.GetInstance().Money = int.Parse(songpz);
-                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 金币 +" + songpz);
+                GameFacadeManager.Instance.openTipTxt("第" + (day + 1) + "天 金币 +" + songpz);
                 break;
             case "1": //冲刺
                 ConfigManager.GetInstance().CurrItem1 = int.Parse(songpz);
-                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 冲刺 +" + songpz);
+                GameFacadeManager.Instance.openTipTxt("第" + (day + 1) + "天 冲刺 +" + songpz);
                 break;
             case "2": //护盾
                 ConfigManager.GetInstance().CurrItem2 = int.Parse(songpz);
-                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 护盾 +" + songpz);
+                GameFacadeManager.Instance.openTipTxt("第" + (day + 1) + "天 护盾 +" + songpz);
                 break;
             case "3": //闪电
                 ConfigManager.GetInstance().CurrItem3 = int.Parse(songpz);
-                GameFacadeManager.Instance.openTipTxt("第" + (h + 1) + "天 闪电 +" + songpz);
+                GameFacadeManager.Instance.openTipTxt("第" + (day + 1) + "天 闪电 +" + songpz);
                 break;
         }
         contentL.text = chanceTxt(qd, songpz);
@@ -104,10 +104,10 @@ public class MeiriQiandaoUI : PopBase
 
     
 
-    private string chanceTxt(string a, string b)
+    private string chanceTxt(string type, string amount)
     {
         string chi = string.Empty;
-        switch (a)
+        switch (type)
         {
             case "0":
                 chi = "金币";
@@ -126,7 +126,7 @@ public class MeiriQiandaoUI : PopBase
                 break;
         }
 
-        return chi + "  " + b;
+        return chi + "  " + amount;
     }
 
     #region 按钮事件
@@ -139,7 +139,7 @@ public class MeiriQiandaoUI : PopBase
     {
         ConfigManager.GetInstance().QiandaoHistoryNum = 1;
         ConfigManager.GetInstance().isChengjiuConditionFinish(2, 35, ConfigManager.GetInstance().QiandaoHistoryNum);
-        getJiangli(n);
+        getJiangli(days);
         this.Exit();
     }
 
