@@ -29,19 +29,19 @@ public class VictoryPaneItem : MonoBehaviour
 
     }
 
-    public void setValue(int L,int M)
+    public void setValue(int goal,int stars)
     {
-        if (n <= M)
+        if (n <= stars)
         {
             startSP.gameObject.SetActive(true);
         }
         if (MatchManager.matchType == MatchType.TIME_MATCH || MatchManager.matchType == MatchType.PAOKU_MATCH)
         {
-            timeL.text = L.ToString();
+            timeL.text = goal.ToString();
         }
         else if(MatchManager.matchType ==MatchType.KILL_MATCH)
         {
-            pohuaiL.text = L.ToString();
+            pohuaiL.text = goal.ToString();
         }
     }
 
