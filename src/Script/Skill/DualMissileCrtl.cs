@@ -108,12 +108,12 @@ public class DualMissileCrtl : SKillControllerBase
         {
             _hitObj = findGameObject;
 			SoundController.instance.PlayEffectSound("k47-missilehits", false, 5, false, true);
-            GameObject go1 = GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceSkillPath + "baozha")) as GameObject;
-            go1.transform.parent = findGameObject.transform;
-            go1.transform.localPosition = new Vector3(0, 0, -1.5f);
-            go1.transform.localEulerAngles = new Vector3(0, 180.0f, 0);
-            go1.transform.localScale = new Vector3(10, 10, 10);
-            AutoDestroySkill us = go1.AddComponent<AutoDestroySkill>();
+            GameObject explosion = GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceSkillPath + "baozha")) as GameObject;
+            explosion.transform.parent = findGameObject.transform;
+            explosion.transform.localPosition = new Vector3(0, 0, -1.5f);
+            explosion.transform.localEulerAngles = new Vector3(0, 180.0f, 0);
+            explosion.transform.localScale = new Vector3(10, 10, 10);
+            AutoDestroySkill us = explosion.AddComponent<AutoDestroySkill>();
             us.destroyTime = 2.0f;
             GameObject.Destroy( this.gameObject);
             return;

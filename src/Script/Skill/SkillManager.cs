@@ -57,17 +57,17 @@ public class SkillManager : MonoBehaviour
 					return;
 			    }
 				skill = GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceSkillPath + "SK_Shield")) as GameObject;
-				Shield ss = skill.AddComponent<Shield>();
+				Shield shield = skill.AddComponent<Shield>();
                 if (source is Car)
                 {
                     if (awayShiled == 1)
                     {
                         awayShiled = 2;
-                        ss.isForever = true;
+                        shield.isForever = true;
                     }
 
                     skilCfg = GameFacadeManager.Instance.getSkillItem(SkillType.Shield, -1);
-                    ss.OpTime = skilCfg.opTime;
+                    shield.OpTime = skilCfg.opTime;
                 }
                 else
                 {
@@ -83,7 +83,7 @@ public class SkillManager : MonoBehaviour
                                 skilCfg = GameFacadeManager.Instance.getSkillItem(SkillType.Shield, int.Parse(skillLvs[2]));
                                 if (skilCfg != null)
                                 {
-                                    ss.OpTime = skilCfg.opTime;
+                                    shield.OpTime = skilCfg.opTime;
                                 }
                             }
                         }
@@ -91,7 +91,7 @@ public class SkillManager : MonoBehaviour
                 }
 
                
-				ss.setSource(source, target, Vector3.zero, true, 0.0f, false);
+				shield.setSource(source, target, Vector3.zero, true, 0.0f, false);
 				
 			
                 break;
