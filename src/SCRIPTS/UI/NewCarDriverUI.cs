@@ -6,7 +6,7 @@ public class NewCarDriverUI : PopBase
 	public UIButton closeBtn;
     public UILabel carL;
 
-	private GameObject go1;
+	private GameObject carModel;
 	private int carId = 9;
 
 	void Start()
@@ -24,15 +24,15 @@ public class NewCarDriverUI : PopBase
 		if(cc != null)
 		{
 
-			go1 = (GameObject)GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath + cc.model));
-			go1.layer= LayerMask.NameToLayer("UI");
-			go1.transform.parent = uiUnits[0].transform;
-			go1.transform.localPosition = new Vector3(0, -74, -400);
-            go1.transform.localEulerAngles = new Vector3(2.8f, 153, 0);
-			go1.transform.localScale =new Vector3(100,100,100);
-			go1.AddComponent<CarRotate>();
+			carModel = (GameObject)GameObject.Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath + cc.model));
+			carModel.layer= LayerMask.NameToLayer("UI");
+			carModel.transform.parent = uiUnits[0].transform;
+			carModel.transform.localPosition = new Vector3(0, -74, -400);
+            carModel.transform.localEulerAngles = new Vector3(2.8f, 153, 0);
+			carModel.transform.localScale =new Vector3(100,100,100);
+			carModel.AddComponent<CarRotate>();
 			
-			Transform[] arr = go1.GetComponentsInChildren<Transform>();
+			Transform[] arr = carModel.GetComponentsInChildren<Transform>();
 			
 			Transform[] arrB = null;
 			

@@ -188,14 +188,14 @@ public class NewLevelBtn : MonoBehaviour
     }
     void currStar()
     {
-        int h = ConfigManager.GetInstance().getPrefsLevelStar(lev);
+        int stars = ConfigManager.GetInstance().getPrefsLevelStar(lev);
 
         for (int i = 0; i < 3; i++)
         {
             starArr[i].SetActive(false);
         }
 
-        for (int i = 0; i < h; i++)
+        for (int i = 0; i < stars; i++)
         {
             starArr[i].SetActive(true);
         }

@@ -63,37 +63,37 @@ public class ChengjiuItem : MonoBehaviour {
 	{
 	}
 	
-	private void getJiangli(int t,int n){
+	private void getJiangli(int type,int slot){
 		
 		
 		int jiangliNum = 0;
 		
-		if(n==1){
+		if(slot==1){
 			jiangliNum = cj.jiangliNum1;
 		}else {
 			jiangliNum = cj.jiangliNum2;
 		}
 		
-		if(t == 1){
+		if(type == 1){
 			//jinbi;
 			ConfigManager.GetInstance().Money = jiangliNum;
 			GameFacadeManager.Instance.openTipTxt("金币+ "+jiangliNum);
-		}else if(t == 6){
+		}else if(type == 6){
 			//送汽车
 			
 			ConfigManager.GetInstance().setUnlockCar(jiangliNum);		
 			GameFacadeManager.Instance.openTipTxt("送汽车 "+GameFacadeManager.Instance.getCarName(jiangliNum));
-		}else if(t==3){
+		}else if(type==3){
 			//送冲刺
 			ConfigManager.GetInstance().CurrItem1 = jiangliNum;
 			GameFacadeManager.Instance.openTipTxt("冲刺+ "+jiangliNum);
-		}else if(t==4){
+		}else if(type==4){
 			//送护盾
 			
 			ConfigManager.GetInstance().CurrItem2 = jiangliNum;
 			GameFacadeManager.Instance.openTipTxt("护盾+ "+jiangliNum);
 			
-		}else if(t==5){
+		}else if(type==5){
 			
 			ConfigManager.GetInstance().CurrItem3 = jiangliNum;
 			//闪电
