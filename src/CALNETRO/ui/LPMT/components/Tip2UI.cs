@@ -24,12 +24,12 @@ public class Tip2UI : UIBase
     /// value 数值
     /// txt 显示名字
     /// </summary>
-    public void pushInfo(int type,int value,string t = "")
+    public void pushInfo(int type,int value,string txt = "")
     {
         TIp2Info t_TIp2Info = new TIp2Info();
         t_TIp2Info.type = type;
         t_TIp2Info.value = value;
-        t_TIp2Info.txt = t;
+        t_TIp2Info.txt = txt;
         tipStack.Push(t_TIp2Info);
     }
 

@@ -50,10 +50,10 @@ public class MatchSzUI : PopBase
                 yinxiaoSp.SetActive(false);
                 if (cameraObj != null)
                 {
-                    AudioSource a = cameraObj.GetComponent<AudioSource>();
-                    if (a != null)
+                    AudioSource cameraAudio = cameraObj.GetComponent<AudioSource>();
+                    if (cameraAudio != null)
                     {
-                        a.enabled = true;
+                        cameraAudio.enabled = true;
                     }
                     yinxiaoSp.SetActive(false);
                 }
@@ -65,10 +65,10 @@ public class MatchSzUI : PopBase
                 yinxiaoSp.SetActive(true);
                 if (cameraObj != null)
                 {
-                    AudioSource a = cameraObj.GetComponent<AudioSource>();
-                    if (a != null)
+                    AudioSource cameraAudio = cameraObj.GetComponent<AudioSource>();
+                    if (cameraAudio != null)
                     {
-                        a.enabled = false;
+                        cameraAudio.enabled = false;
                     }
                 }
             }
