@@ -368,7 +368,7 @@ public class AIDriver : CarBase
     public float checkCarDistance()
     {
         RaycastHit raycastHit;
-        if (Physics.Raycast(base.transform.position, base.transform.forward, out raycastHit, 15f, (int)visibleLayers))
+        if (Physics.Raycast(base.transform.position, base.transform.forward, out raycastHit, 15f, visibleLayers))
         {
             return raycastHit.distance;
         }
