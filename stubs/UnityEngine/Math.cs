@@ -205,7 +205,7 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		public const float Rad2Deg = 57.29578f;
 
 		public static float Acos(float f) { return (float)Math.Acos(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
