@@ -172,22 +172,20 @@ public class ConfigManager : MonoBehaviour {
 	
 	//获取累积关卡星的总数
 	public int getLeijiStar (){
-		int num = 0;
+		int total = 0;
 		for(int i=1;i<=FinishLevel;i++){
-			int star = GetInstance().getPrefsLevelStar(i);
-			num +=star;
+			total += GetInstance().getPrefsLevelStar(i);
 		}
-		StarCountNum = num;
-		return num;
+		StarCountNum = total;
+		return total;
 	}
 	
 	public int getLeijiZhangStar (int starL,int endL){
-		int num = 0;
+		int total = 0;
 		for(int i=starL;i<=endL;i++){
-			int star = GetInstance().getPrefsLevelStar(i);
-			num +=star;
+			total += GetInstance().getPrefsLevelStar(i);
 		}
-		return num;
+		return total;
 	}
 	
 	public int getCarLevel (int id) {
@@ -224,38 +222,38 @@ public class ConfigManager : MonoBehaviour {
 	}
 	public int getDateNum () {			
 		string timeStr = PlayerPrefs.GetString("qiadaoDate");
-		string[] arrs = timeStr.Split(',');
-		int num = 1;
-		int d=0;
-		if(arrs.Length <=2){
-			return num;
+		string[] dates = timeStr.Split(',');
+		int days = 1;
+		int next=0;
+		if(dates.Length <=2){
+			return days;
 		}
-		for(int i=0;i<arrs.Length-1;i++){
-				d = (i+1);
-				DateTime d1 = Convert.ToDateTime(arrs[i]);
-				DateTime d2 =  Convert.ToDateTime(arrs[d]);
-				TimeSpan s = d2.Subtract(d1);
-				if(s.Days == 1){
-					num = num +1;
+		for(int i=0;i<dates.Length-1;i++){
+				next = (i+1);
+				DateTime d1 = Convert.ToDateTime(dates[i]);
+				DateTime d2 =  Convert.ToDateTime(dates[next]);
+				TimeSpan gap = d2.Subtract(d1);
+				if(gap.Days == 1){
+					days = days +1;
 				} else {
-					num = 1;
+					days = 1;
 					DateTime now = System.DateTime.Now;
 					string newStr = now.Year+"-"+now.Month+"-"+now.Day;
 					newStr +=",";
 					PlayerPrefs.SetString("qiadaoDate",newStr);
 					return 1;
 				}
-				if(d== arrs.Length-2){
+				if(next== dates.Length-2){
 					break;
 				}	
 		}
-		if(num == 7){
+		if(days == 7){
 			PlayerPrefs.SetString("qiadaoDate",string.Empty);
 		}
-		if(num > 7){
+		if(days > 7){
 			return 1;
 		}
-		return num;
+		return days;
 	}
 	
 	private int currItem1;
