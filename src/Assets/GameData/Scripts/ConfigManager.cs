@@ -1059,23 +1059,23 @@ public class ConfigManager : MonoBehaviour {
 	public void isUseDaimondChengjiu(){
 		FinishUseDiamondDayNum++;
 		FinishUseDiamondHistoryNum++;
-		isChengjiuConditionFinish(1,23,FinishUseDiamondDayNum);
-		isChengjiuConditionFinish(2,23,FinishUseDiamondHistoryNum);
+		isChengjiuConditionFinish(1,(int)CjType.IuseDiamondHistoryNum,FinishUseDiamondDayNum);
+		isChengjiuConditionFinish(2,(int)CjType.IuseDiamondHistoryNum,FinishUseDiamondHistoryNum);
 	}
 	
 	public void isXIaohaoDiamondChengjiu(int n){
 		FinishXiaohaoDiamondHistoryNum += n;
-		isChengjiuConditionFinish(2,25,FinishXiaohaoDiamondHistoryNum);
+		isChengjiuConditionFinish(2,(int)CjType.IxiaohaoDiamondHistory,FinishXiaohaoDiamondHistoryNum);
 	}
 	
 	public void isXIaohaoMoneyChengjiu(int n){
 		FinishXiaohaoMoneyHistoryNum += n;
-		isChengjiuConditionFinish(2,24,FinishXiaohaoMoneyHistoryNum);
+		isChengjiuConditionFinish(2,(int)CjType.IxiaohaoMoneyHistory,FinishXiaohaoMoneyHistoryNum);
 	}
 	
 	public void isSelectCarChengjiu(){
 		int lovelyNum =  GetInstance().unlockCar.Length -1;
-		GetInstance().isChengjiuConditionFinish(2,6,lovelyNum);
+		GetInstance().isChengjiuConditionFinish(2,(int)CjType.Iselect7LovelyHistorynum,lovelyNum);
 	}
 	
 	
@@ -1335,23 +1335,23 @@ public class ConfigManager : MonoBehaviour {
 			cc.isFinish = c.isFinish = true;
 			cc.isLinqu = c.isLinqu = false;
 			
-			string finishHistoryChengjiu = PlayerPrefs.GetString("historyChengjiu");
+			string historyChengjiuStr = PlayerPrefs.GetString("historyChengjiu");
 			string value = c.ID+"_"+isLinqu;
-			finishHistoryChengjiu += value;
-			finishHistoryChengjiu +=",";
+			historyChengjiuStr += value;
+			historyChengjiuStr +=",";
 			
-			PlayerPrefs.SetString("historyChengjiu",finishHistoryChengjiu);
-			this.finishHistoryChengjiu =  finishHistoryChengjiu.Split(',');
+			PlayerPrefs.SetString("historyChengjiu",historyChengjiuStr);
+			this.finishHistoryChengjiu =  historyChengjiuStr.Split(',');
 		} else {
 			if(isLinqu == 1){
 				cc.isFinish = c.isFinish = true;
 				cc.isLinqu = c.isLinqu = true;
-				string finishHistoryChengjiu = PlayerPrefs.GetString("historyChengjiu");
+				string historyChengjiuStr = PlayerPrefs.GetString("historyChengjiu");
 				string value = ","+c.ID+"_"+0+",";
 				string value1 = ","+c.ID+"_"+1+",";
-				finishHistoryChengjiu = (","+finishHistoryChengjiu).Replace(value,value1).Substring(1);
-				PlayerPrefs.SetString("historyChengjiu",finishHistoryChengjiu);
-				this.finishHistoryChengjiu =  finishHistoryChengjiu.Split(',');
+				historyChengjiuStr = (","+historyChengjiuStr).Replace(value,value1).Substring(1);
+				PlayerPrefs.SetString("historyChengjiu",historyChengjiuStr);
+				this.finishHistoryChengjiu =  historyChengjiuStr.Split(',');
 			}
 		}
 		finishHistoryDict[c.ID] = cc;
@@ -1440,13 +1440,13 @@ public class ConfigManager : MonoBehaviour {
 		int count = cjsConfig.GetCount();
 		for(int i=0;i<count;i++){
 			if(!cjsConfig.cjs[i].isFinish && cjsConfig.cjs[i].chengjiuType == chengjiuType && cjsConfig.cjs[i].conditionType == conditionType){
-				if(conditionType == 30){
+				if(conditionType == (int)CjType.RitehuiInFirstDayToSpeed){
 					setFinishDayChengjiu(cjsConfig.cjs[i]);
 					return ;
-				}else if(conditionType == 31){
+				}else if(conditionType == (int)CjType.RitehuiToSpeedXiaoyu90){
 					setFinishHistoryChengjiu(cjsConfig.cjs[i]);
 					return ;
-				} else if(conditionType == 26){
+				} else if(conditionType == (int)ChengjiuConditionType.buycar){
 					if(cjsConfig.cjs[i].conditionNum == conditionNum){
 						setFinishHistoryChengjiu(cjsConfig.cjs[i]);	
 					}
