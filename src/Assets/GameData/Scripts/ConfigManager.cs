@@ -1063,13 +1063,13 @@ public class ConfigManager : MonoBehaviour {
 		isChengjiuConditionFinish(2,(int)CjType.IuseDiamondHistoryNum,FinishUseDiamondHistoryNum);
 	}
 	
-	public void isXIaohaoDiamondChengjiu(int n){
-		FinishXiaohaoDiamondHistoryNum += n;
+	public void isXIaohaoDiamondChengjiu(int amount){
+		FinishXiaohaoDiamondHistoryNum += amount;
 		isChengjiuConditionFinish(2,(int)CjType.IxiaohaoDiamondHistory,FinishXiaohaoDiamondHistoryNum);
 	}
 	
-	public void isXIaohaoMoneyChengjiu(int n){
-		FinishXiaohaoMoneyHistoryNum += n;
+	public void isXIaohaoMoneyChengjiu(int amount){
+		FinishXiaohaoMoneyHistoryNum += amount;
 		isChengjiuConditionFinish(2,(int)CjType.IxiaohaoMoneyHistory,FinishXiaohaoMoneyHistoryNum);
 	}
 	
@@ -1382,14 +1382,14 @@ public class ConfigManager : MonoBehaviour {
 		getFinishDayChengjiu();
 		if(finishDayChengjiu != null && finishDayChengjiu.Length > 0){
 			CjConfig c = null;
-			string[] temp = null;
+			string[] idAndLinqu = null;
 			Chengjiu cc = null;			
 			for(int i=0;i< finishDayChengjiu.Length - 1 ;i++){
-				temp = (finishDayChengjiu[i].Split('_'));
-				c= cjsConfig.GetCfg(int.Parse(temp[0]));
+				idAndLinqu = (finishDayChengjiu[i].Split('_'));
+				c= cjsConfig.GetCfg(int.Parse(idAndLinqu[0]));
 				if(c!= null && c.chengjiuType == 1){
 					c.isFinish= true;
-					if(int.Parse(temp[1]) == 0){
+					if(int.Parse(idAndLinqu[1]) == 0){
 						c.isLinqu = false;
 					} else {
 						c.isLinqu= true;
@@ -1407,14 +1407,14 @@ public class ConfigManager : MonoBehaviour {
 		getFinishHistoryChengjiu();
 		if(finishHistoryChengjiu != null && finishHistoryChengjiu.Length > 0){
 			CjConfig c = null;
-			string[] temp = null;
+			string[] idAndLinqu = null;
 			Chengjiu cc = null;			
 			for(int i=0;i< finishHistoryChengjiu.Length - 1 ;i++){
-				temp = (finishHistoryChengjiu[i].Split('_'));
-				c= cjsConfig.GetCfg(int.Parse(temp[0]));
+				idAndLinqu = (finishHistoryChengjiu[i].Split('_'));
+				c= cjsConfig.GetCfg(int.Parse(idAndLinqu[0]));
 				if(c!= null && c.chengjiuType == 2){
 					c.isFinish= true;
-					if(int.Parse(temp[1]) == 0){
+					if(int.Parse(idAndLinqu[1]) == 0){
 						c.isLinqu = false;
 					} else {
 						c.isLinqu= true;
@@ -1500,8 +1500,7 @@ public class ConfigManager : MonoBehaviour {
 	//关卡相关
 	//获取星星数
 	public int getPrefsLevelStar(int l){
-		int value = PlayerPrefs.GetInt("star_"+l.ToString());
-		return value;
+		return PlayerPrefs.GetInt("star_"+l.ToString());
 	}
 	
 	//设置星星书
@@ -1513,8 +1512,7 @@ public class ConfigManager : MonoBehaviour {
 	
 	//小关技能等级
 	public int getPrefsLevelSkill(int skillId){
-		int value = PlayerPrefs.GetInt("skilllevel"+skillId.ToString(),1);
-		return value;
+		return PlayerPrefs.GetInt("skilllevel"+skillId.ToString(),1);
 	}
 	
 	//设置小关技能等级
@@ -1523,8 +1521,7 @@ public class ConfigManager : MonoBehaviour {
 	}
 	
 	public int getBigLevel(int l){
-		int value = PlayerPrefs.GetInt("biglevel_"+l.ToString());
-		return value;
+		return PlayerPrefs.GetInt("biglevel_"+l.ToString());
 	}
 	
 	public void setUnLockBigLevel (int l){
@@ -1763,8 +1760,7 @@ public class ConfigManager : MonoBehaviour {
 	
 	private string GetResourceJsonPath()
 	{
-		string jsonFullFilePath = ResourcePathDefine.ResourceCfgPath; 
-		return jsonFullFilePath;
+		return ResourcePathDefine.ResourceCfgPath;
 	}
 	
 	//解析道具
