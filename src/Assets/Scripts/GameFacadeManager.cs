@@ -156,15 +156,15 @@ public class GameFacadeManager : MonoBehaviour {
 	// 获取汽车中文名字
 	public string getCarName(int id)
 	{
-		CarConfig  p = ConfigManager.GetInstance().carsConfig.GetCfg((uint)id);
-		return p.name;
+		CarConfig  car = ConfigManager.GetInstance().carsConfig.GetCfg((uint)id);
+		return car.name;
 	}
 
 	// 获取汽车中文名字 by int
 	public string getCarNameByID(int id)
 	{
-		CarConfig p = ConfigManager.GetInstance().carsConfig.GetCfg(id);
-		return p.name;
+		CarConfig car = ConfigManager.GetInstance().carsConfig.GetCfg(id);
+		return car.name;
 	}
 
 	/** 返回按钮 */
@@ -247,14 +247,14 @@ public class GameFacadeManager : MonoBehaviour {
 	}
 
 	// 保存玩家昵称
-	IEnumerator savePlayer(string n)
+	IEnumerator savePlayer(string nickname)
 	{
 		Hashtable headers = new Hashtable ();
 		headers.Add ("Content-Type", "application/x-www-form-urlencoded");
 		string data = "token=" + SystemInfo.deviceUniqueIdentifier;
 		byte[] bs = System.Text.Encoding.UTF8.GetBytes (data);
-		n = System.Uri.EscapeUriString(n);
-		WWW www = new WWW ("http://game-api.example/api.php?action=savename&imei=" + SystemInfo.deviceUniqueIdentifier + "&name=" + n, bs, headers); 
+		nickname = System.Uri.EscapeUriString(nickname);
+		WWW www = new WWW ("http://game-api.example/api.php?action=savename&imei=" + SystemInfo.deviceUniqueIdentifier + "&name=" + nickname, bs, headers); 
 		yield return www;
 		if(www.error != null || www.text == null || www.text == string.Empty)
 		{
@@ -281,9 +281,9 @@ public class GameFacadeManager : MonoBehaviour {
 		}
 	}
 
-	public void savePvpPlayer(string n)
+	public void savePvpPlayer(string nickname)
 	{
-		StartCoroutine("savePlayer",n);
+		StartCoroutine("savePlayer",nickname);
 	}
 
 	public void connetPlayer()
@@ -442,14 +442,14 @@ public class GameFacadeManager : MonoBehaviour {
 	}
 
 
-	IEnumerator duihuanLinqu(string c)
+	IEnumerator duihuanLinqu(string code)
 	{
 		Hashtable headers = new Hashtable ();
 		headers.Add ("Content-Type", "application/x-www-form-urlencoded");
 		string data = "token=" + SystemInfo.deviceUniqueIdentifier;
 		byte[] bs = System.Text.Encoding.UTF8.GetBytes (data);
-		WWW www = new WWW ("http://game-api.example/api.php?action=recvcompensation&imei=" + SystemInfo.deviceUniqueIdentifier + "&code=" + c, bs, headers); 
-		Debug.Log("SystemInfo.deviceUniqueIdentifier " + SystemInfo.deviceUniqueIdentifier + "c  " + c);
+		WWW www = new WWW ("http://game-api.example/api.php?action=recvcompensation&imei=" + SystemInfo.deviceUniqueIdentifier + "&code=" + code, bs, headers); 
+		Debug.Log("SystemInfo.deviceUniqueIdentifier " + SystemInfo.deviceUniqueIdentifier + "c  " + code);
 		yield return www;
 		if(www.error != null)
 		{
@@ -560,7 +560,7 @@ public class GameFacadeManager : MonoBehaviour {
 
 	}
 
-	public void ffff()
+	public void syncStatesWithList()
 	{
 		lastState = stateList [stateList.Count - 1];
 		currState = stateList [stateList.Count - 2];
@@ -620,8 +620,6 @@ public class GameFacadeManager : MonoBehaviour {
 	/** 进入关卡*/
 	public void loadShijiaLevel(int ID)
 	{
-
-		int num = ConfigManager.GetInstance().ShijiaNum;
 
 		ConfigManager.currShijia = ID;
 
@@ -690,10 +688,10 @@ public class GameFacadeManager : MonoBehaviour {
 		}
 	}
 
-	public string getSkillName(int n)
+	public string getSkillName(int skillType)
 	{
 		string name = string.Empty;
-		switch (n) {
+		switch (skillType) {
 		case 1:
 			name = "冲刺" ;
 			break;
@@ -707,10 +705,10 @@ public class GameFacadeManager : MonoBehaviour {
 		
 		return name;
 	}
-	public string getSkillSpriteName(int n)
+	public string getSkillSpriteName(int skillType)
 	{
 		string name = string.Empty;
-		switch (n) {
+		switch (skillType) {
 		case 1:
 			name = "jiasu" ;
 			break;
@@ -1235,20 +1233,20 @@ public class GameFacadeManager : MonoBehaviour {
 		}
 	}
 
-	public string getMatchName(int n)
+	public string getMatchName(int matchType)
 	{
-		if (n == 6) {
+		if (matchType == 6) {
 			return "竞技赛";
-		}else if(n == 2)
+		}else if(matchType == 2)
 		{
 			return "排位赛";
-		}else if(n == 1)
+		}else if(matchType == 1)
 		{
 			return "击杀赛";
-		}else if (n== 5)
+		}else if (matchType== 5)
 		{
 			return "死亡赛";
-		}else if (n== 3)
+		}else if (matchType== 3)
 		{
 			return "限时赛";
 		}
@@ -1258,43 +1256,43 @@ public class GameFacadeManager : MonoBehaviour {
 
 	public string getTiliValueTxt()
 	{
-		return  ConfigManager.GetInstance().Tili.ToString() + "/" + (10).ToString();
+		return  ConfigManager.GetInstance().Tili.ToString() + "/" + ConfigManager.maxTili.ToString();
 	}
 
 	public float getTiliBarValue()
 	{
-		return (float)((float)ConfigManager.GetInstance().Tili / 10.0f);
+		return (float)ConfigManager.GetInstance().Tili / ConfigManager.maxTili;
 	}
 
-	public void xiaohaoTili(int n = 100)
+	public void xiaohaoTili(int amount = 100)
 	{
-		ConfigManager.GetInstance().Tili = ConfigManager.GetInstance().Tili - n;
+		ConfigManager.GetInstance().Tili = ConfigManager.GetInstance().Tili - amount;
 	}
 
 	/** 清除展示用的车模型 */
-	public void clearCarInfo(Transform r)
+	public void clearCarInfo(Transform parent)
 	{
-		for (int i = 0; i < r.childCount; i++)
+		for (int i = 0; i < parent.childCount; i++)
 		{
-			Destroy(r.GetChild(i).gameObject);
+			Destroy(parent.GetChild(i).gameObject);
 		}
 	}
 
 	/** 在指定节点下展示车模型 */
-	public Transform UpdateCarInfo(Transform r, int carID, Vector3 localP, Vector3 eularP, Vector3 scaleP, bool isClear = true)
+	public Transform UpdateCarInfo(Transform parent, int carID, Vector3 localP, Vector3 eularP, Vector3 scaleP, bool isClear = true)
 	{
 		if (isClear)
 		{
-			clearCarInfo(r);
+			clearCarInfo(parent);
 		}
-		r.gameObject.SetActive(true);
+		parent.gameObject.SetActive(true);
 
 		CarConfig car = ConfigManager.GetInstance().carsConfig.GetCfg((uint)carID);
 		GameObject carObj = null;
 		if (car != null)
 		{
 			carObj = (GameObject)Instantiate(Resources.Load(ResourcePathDefine.ResourceCarPrefabPath + car.model));
-			carObj.transform.parent = r;
+			carObj.transform.parent = parent;
 			carObj.layer = LayerMask.NameToLayer("UI");
 			carObj.transform.localPosition = localP;
 			carObj.transform.localEulerAngles = eularP;
