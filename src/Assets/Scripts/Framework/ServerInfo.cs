@@ -15,13 +15,13 @@ public class ServerInfo
 
     public static List<string> GetAllConfigKeys()
     {
-        List<string> _temp = new List<string>();
+        List<string> keys = new List<string>();
 
-        foreach (string _jsonStr in JsonConfingFileNameArray)
+        foreach (string fileName in JsonConfingFileNameArray)
         {
-            _temp.Add(_jsonStr);
+            keys.Add(fileName);
         }
 
-        return _temp;
+        return keys;
     }
 }

@@ -61,18 +61,18 @@ public class StateManager : MonoBehaviour
 	//状态变化回调
 	public void OnChangeState( StateValue OldState, StateValue NewState, object OptionData )
 	{
-		foreach( StateObserverData obj in mAllObservers )
+		foreach( StateObserverData data in mAllObservers )
 		{
-			obj.mObserver.OnChangeState(OldState,NewState,OptionData);
+			data.mObserver.OnChangeState(OldState,NewState,OptionData);
 		}
 	}
 	#endregion
 
 	void RealChangeState( StateValue NewState , object OptionData )
 	{
-		foreach( StateObserverData obj in mAllObservers )
+		foreach( StateObserverData data in mAllObservers )
 		{
-			obj.mObserver.OnBeforeChangeState(NewState,OptionData);
+			data.mObserver.OnBeforeChangeState(NewState,OptionData);
 		}
 
 		StateValue OldState = mStateValue ;
@@ -80,22 +80,22 @@ public class StateManager : MonoBehaviour
 		mStateValue = NewState;
 		mCurrentOptionData = OptionData;
 		
-		foreach( StateObserverData obj in mAllObservers )
+		foreach( StateObserverData data in mAllObservers )
 		{
-			obj.mObserver.OnChangeState(OldState,NewState,OptionData);
+			data.mObserver.OnChangeState(OldState,NewState,OptionData);
 		}
 		
-		foreach( StateObserverData obj in mAllObservers )
+		foreach( StateObserverData data in mAllObservers )
 		{
-			obj.mObserver.OnAfterChangeState(OptionData);
+			data.mObserver.OnAfterChangeState(OptionData);
 		}
 	}
 
     public void backState()
     {
-        foreach (StateObserverData obj in mAllObservers)
+        foreach (StateObserverData data in mAllObservers)
 		{
-			obj.mObserver.backState();
+			data.mObserver.backState();
 		}
     }
 				
@@ -113,11 +113,11 @@ public class StateManager : MonoBehaviour
 		if(mAllObservers.Count ==0)
 			return ;
 		
-		foreach( StateObserverData obj in mAllObservers )
+		foreach( StateObserverData data in mAllObservers )
 		{
-			if(obj.mObserver==obs)
+			if(data.mObserver==obs)
 			{
-				mAllObservers.Remove(obj);
+				mAllObservers.Remove(data);
 				break ;
 			}
 		}
