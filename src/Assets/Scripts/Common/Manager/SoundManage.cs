@@ -87,9 +87,9 @@ public class SoundController : MonoBehaviour
         }
     }
 
-    public void SetEffectSoundVolume(float musicVolume)
+    public void SetEffectSoundVolume(float volume)
     {
-        effectVolume = Mathf.Clamp01(musicVolume);
+        effectVolume = Mathf.Clamp01(volume);
         var audioSources = (AudioSource[])FindObjectsOfType(typeof(AudioSource));
         int i = 0;
         foreach (var audioSource in audioSources)
@@ -113,14 +113,14 @@ public class SoundController : MonoBehaviour
             return Id2Clip[soundID];
         }
 
-        var obj = Resources.Load(ResourcePathDefine.ResourceSoundsPath + soundID);
+        var asset = Resources.Load(ResourcePathDefine.ResourceSoundsPath + soundID);
 
-        if (obj == null)
+        if (asset == null)
         {
             return null;
         }
 
-        var clip = (AudioClip)obj;
+        var clip = (AudioClip)asset;
         Id2Clip.Add(soundID, clip);
         return clip;
     }
