@@ -172,22 +172,20 @@ public class ConfigManager : MonoBehaviour {
 	
 	//获取累积关卡星的总数
 	public int getLeijiStar (){
-		int num = 0;
+		int total = 0;
 		for(int i=1;i<=FinishLevel;i++){
-			int star = GetInstance().getPrefsLevelStar(i);
-			num +=star;
+			total += GetInstance().getPrefsLevelStar(i);
 		}
-		StarCountNum = num;
-		return num;
+		StarCountNum = total;
+		return total;
 	}
 	
 	public int getLeijiZhangStar (int starL,int endL){
-		int num = 0;
+		int total = 0;
 		for(int i=starL;i<=endL;i++){
-			int star = GetInstance().getPrefsLevelStar(i);
-			num +=star;
+			total += GetInstance().getPrefsLevelStar(i);
 		}
-		return num;
+		return total;
 	}
 	
 	public int getCarLevel (int id) {
@@ -224,38 +222,38 @@ public class ConfigManager : MonoBehaviour {
 	}
 	public int getDateNum () {			
 		string timeStr = PlayerPrefs.GetString("qiadaoDate");
-		string[] arrs = timeStr.Split(',');
-		int num = 1;
-		int d=0;
-		if(arrs.Length <=2){
-			return num;
+		string[] dates = timeStr.Split(',');
+		int days = 1;
+		int next=0;
+		if(dates.Length <=2){
+			return days;
 		}
-		for(int i=0;i<arrs.Length-1;i++){
-				d = (i+1);
-				DateTime d1 = Convert.ToDateTime(arrs[i]);
-				DateTime d2 =  Convert.ToDateTime(arrs[d]);
-				TimeSpan s = d2.Subtract(d1);
-				if(s.Days == 1){
-					num = num +1;
+		for(int i=0;i<dates.Length-1;i++){
+				next = (i+1);
+				DateTime d1 = Convert.ToDateTime(dates[i]);
+				DateTime d2 =  Convert.ToDateTime(dates[next]);
+				TimeSpan gap = d2.Subtract(d1);
+				if(gap.Days == 1){
+					days = days +1;
 				} else {
-					num = 1;
+					days = 1;
 					DateTime now = System.DateTime.Now;
 					string newStr = now.Year+"-"+now.Month+"-"+now.Day;
 					newStr +=",";
 					PlayerPrefs.SetString("qiadaoDate",newStr);
 					return 1;
 				}
-				if(d== arrs.Length-2){
+				if(next== dates.Length-2){
 					break;
 				}	
 		}
-		if(num == 7){
+		if(days == 7){
 			PlayerPrefs.SetString("qiadaoDate",string.Empty);
 		}
-		if(num > 7){
+		if(days > 7){
 			return 1;
 		}
-		return num;
+		return days;
 	}
 	
 	private int currItem1;
@@ -1061,23 +1059,23 @@ public class ConfigManager : MonoBehaviour {
 	public void isUseDaimondChengjiu(){
 		FinishUseDiamondDayNum++;
 		FinishUseDiamondHistoryNum++;
-		isChengjiuConditionFinish(1,23,FinishUseDiamondDayNum);
-		isChengjiuConditionFinish(2,23,FinishUseDiamondHistoryNum);
+		isChengjiuConditionFinish(1,(int)CjType.IuseDiamondHistoryNum,FinishUseDiamondDayNum);
+		isChengjiuConditionFinish(2,(int)CjType.IuseDiamondHistoryNum,FinishUseDiamondHistoryNum);
 	}
 	
-	public void isXIaohaoDiamondChengjiu(int n){
-		FinishXiaohaoDiamondHistoryNum += n;
-		isChengjiuConditionFinish(2,25,FinishXiaohaoDiamondHistoryNum);
+	public void isXIaohaoDiamondChengjiu(int amount){
+		FinishXiaohaoDiamondHistoryNum += amount;
+		isChengjiuConditionFinish(2,(int)CjType.IxiaohaoDiamondHistory,FinishXiaohaoDiamondHistoryNum);
 	}
 	
-	public void isXIaohaoMoneyChengjiu(int n){
-		FinishXiaohaoMoneyHistoryNum += n;
-		isChengjiuConditionFinish(2,24,FinishXiaohaoMoneyHistoryNum);
+	public void isXIaohaoMoneyChengjiu(int amount){
+		FinishXiaohaoMoneyHistoryNum += amount;
+		isChengjiuConditionFinish(2,(int)CjType.IxiaohaoMoneyHistory,FinishXiaohaoMoneyHistoryNum);
 	}
 	
 	public void isSelectCarChengjiu(){
 		int lovelyNum =  GetInstance().unlockCar.Length -1;
-		GetInstance().isChengjiuConditionFinish(2,6,lovelyNum);
+		GetInstance().isChengjiuConditionFinish(2,(int)CjType.Iselect7LovelyHistorynum,lovelyNum);
 	}
 	
 	
@@ -1337,23 +1335,23 @@ public class ConfigManager : MonoBehaviour {
 			cc.isFinish = c.isFinish = true;
 			cc.isLinqu = c.isLinqu = false;
 			
-			string finishHistoryChengjiu = PlayerPrefs.GetString("historyChengjiu");
+			string historyChengjiuStr = PlayerPrefs.GetString("historyChengjiu");
 			string value = c.ID+"_"+isLinqu;
-			finishHistoryChengjiu += value;
-			finishHistoryChengjiu +=",";
+			historyChengjiuStr += value;
+			historyChengjiuStr +=",";
 			
-			PlayerPrefs.SetString("historyChengjiu",finishHistoryChengjiu);
-			this.finishHistoryChengjiu =  finishHistoryChengjiu.Split(',');
+			PlayerPrefs.SetString("historyChengjiu",historyChengjiuStr);
+			this.finishHistoryChengjiu =  historyChengjiuStr.Split(',');
 		} else {
 			if(isLinqu == 1){
 				cc.isFinish = c.isFinish = true;
 				cc.isLinqu = c.isLinqu = true;
-				string finishHistoryChengjiu = PlayerPrefs.GetString("historyChengjiu");
+				string historyChengjiuStr = PlayerPrefs.GetString("historyChengjiu");
 				string value = ","+c.ID+"_"+0+",";
 				string value1 = ","+c.ID+"_"+1+",";
-				finishHistoryChengjiu = (","+finishHistoryChengjiu).Replace(value,value1).Substring(1);
-				PlayerPrefs.SetString("historyChengjiu",finishHistoryChengjiu);
-				this.finishHistoryChengjiu =  finishHistoryChengjiu.Split(',');
+				historyChengjiuStr = (","+historyChengjiuStr).Replace(value,value1).Substring(1);
+				PlayerPrefs.SetString("historyChengjiu",historyChengjiuStr);
+				this.finishHistoryChengjiu =  historyChengjiuStr.Split(',');
 			}
 		}
 		finishHistoryDict[c.ID] = cc;
@@ -1384,14 +1382,14 @@ public class ConfigManager : MonoBehaviour {
 		getFinishDayChengjiu();
 		if(finishDayChengjiu != null && finishDayChengjiu.Length > 0){
 			CjConfig c = null;
-			string[] temp = null;
+			string[] idAndLinqu = null;
 			Chengjiu cc = null;			
 			for(int i=0;i< finishDayChengjiu.Length - 1 ;i++){
-				temp = (finishDayChengjiu[i].Split('_'));
-				c= cjsConfig.GetCfg(int.Parse(temp[0]));
+				idAndLinqu = (finishDayChengjiu[i].Split('_'));
+				c= cjsConfig.GetCfg(int.Parse(idAndLinqu[0]));
 				if(c!= null && c.chengjiuType == 1){
 					c.isFinish= true;
-					if(int.Parse(temp[1]) == 0){
+					if(int.Parse(idAndLinqu[1]) == 0){
 						c.isLinqu = false;
 					} else {
 						c.isLinqu= true;
@@ -1409,14 +1407,14 @@ public class ConfigManager : MonoBehaviour {
 		getFinishHistoryChengjiu();
 		if(finishHistoryChengjiu != null && finishHistoryChengjiu.Length > 0){
 			CjConfig c = null;
-			string[] temp = null;
+			string[] idAndLinqu = null;
 			Chengjiu cc = null;			
 			for(int i=0;i< finishHistoryChengjiu.Length - 1 ;i++){
-				temp = (finishHistoryChengjiu[i].Split('_'));
-				c= cjsConfig.GetCfg(int.Parse(temp[0]));
+				idAndLinqu = (finishHistoryChengjiu[i].Split('_'));
+				c= cjsConfig.GetCfg(int.Parse(idAndLinqu[0]));
 				if(c!= null && c.chengjiuType == 2){
 					c.isFinish= true;
-					if(int.Parse(temp[1]) == 0){
+					if(int.Parse(idAndLinqu[1]) == 0){
 						c.isLinqu = false;
 					} else {
 						c.isLinqu= true;
@@ -1442,13 +1440,13 @@ public class ConfigManager : MonoBehaviour {
 		int count = cjsConfig.GetCount();
 		for(int i=0;i<count;i++){
 			if(!cjsConfig.cjs[i].isFinish && cjsConfig.cjs[i].chengjiuType == chengjiuType && cjsConfig.cjs[i].conditionType == conditionType){
-				if(conditionType == 30){
+				if(conditionType == (int)CjType.RitehuiInFirstDayToSpeed){
 					setFinishDayChengjiu(cjsConfig.cjs[i]);
 					return ;
-				}else if(conditionType == 31){
+				}else if(conditionType == (int)CjType.RitehuiToSpeedXiaoyu90){
 					setFinishHistoryChengjiu(cjsConfig.cjs[i]);
 					return ;
-				} else if(conditionType == 26){
+				} else if(conditionType == (int)ChengjiuConditionType.buycar){
 					if(cjsConfig.cjs[i].conditionNum == conditionNum){
 						setFinishHistoryChengjiu(cjsConfig.cjs[i]);	
 					}
@@ -1502,8 +1500,7 @@ public class ConfigManager : MonoBehaviour {
 	//关卡相关
 	//获取星星数
 	public int getPrefsLevelStar(int l){
-		int value = PlayerPrefs.GetInt("star_"+l.ToString());
-		return value;
+		return PlayerPrefs.GetInt("star_"+l.ToString());
 	}
 	
 	//设置星星书
@@ -1515,8 +1512,7 @@ public class ConfigManager : MonoBehaviour {
 	
 	//小关技能等级
 	public int getPrefsLevelSkill(int skillId){
-		int value = PlayerPrefs.GetInt("skilllevel"+skillId.ToString(),1);
-		return value;
+		return PlayerPrefs.GetInt("skilllevel"+skillId.ToString(),1);
 	}
 	
 	//设置小关技能等级
@@ -1525,8 +1521,7 @@ public class ConfigManager : MonoBehaviour {
 	}
 	
 	public int getBigLevel(int l){
-		int value = PlayerPrefs.GetInt("biglevel_"+l.ToString());
-		return value;
+		return PlayerPrefs.GetInt("biglevel_"+l.ToString());
 	}
 	
 	public void setUnLockBigLevel (int l){
@@ -1765,8 +1760,7 @@ public class ConfigManager : MonoBehaviour {
 	
 	private string GetResourceJsonPath()
 	{
-		string jsonFullFilePath = ResourcePathDefine.ResourceCfgPath; 
-		return jsonFullFilePath;
+		return ResourcePathDefine.ResourceCfgPath;
 	}
 	
 	//解析道具
