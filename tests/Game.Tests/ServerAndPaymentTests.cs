@@ -324,7 +324,7 @@ public class ServerAndPaymentTests : IDisposable
 		Assert.Equal("购买成功", Tip());
 		Assert.True(cm.isUnlockCar(6));
 		Assert.Equal(20000, cm.Money);
-		Assert.Equal("金币大礼包", UICarPort.Instance.fuckL.text);
+		Assert.Equal("金币大礼包", UICarPort.Instance.libaoL.text);
 
 		Assert.True(Play.Click("libaoBtn"));
 		Assert.Equal("20元", Page<LibaoUI>(PageType.libao2).priceL.text);

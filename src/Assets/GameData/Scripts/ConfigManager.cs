@@ -48,7 +48,7 @@ public class ConfigManager : MonoBehaviour {
 			libao = value;
 			if(libao == 1){
 				if(UICarPort.Instance != null){
-					UICarPort.Instance.fuckL.text = "金币大礼包";
+					UICarPort.Instance.libaoL.text = "金币大礼包";
 				}
 			}
 			PlayerPrefs.SetInt("libao",libao);

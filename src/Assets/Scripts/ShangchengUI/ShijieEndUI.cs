@@ -4,7 +4,7 @@ public class ShijieEndUI : PopBase
 {
     public UIButton closeBtn;
     public UIButton confirmBtn;
-    public fuckMethod exec = null;
+    public ExecMethod exec = null;
     public BuyShijiaUI endShijia;
     void Start()
     {
@@ -34,5 +34,5 @@ public class ShijieEndUI : PopBase
         UIManager.GetInstance().closeUI(PageType.fail);
         UIManager.GetInstance().closeUI(PageType.victory);
     }
-    public delegate void fuckMethod();
+    public delegate void ExecMethod();
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UICarPort : UIBase
 {
-    public UILabel fuckL;
+    public UILabel libaoL;
 	bool isQiandao=false;
     #region 星星
 
@@ -582,7 +582,7 @@ public class UICarPort : UIBase
 
 		if(ConfigManager.GetInstance().Libao==1)
 		{
-			fuckL.text="金币大礼包";
+			libaoL.text="金币大礼包";
 		}
 
 
@@ -612,7 +612,7 @@ public class UICarPort : UIBase
 			bool isUnlock = ConfigManager.GetInstance().isUnlockCar (6);
 			if (isUnlock) {
 				ConfigManager.GetInstance ().Libao = 1;
-				fuckL.text="金币大礼包";
+				libaoL.text="金币大礼包";
 			}
 
 			if (GameFacadeManager.Instance.first==0) {
@@ -656,7 +656,7 @@ public class UICarPort : UIBase
 		if(isUnlock)
 		{
 			ConfigManager.GetInstance().Libao=1;
-			fuckL.text="金币大礼包";
+			libaoL.text="金币大礼包";
 		}
 
 		if(ConfigManager.GetInstance().Libao==0)

@@ -319,11 +319,11 @@ public class NewLevelUI : DangPage
                 lastBtn = currBtn;
                 TweenPosition ts = TweenPosition.Begin(tt, 0.3f, new Vector3(1000, 0, 0));
                 ts.PlayForward();
-                Invoke("fuckjieshao", 0.6f);
+                Invoke("showJieshao", 0.6f);
             }
         }
     }
-    void fuckjieshao()
+    void showJieshao()
     {
         if (currBtn != null)
         {

@@ -14,7 +14,7 @@ public class GuankaFailUI : PopBase
 
 	private int shijiaID;
 
-    public UILabel fuckL;
+    public UILabel shijiaTipL;
 	
    
 	// Use this for initialization
@@ -30,7 +30,7 @@ public class GuankaFailUI : PopBase
 
 	}
 
-	public bool isFuckLockCar()
+	public bool hasLockedShijiaCar()
 	{
 		shijiaID = int.Parse(peizhiArr[ConfigManager.GetInstance().ShijiaNum]);
 		bool isLock = ConfigManager.GetInstance ().isUnlockCar (shijiaID);
@@ -64,11 +64,11 @@ public class GuankaFailUI : PopBase
 						shijiaObj.SetActive (true);
 						shijiaID = int.Parse (peizhiArr [ConfigManager.GetInstance ().ShijiaNum]);
 
-			bool isFuck = isFuckLockCar();
+			bool hasLockedCar = hasLockedShijiaCar();
 						if (ConfigManager.GetInstance().ShijiaNum < 4) {
                             Debug.Log("卧槽尼玛");
 								UpdateShijia ();
-                            fuckL.text = "点击屏幕试驾";
+                            shijiaTipL.text = "点击屏幕试驾";
 						UIEventListener.Get (backBtn.gameObject).onClick = shijiaDown;
 				} else {
 						shijiaObj.SetActive (false);
