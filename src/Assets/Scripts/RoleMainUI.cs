@@ -36,9 +36,9 @@ public class RoleMainUI : PopBase
         jinbiL.text = ConfigManager.GetInstance().Money.ToString();
         diamondL.text = ConfigManager.GetInstance().Diamond.ToString();
         setBindex( ConfigManager.GetInstance().getPrefsHeadImg());
-        tiliBar.value =  ConfigManager.GetInstance().Tili / (float)ConfigManager.maxTili;
+        tiliBar.value =  GameFacadeManager.Instance.getTiliBarValue();
         expBar.value =  (float)ConfigManager.GetInstance().Exp / ConfigManager.maxLevel;
-        barTiliL.text = ConfigManager.GetInstance().Tili +"/" + ConfigManager.maxTili;
+        barTiliL.text = GameFacadeManager.Instance.getTiliValueTxt();
         barLevelL.text = ConfigManager.GetInstance().Exp + "/" + ConfigManager.maxLevel;
         levelL.text = ConfigManager.GetInstance().PlayerLevel.ToString();
         updateChengjiu();
